@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class PK_CM_DEFAULT_CREATE_STORE : PACKET
+{
+	public CUserIndex   cUserIdx;						// 고유 아이디
+    public byte byStoreKind;
+    
+	public PK_CM_DEFAULT_CREATE_STORE(  )
+	{        
+        ptcl = 19;
+
+		cUserIdx = new CUserIndex();
+
+	}
+    
+	public override void Send( )
+	{
+        Initialize_REQ();
+		
+		cUserIdx = Global.m_MyUserIndex;
+		SetData(ref cUserIdx);
+		SetData(ref byStoreKind);
+
+        Release_REQ(ref NetMgr.m_pServer);
+	}
+
+}

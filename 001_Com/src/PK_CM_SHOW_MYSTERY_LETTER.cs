@@ -1,0 +1,27 @@
+using UnityEngine;
+ 
+public class PK_CM_SHOW_MYSTERY_LETTER : PACKET 
+{
+	public CUserIndex cUserIdx;
+	
+	public PK_CM_SHOW_MYSTERY_LETTER()
+	{
+		// Protocol 197; the body is only the user index.
+		ptcl = 197;
+		cUserIdx = new CUserIndex();
+        cUserIdx.Set_Value(Global.m_MyUserIndex.m_UKey);
+	}
+	
+	public override void Send()
+	{
+		Initialize_REQ();
+		SetData(ref cUserIdx);
+        // Logging happens only when Util.IsLoging is set.
+        if (Util.IsLoging)
+        {
+            string pkt_name = this.GetType().ToString();
+            Util.Log("#############################" + pkt_name + " Process() ");
+        }
+		Release_REQ(ref NetMgr.m_pServer);
+	}	
+}
