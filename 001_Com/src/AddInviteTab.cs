@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Network;
 
 public class AddInviteTab : AddFriendBase
 {

@@ -1,8 +1,4 @@
-using SPACE_UI_GLOBAL;
 using UnityEngine;
-using MsgPacket;
-using SPACE_GLOBAL;
-using CSV_IDX;
 
 public class Add_Recipe
 {

@@ -387,7 +387,7 @@ public static class BG_EtcMgr
 		Load_BGM( _itemCode, false );
 	}
 	
-	public static void Load_BGM( int _itemCode ,bool _IsPreview)
+	public static void Load_BGM( int _itemCode ,bool _IsPreview = false)
 	{		
 		// A preview records its code apart from the owned BGM, so Play_BGM still goes back to the
 		// bought track.

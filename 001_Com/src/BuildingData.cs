@@ -354,6 +354,12 @@ public class BuildingData
         m_FriendInfo.NickName = _Id;
         m_FriendInfo.Level = _Level;
     }
+
+    // Changes only the key; the name and level already known stay.
+    public void Set_FriendInfo(int _userKey)
+    {
+        m_FriendInfo.UserKey = _userKey;
+    }
     //----------------------------------------------------------------
     //----------------------------------------------------------------
 
@@ -692,7 +698,7 @@ public class BuildingData
         m_BuildingType.Hide_Balloon_UI_All();
     }
 
-    public void Show_BalloonUI(eBUI_Type _Type, bool _IsShow)
+    public void Show_BalloonUI(eBUI_Type _Type, bool _IsShow = true)
     {
         m_BuildingType.Show_BalloonUI(_Type, _IsShow);
     }

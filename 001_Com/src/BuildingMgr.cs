@@ -511,7 +511,7 @@ public static class BuildingMgr
         if (Global.__IsOnlineMode == false)
         {
             D_item_i_attribute._Data pData = csvLoader.m_item_i_attribute.GetData(_data.GetItemCode());
-            long time = Global.GetServerTime() + Global.GetElpasedTick();
+            long time = Global.GetServerTime() + (long)Global.GetElpasedTick();
             time += pData.Harvest_Time;
             _data.m_BuildingType.Start_Producing(time);
             return;
@@ -553,7 +553,7 @@ public static class BuildingMgr
             )
         {
             TutorialMgr.NextTutorialStep();
-            long time   = Global.GetServerTime() + Global.GetElpasedTick();
+            long time   = Global.GetServerTime() + (long)Global.GetElpasedTick();
 
             eSocialType SocialType  = _BD.GetSocialType();
             // Coop objects take their harvest values from the item table and always yield a candy
@@ -714,7 +714,7 @@ public static class BuildingMgr
                 // Offline purchase timing: the build ends Building_Time after now, and the harvest
                 // time is that end plus Harvest_Time. For example, now 1000, build 60 and harvest
                 // 300 give 1060 and 1360. Only BuildingTime is passed on.
-                long BuildingTime               = Global.GetServerTime() + Global.GetElpasedTick() + pData.Building_Time;
+                long BuildingTime               = Global.GetServerTime() + (long)Global.GetElpasedTick() + pData.Building_Time;
                 long HarvestTime                = BuildingTime + pData.Harvest_Time;
                 if (m_GameInfo._Log_BuildingMgr)
                 {
@@ -850,7 +850,7 @@ public static class BuildingMgr
         if (Global.__IsOnlineMode == false || TutorialMgr.IsSameStep(eTutorialStep.eStep_2_4))
         {
             D_item_i_attribute._Data pData  = csvLoader.m_item_i_attribute.GetData(_Data.GetItemCode());
-            long startTime      = Global.GetServerTime() + Global.GetElpasedTick();
+            long startTime      = Global.GetServerTime() + (long)Global.GetElpasedTick();
             // The local harvest time adds together the item's and the recipe's Harvest_Time. For
             // example, now 100, item 50 and recipe 200 give 350.
             long HarvestTime    = startTime + pData.Harvest_Time + data.Harvest_Time;
@@ -1233,7 +1233,7 @@ public static class BuildingMgr
         return Add(ItemCode, ref pt, byDir, _UKey, _ScaleType);
     }
 
-    public static BuildingData Add( int _itemCode, ref Point _pt, byte _dir, int _UKey, byte _ScaleStep )
+    public static BuildingData Add( int _itemCode, ref Point _pt, byte _dir, int _UKey, byte _ScaleStep = 3 )
     {
         BuildingData pSave  = new BuildingData( _itemCode, _UKey, _ScaleStep );
         pSave.SetDir(_dir);

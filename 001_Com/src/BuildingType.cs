@@ -308,7 +308,7 @@ public class BuildingType
     }
 
     // eBUI_Type
-    public void Show_BalloonUI(eBUI_Type _Type, bool _IsShow)
+    public void Show_BalloonUI(eBUI_Type _Type, bool _IsShow = true)
     {
         int index = (int)_Type;      
 

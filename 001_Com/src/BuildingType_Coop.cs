@@ -1,5 +1,4 @@
 using UnityEngine;
-using VoEnum;
 
 public class BuildingType_Coop : BuildingType
 {
@@ -259,7 +258,7 @@ public class BuildingType_Coop : BuildingType
     protected override void Click_Friends()
     {
         // Visiting a friend's building: coop help can be requested only while Producing, when help
-        // is impossible and nothing has been requested yet.
+        // can be asked (ImPossible is a name of eCoopAbleState.Ok) and nothing has been requested yet.
         eCoopAbleState _CoopAbleState = GetCoopAbleState_Detail();
         eCoopState _CoopState = m_BuildingData.GetCoopState();
 

@@ -1,7 +1,4 @@
 using UnityEngine;
-using MsgPacket;
-using SPACE_GLOBAL;
-using CSV_IDX;
 
 public class C_ui_bigchance : UiBase
 {

@@ -37,7 +37,7 @@ Item[]mItems=null;
 
 UILabel mTitle;
 //=====================================================
-public override void Initialize(UiBase.eUI _ui)
+public override void Initialize(eUI _ui)
 {
 	base.Initialize(_ui);
 	
@@ -268,7 +268,7 @@ public void ShowTab(Tab eTab)
 
 
 	string strUserName;
-	if(Global.m_HouseType==global::Global.eHouseType.MyHouse)
+	if(Global.m_HouseType==eHouseType.My)
 	strUserName=Global.m_MyNickName;
 	else
 	strUserName=Global.m_VisitUser.NickName;

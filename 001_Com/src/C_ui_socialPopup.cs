@@ -1,5 +1,4 @@
 using UnityEngine;
-using Network;
 
 /// <summary>
 /// Popup for friend visit and co-op results; the back button closes it and then plays the coin and
@@ -153,7 +152,7 @@ public class C_ui_socialPopup : UiBase
         }
     }
 
-    public void Show_FriendPhoto(bool _IsShow, int _FriendUkey)
+    public void Show_FriendPhoto(bool _IsShow, int _FriendUkey = 0)
     {
         if (true == _IsShow)
         {

@@ -3,7 +3,6 @@
 */
 using UnityEngine;
 using System.IO;
-using SimpleJSON;
 
 /// <summary>
 /// Tutorial speech bubble with its next and skip buttons, plus a separate arrow overlay created

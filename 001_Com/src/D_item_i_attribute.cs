@@ -6,6 +6,15 @@ using UnityEngine;
 /// </summary>
 public class D_item_i_attribute : csvLoadModule 
 {
+    /// <summary>
+    /// Interior kind of an upgrade (PK_CM_INTERIOR_UPGRADE sends the item's DB_Type; the table upgrade sends 4).
+    /// </summary>
+    public enum eGROUP
+    {
+        BUILD_ATTRI = (int)eDbType.Coop,
+        MEP_ATTRI = (int)eDbType.Mepa,
+    }
+
     public class _Data
 	{
 			public int		    ID;                 //! アイテム番号

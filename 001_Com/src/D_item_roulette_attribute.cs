@@ -6,6 +6,32 @@ using System.Collections.Generic;
 /// </summary>
 public  class D_item_roulette_attribute : csvLoadModule 
 {
+    /// <summary>
+    /// What a deck is paid with (Buy_Type).
+    /// </summary>
+    public enum eBuy_Type
+    {
+        Coin = 1,
+        Candy = 2,
+        Heart = 4,
+        Free = 5,
+        Powder = 6,
+        NewMepa = 7,
+    }
+
+    /// <summary>
+    /// What a prize pair gives (_Pair._Type).
+    /// </summary>
+    public enum eItem_Type
+    {
+        Coin = 1,
+        Candy,
+        Gem,
+        HeartPoint,
+        Item,
+        Powder,
+    }
+
     public const int Count_Of_Pair = 10;
     /// <summary>
     /// The total weight scale. A draw falls in 0 to 9999, so weights summing to 10000 cover every

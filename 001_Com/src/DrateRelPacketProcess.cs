@@ -13,13 +13,13 @@ public static class DrateRelPacketProcess
 
 		switch( _receivedPacket.sCommand )
 		{
-		case (short)SERVER_COMMAND_GAME.PK_SC_CONNECT_RESULT :
+		case (ushort)SERVER_COMMAND_GAME.PK_SC_CONNECT_RESULT :
 			{
 				newPacket = new PK_PG_SC_CONNECT_RESULT( ref _receivedPacket);
 			}
 			break;
 
-		case (short)SERVER_COMMAND_SHOP.PK_PG_SC_BUY_ITEM_REQ_V4 :
+		case (ushort)SERVER_COMMAND_SHOP.PK_PG_SC_BUY_ITEM_REQ_V4 :
 			{
 				newPacket				= new PK_PG_SC_BUY_ITEM_REQ_V4(ref _receivedPacket);
 			}

@@ -65,7 +65,7 @@ public class GetEffect
 		}
 
 
-		Transform parent = Global.Get_BalloonUI_Parent(RightSideUI: false);
+		Transform parent = Global.Get_BalloonUI_Parent(false);
 		m_GO_Happen = ObjLoader.Create(PrefabPath, name, parent);
 
 		// Only positive codes name a sprite; the flying stage checks for nonzero instead.
@@ -150,7 +150,7 @@ public class GetEffect
 			}
 		}
 
-		Transform parent = Global.Get_BalloonUI_Parent(RightSideUI: false);
+		Transform parent = Global.Get_BalloonUI_Parent(false);
 		m_GO_Happen = ObjLoader.Create(PrefabPath, name, parent);
 		
 		m_OriginPos = _v;

@@ -139,7 +139,7 @@ public static class GetEffectMgr
 	/// Server result for a pickup: every matching effect starts waiting to fly, and one text
 	/// appears at the last match's position. With no match, no text is shown.
 	/// </summary>
-	public static void Create_FlyingEffect_2(int _UKey, eDbType _dbType, int _value, eGetEffectType _type)
+	public static void Create_FlyingEffect_2(int _UKey, eDbType _dbType, int _value, eGetEffectType _type = eGetEffectType.Coin)
 	{
 		bool bFoundGetEff = false;
 

@@ -591,7 +591,7 @@ public static class Global
 	{
 		if( Util.IsLoging ) Util.Log( "++++++++++GetDrateRelServerPort" );
 
-		switch( m_MarketInfo.Get_CompanyCode() )
+		switch( (eUnionMarketCode)m_MarketInfo.Get_CompanyCode() )
 		{
 			case eUnionMarketCode.EvraNia_Naver: return 10111;
 			case eUnionMarketCode.EvraNia_twcafe: return 10110;
@@ -1364,7 +1364,7 @@ public static class Global
 	/// order. Otherwise only the two largest units are shown. Example: 90061 s in single mode gives
 	/// 1d 1h 1m 1s.
 	/// </summary>
-	public static string Get_RemainTimeString_ByPercent( float _Time, bool _IsSingleString )
+	public static string Get_RemainTimeString_ByPercent( float _Time, bool _IsSingleString = false )
 	{
 		int _Temp = (int)_Time;
 		if( _Temp <= 0 )

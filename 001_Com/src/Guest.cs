@@ -9,6 +9,8 @@ public class Guest
         Eat,
         Hello,
 		TutorialStop,
+		Stop = Walk,	// GuestMgr's name for a free, walking guest
+		Wait = Walk,	// Guest_Chef's name for the same state
     }
 
     public int m_ID;

@@ -70,7 +70,7 @@ public static class GuestMgr
         return guest;
     }
 
-    public static void CheckingComplete(bool IsComplete)
+    public static void CheckingComplete(bool IsComplete = true)
     {
         if (m_CylonGuest != null)
             m_CylonGuest.SetComplete(IsComplete);

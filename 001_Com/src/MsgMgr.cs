@@ -127,7 +127,7 @@ public static class MsgMgr
 		m_MsgDataList.Add(_NewMsgData);
 	}
 
-	public static void AddMsg(eMsgType m_Type, eRewardsType _Type, int _Value, bool _Is_Receive_Inven)
+	public static void AddMsg(eMsgType m_Type, eRewardsType _Type, int _Value, bool _Is_Receive_Inven = false)
 	{
 		if(Util.IsLoging) Util.Log("AddMsg : " + m_Type + " / _Type : " + _Type + " / _Value : " + _Value);
 		MsgRewardMsgData _NewMsgData	= new MsgRewardMsgData();
@@ -202,7 +202,7 @@ public static class MsgMgr
 	}
 	
 	//	업데이트
-	public static void Update(bool _IsGameMain)
+	public static void Update(bool _IsGameMain = true)
 	{
 		if(m_MsgDataList.Count == 0)
 		{

@@ -13,14 +13,14 @@ public partial class NetMgr
 	public static bool[] m_PacketLock;
 
 	public static NetServer m_pServer;
-	public static NetMgr.eSortOfServer m_CurrentSort;
-	private static NetMgr.eConncectState m_eConnectState;
+	public static eSortOfServer m_CurrentSort;
+	private static eConncectState m_eConnectState;
 
 	public NetMgr()
 	{
-		NetMgr.m_CurrentSort = NetMgr.eSortOfServer.LoadBalancing;
+		NetMgr.m_CurrentSort = eSortOfServer.LoadBalancing;
 		NetMgr.m_pServer = null;
-		NetMgr.m_eConnectState = NetMgr.eConncectState.disconnect;
+		NetMgr.m_eConnectState = eConncectState.disconnect;
 		NetMgr.m_PacketLock = new bool[433];
 		this.Init_Packet_Lock();
 	}
@@ -28,12 +28,12 @@ public partial class NetMgr
 	public static bool IsConnect()
 	{
 		return 
-			NetMgr.m_eConnectState == NetMgr.eConncectState.connecting &&
+			NetMgr.m_eConnectState == eConncectState.connecting &&
 				NetMgr.m_pServer != null &&
 				NetMgr.m_pServer.IsConnected();
 	}
 
-	public static bool Connect_ReTry( string _Ip, int _Port, NetMgr.eSortOfServer _sort  )
+	public static bool Connect_ReTry( string _Ip, int _Port, eSortOfServer _sort  )
 	{
 		int ConnectCount = 3;
 
@@ -52,7 +52,7 @@ public partial class NetMgr
 		return false;
 	}
 
-	public static int Connect_Test( string _Ip, int _Port, NetMgr.eSortOfServer _sort )
+	public static int Connect_Test( string _Ip, int _Port, eSortOfServer _sort )
 	{
 		Util.Log( "start Connect( Ip :" + _Ip + ", Port :" + _Port +
 			",State : "+ NetMgr.m_eConnectState +",Sort : "+ _sort );
@@ -65,7 +65,7 @@ public partial class NetMgr
 			Thread.Sleep(100);
 		}
 
-		NetMgr.m_eConnectState = NetMgr.eConncectState.try_connection;
+		NetMgr.m_eConnectState = eConncectState.try_connection;
 
 		try
 		{
@@ -74,7 +74,7 @@ public partial class NetMgr
 		catch( System.Exception e )
 		{
 			Util.Log( "new Netser ex : " + e.Message );
-			NetMgr.m_eConnectState = NetMgr.eConncectState.disconnect;
+			NetMgr.m_eConnectState = eConncectState.disconnect;
 			return -1;
 		}
 
@@ -84,25 +84,25 @@ public partial class NetMgr
 			if (false == NetMgr.m_pServer.Connect(_Ip, _Port, true))
 			{
 				Util.Log(" m_pServer.Connect   ---- FAIL");
-				NetMgr.m_eConnectState = NetMgr.eConncectState.disconnect;
+				NetMgr.m_eConnectState = eConncectState.disconnect;
 				return -2;
 			}
 		}
 		catch( System.Exception e )
 		{
 			Util.Log( " m_pServer.Connect  Ex :: " + e.Message );
-			NetMgr.m_eConnectState = NetMgr.eConncectState.disconnect;
+			NetMgr.m_eConnectState = eConncectState.disconnect;
 			return -3;
 		}
 
-		NetMgr.m_eConnectState = NetMgr.eConncectState.connecting;
+		NetMgr.m_eConnectState = eConncectState.connecting;
 
 		Util.Log( " m_pServer.Connect  Success!! " );
 
 		return 1;
 	}
 
-	public static bool Connect(string _Ip, int _Port, NetMgr.eSortOfServer _sort )
+	public static bool Connect(string _Ip, int _Port, eSortOfServer _sort )
 	{
 		Util.Log( "start Connect( Ip :" + _Ip + ", Port :" + _Port +
 		         ",State : "+ NetMgr.m_eConnectState +",Sort : "+ _sort );
@@ -115,7 +115,7 @@ public partial class NetMgr
 			Thread.Sleep(100);
 		}
 
-		NetMgr.m_eConnectState = NetMgr.eConncectState.try_connection;
+		NetMgr.m_eConnectState = eConncectState.try_connection;
 		
 		try
 		{
@@ -124,7 +124,7 @@ public partial class NetMgr
 		catch( System.Exception e )
 		{
 			Util.Log( "new Netser ex : " + e.Message );
-			NetMgr.m_eConnectState = NetMgr.eConncectState.disconnect;
+			NetMgr.m_eConnectState = eConncectState.disconnect;
 			return false;
 		}
 
@@ -134,18 +134,18 @@ public partial class NetMgr
 			if (false == NetMgr.m_pServer.Connect(_Ip, _Port, true))
 			{
 				Util.Log(" m_pServer.Connect   ---- FAIL");
-				NetMgr.m_eConnectState = NetMgr.eConncectState.disconnect;
+				NetMgr.m_eConnectState = eConncectState.disconnect;
 				return false;
 			}
 		}
 		catch( System.Exception e )
 		{
 			Util.Log( " m_pServer.Connect  Ex :: " + e.Message );
-			NetMgr.m_eConnectState = NetMgr.eConncectState.disconnect;
+			NetMgr.m_eConnectState = eConncectState.disconnect;
 			return false;
 		}
 
-		NetMgr.m_eConnectState = NetMgr.eConncectState.connecting;
+		NetMgr.m_eConnectState = eConncectState.connecting;
 
 		Util.Log( " m_pServer.Connect  Success!! " );
 
@@ -157,7 +157,7 @@ public partial class NetMgr
 		Util.Log( "DisConnectRoutServer  --------- Caller " + _Caller );
 
 		KeepAliveEventor.IsOn = false;
-		NetMgr.m_eConnectState = NetMgr.eConncectState.disconnect;
+		NetMgr.m_eConnectState = eConncectState.disconnect;
 
 		if(NetMgr.m_pServer == null)
 			return;

@@ -526,7 +526,7 @@ public class NetServer   {
 					}
 
 					//패킷을 생성하여 모든 패킷은 Pushing한다
-					uint size = pPacket.size - 8;
+					uint size = (uint)(pPacket.size - 8);
 					pPacket.byteBuffer = new byte[size];
 					Buffer.BlockCopy(readBuffer, 8, pPacket.byteBuffer, 0, (int)size);
 					
@@ -603,7 +603,7 @@ public class NetServer   {
 	public bool PushPacket( ref PACKET _ReceivedPacket )
 	{
 		//log
-		ushort ptcl = _ReceivedPacket.ptcl;
+		ushort ptcl = (ushort)_ReceivedPacket.ptcl;
 		Util.__Packet_Log( ptcl, false );
 
 		//Queue객체의 pPacket포인터 변수를 넣어준다	

@@ -28,6 +28,6 @@ public class PK_CM_CONFIRM_GIFT : PACKET
 		}
 		Release_REQ(ref NetMgr.m_pServer);
 		// Something outside this class must turn the overlay off when the reply arrives.
-		UiMain.Show_Loading(_on: true);
+		UiMain.Show_Loading(true);
 	}
 }

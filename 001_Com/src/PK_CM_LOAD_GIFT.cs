@@ -25,6 +25,6 @@ public class PK_CM_LOAD_GIFT : PACKET
 			Util.Log(text + " Process() \n byPage : " + byPage);
 		}
 		Release_REQ(ref NetMgr.m_pServer);
-		UiMain.Show_Loading(_on: true);
+		UiMain.Show_Loading(true);
 	}
 }

@@ -31,6 +31,6 @@ public class PK_CM_SEND_GIFT : PACKET
 			Util.Log("PK_CM_SEND_GIFT----\n ReceiveUser : " + i64Recv_UserKey + "\n m_ProductCode : " + m_ProductCode + "\n szMessage : " + szMessage);
 		}
 		Release_REQ(ref NetMgr.m_pServer);
-		UiMain.Show_Loading(_on: true);
+		UiMain.Show_Loading(true);
 	}
 }

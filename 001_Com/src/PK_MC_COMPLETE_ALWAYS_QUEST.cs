@@ -1,6 +1,4 @@
 using UnityEngine;
-using Kakao;
-using DarkTonic.MasterAudio;
 //
 // PK_MC_COMPLETE_ALWAYS_QUEST : PACKET
 // [Inherit]

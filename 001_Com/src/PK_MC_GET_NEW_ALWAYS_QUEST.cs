@@ -1,6 +1,4 @@
 using UnityEngine;
-using Kakao;
-using DarkTonic.MasterAudio;
 //
 // PK_MC_GET_NEW_ALWAYS_QUEST : PACKET
 // [Inherit]

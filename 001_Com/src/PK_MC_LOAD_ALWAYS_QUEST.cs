@@ -1,6 +1,4 @@
 using UnityEngine;
-using Kakao;
-using DarkTonic.MasterAudio;
 //
 // PK_MC_LOAD_ALWAYS_QUEST : PACKET
 // [Inherit]

@@ -31,7 +31,7 @@ public class PK_MC_SEND_SLEEP_USER_INVITE : PACKET {
 		{
 			// The server time plus the elapsed ticks gives the current time, which makes the
 			// execute string unique per invite, for example "_<time>_<myKey>".
-			long	lCurTime = Global.GetServerTime() + Global.GetElpasedTick();
+			long	lCurTime = Global.GetServerTime() + (long)Global.GetElpasedTick();
 			string	strKakaoKey = string.Format("_{0}_{1}", lCurTime.ToString(), i64MyKakaoKey);
 			
 			if(Util.IsLoging)

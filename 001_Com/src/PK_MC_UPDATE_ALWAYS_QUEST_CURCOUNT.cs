@@ -1,6 +1,4 @@
 using UnityEngine;
-using Kakao;
-using DarkTonic.MasterAudio;
 //
 // PK_MC_UPDATE_ALWAYS_QUEST_CURCOUNT : PACKET
 // [Inherit]

@@ -10,7 +10,7 @@ public static class PacketProcess
 		// The range test below uses the raw ushort code, before any cast to eProtocol, so a code
 		// outside 11..24006 never reaches the switches even if eProtocol has a member with that
 		// value.
-		ushort ptcl = _receivedPacket.ptcl;
+		ushort ptcl = (ushort)_receivedPacket.ptcl;
 		// The keep-alive needs no reply or state change here, so it is only logged and no packet
 		// object is built.
 		if (ptcl == 2) {

@@ -36,7 +36,7 @@ public static class PacketSendMgr
 		
 		// The effect is placed at the manager's guest slot, looked up after sending; the effect
 		// does not wait for any server reply.
-		int idx = GuestMgr.GetManagerPos(Global.m_MyManagerInfo.GetManager_ID());
+		Vector3 idx = GuestMgr.GetManagerPos(Global.m_MyManagerInfo.GetManager_ID());
 		
 		GetEffectMgr.Create_1(idx, 0, eDbType.Manager, eGetEffectType.Coin);
 	}
@@ -458,7 +458,7 @@ public static class PacketSendMgr
 		pk.cIngQuest.m_iIngQuestID[1] = SubQuest_A;
 		pk.cIngQuest.m_iIngQuestID[2] = SubQuest_B;
 		pk.cIngQuest.m_iIngQuestID[3] = SubQuest_C;
-		pk.Send();
+		pk.Send(FriendKey, Sex, MainQuest, SubQuest_A, SubQuest_B, SubQuest_C);
 		pk = null;
 	}
 	

@@ -15,6 +15,7 @@ public class QuestInfoData
         Darje_QuestInfoDataType,
         Mate_QuestInfoDataType,
         Max_QuestInfoDataType,
+        TimeLimit_Constant_Quest = Always_Limite_QuestInfoDataType,	// MainBtQuest's name for it
     }
 
     public QuestInfoData_enum m_QuestInfoDataType;

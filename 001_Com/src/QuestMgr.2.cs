@@ -559,12 +559,12 @@ public static partial class QuestMgr
 			// checks quest starts at once.
 			if(m_TotalCurrentTime == 0)
 			{
-				m_TotalCurrentTime =  Global.GetServerTime() + Global.GetElpasedTick();
+				m_TotalCurrentTime =  Global.GetServerTime() + (long)Global.GetElpasedTick();
 				CheckStartQuest();
 			}
 			else
 			{
-				m_TempTotalCurrentTime =  Global.GetServerTime() + Global.GetElpasedTick();
+				m_TempTotalCurrentTime =  Global.GetServerTime() + (long)Global.GetElpasedTick();
 				
 				// Quest starts are rechecked only after server time has moved at least 5 units
 				// since the last recorded total. Smaller advances keep the old total, so they add

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Vectrosity;
 
 public static partial class QuestMgr
 {

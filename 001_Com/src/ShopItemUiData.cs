@@ -219,6 +219,7 @@ public class ShopItemUiData : MonoBehaviour
 
 					// Real-money items go through the billing flow. The server purchase packet is
 					// sent later, from the platform purchase callback.
+					BillingMgr.SetCallBack( OnPurchaseAndroid, OnPurchaseIOS );
 					BillingMgr.Billing( m_ShopCode );
 				}
 				else

@@ -217,7 +217,7 @@ public static class SocialTutorialMgr
                 D_cook_attribute._Data cookData = csvLoader.m_cook_attribute.GetData( _cookID );
                 // Finish tick is now plus elapsed plus harvest time, e.g. 1000 + 5 + 60 = 1065;
                 // the pause flag keeps it from progressing while the tutorial owns the building.
-                long      _tick = Global.GetServerTime() + Global.GetElpasedTick() + cookData.Harvest_Time;
+                long      _tick = Global.GetServerTime() + (long)Global.GetElpasedTick() + cookData.Harvest_Time;
 
                 // Assumes the building exists; IsExist returning null would throw here.
                 m_BuildingData.Set_Info(_cookID, _tick, eBS_ByServer._2_Producing);
@@ -278,7 +278,7 @@ public static class SocialTutorialMgr
 
             case eState.Coop_2:
                 m_BuildingData = BuildingMgr.IsExist(eDbType.Coop );
-                long _ctick = Global.GetServerTime() + Global.GetElpasedTick() + m_BuildingData.m_pItemData.Harvest_Time;
+                long _ctick = Global.GetServerTime() + (long)Global.GetElpasedTick() + m_BuildingData.m_pItemData.Harvest_Time;
 
                 // Cook ID 0, since the coop building produces from its own item data rather than a
                 // recipe.

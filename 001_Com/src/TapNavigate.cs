@@ -9,6 +9,8 @@ public class TapNavigate
         Friend_NavigateType,
         FriendDetail_NavigateType,
         AddFriend_NavigateType,
+        None_NavigateType,
+        Visit_NavigateType,
     }
 
     public NavigateType m_Type;

@@ -134,18 +134,18 @@ public class Tap_AddFriend : Tap_
 		{
 			switch (pTapNavigate.m_Type)
 			{
-				case eTaps.Main: 
+				case TapNavigate.NavigateType.None_NavigateType: 
 					TapNavigateMgr.Release();
 					break;
-				case eTaps.UserInfo: 
+				case TapNavigate.NavigateType.Friend_NavigateType: 
 					TapNavigateMgr.Release();
 					// pSocial is used without a null check in these branches.
 					pSocial.OpenTap(eTaps.UserInfo, pTapNavigate.m_Key);
 					break;
-				case eTaps.FriendList:           
+				case TapNavigate.NavigateType.Visit_NavigateType:           
 					TapNavigateMgr.Release();
 					break;
-				case eTaps.AddFriend: 
+				case TapNavigate.NavigateType.AddFriend_NavigateType: 
 					TapNavigateMgr.Release();
 					pSocial.OpenTap(eTaps.AddFriend, pTapNavigate.m_Key);
 					break;

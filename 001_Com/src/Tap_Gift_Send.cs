@@ -256,6 +256,7 @@ public class Tap_Gift_Send : Tap_ {
 		string sMsg					= m_pPopUp_Msg.text;
 
 		Util.Log("GIFT   Button_Send()\n _SelectedProductID= " + _SelectedProductID + "\n CashItemCodeString = " + _CashItemCode + "\n m_SelectedFriend_UKey = " + m_SelectedFriend_UKey + "\n sMsg = " + sMsg);
+		BillingMgr.SetCallBack(OnPurchaseAndroid, OnPurchaseIOS);
 		BillingMgr.Billing(_SelectedProductID, m_SelectedFriend_UKey, sMsg);
 	}//Button_Send
 

@@ -630,7 +630,7 @@ public class Tap_UserInfo : Tap_
 
     public void ui_socialFList_bt_addFriend()
     {
-        TapNavigateMgr.Add(TapNavigate.NavigateType.Friend_NavigateType, (long)Global.m_MyUserIndex.m_UKey, 0);
+        TapNavigateMgr.Add(TapNavigate.NavigateType.Friend_NavigateType, Global.m_MyUserIndex.m_UKey, 0);
         C_ui_social c_ui_social = (C_ui_social)UiMain.Get(eUI.SocialWindow);
         c_ui_social.OpenTap(eTaps.AddFriend, 0);
     }
@@ -835,7 +835,7 @@ public class Tap_UserInfo : Tap_
         Util.Log("@@@@@@@@@@@@@@@@@@@@@@@@@@ui_socialInfo_scroll_bt_friend");
         // The current profile and tab (0 supporters, 1 fans) are pushed so the back button can
         // return here.
-        TapNavigateMgr.Add(TapNavigate.NavigateType.Friend_NavigateType, (long)this.m_Key, (this.m_Type == Tap_UserInfo.FriendType.Suport_FriendType) ? 0 : 1);
+        TapNavigateMgr.Add(TapNavigate.NavigateType.Friend_NavigateType, this.m_Key, (this.m_Type == Tap_UserInfo.FriendType.Suport_FriendType) ? 0 : 1);
         int key = this.mFriends[nIndex].mKey;
         this.mSocial.OpenTap(eTaps.UserInfo, key);
     }
@@ -1144,7 +1144,7 @@ public class Tap_UserInfo : Tap_
         this.mPage.text = this.mCurFriendPage + "/" + this.mMaxFriendPage;
         // The requested page is sent one-based; the reply fills slots through
         // OnRecvPK_MC_LOAD_FRIEND_LEVEL_LIST, which hides the loading indicator shown above.
-        pK_CM_LOAD_FRIEND_LEVEL_LIST.Send((int)this.mCurFriendPage);
+        pK_CM_LOAD_FRIEND_LEVEL_LIST.Send(this.mCurFriendPage);
     }
 
     public void ShowNextFriends()

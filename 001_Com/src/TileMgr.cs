@@ -537,6 +537,17 @@ public static partial class TileMgr
 
     // 타일의 Index를 3D 포지션으로 ---------------------------------
 
+    /// <summary>
+    /// Ground position (y 0) of a tile, the inverse of PosToIndex: columns run along +x and rows
+    /// along -z, 0.1 per tile. start is the tile's corner nearest the origin, center its middle and
+    /// end the opposite corner.
+    /// </summary>
+    public static void IndexToPos(ref Point _pt, out Vector3 _v, eTPosType _Type)
+    {
+        float offset = 0.05f * (int)_Type;
+        _v = new Vector3(0.1f * _pt.x + offset, 0.0f, -0.1f * _pt.y - offset);
+    }
+
     public static void IndexToPos(int _x, int _y, out Vector3 _v, eTPosType _Type)
     {
         Point pt = new Point(_x, _y);
@@ -809,7 +820,28 @@ public static partial class TileMgr
     }
 
     //첫번째 뺏을 경우 
-    public static void GetEmptyIndex( BuildingData _pData , out Point _outPt , eDir _FirstDir)
+    /// <summary>
+    /// The point of the ground (y 0) seen at the middle of the screen by the main camera, and the
+    /// tile there. Off the globe it gives the centre tile and its middle instead.
+    /// </summary>
+    public static void GetCenterIndex_byScreen(out Point _Index, out Vector3 _Pos)
+    {
+        Ray ray = Global.GetMainCamera().ScreenPointToRay(new Vector3(Screen.width / 2, Screen.height / 2, 0));
+        _Pos = ray.origin;
+        if (ray.direction.y != 0.0f)
+        {
+            _Pos = ray.origin - ray.direction * (ray.origin.y / ray.direction.y);
+        }
+
+        if (false == PosToIndex(ref _Pos, out _Index))
+        {
+            int center = CDefine.CenterTileIndex();
+            _Index = new Point(center, center);
+            IndexToPos(ref _Index, out _Pos, eTPosType.center);
+        }
+    }
+
+    public static void GetEmptyIndex( BuildingData _pData , out Point _outPt , eDir _FirstDir = eDir.Right)
     {
         Point before_index = new Point();
         before_index.x = _pData.GetIndex().x;

@@ -14,6 +14,17 @@ public static class TimeLimit_Constant_QuestMgr
 		None_TimeLimit_Constant_State = 5,
 	}
 
+	/// <summary>
+	/// Quest slot as SetQuestState numbers it: 0 the main quest, 1 to 3 the sub-quests.
+	/// </summary>
+	public enum eCategory
+	{
+		Order = 0,
+		OrderSnack = 1,
+		OrderRestaurant = 2,
+		ExpandStore = 3,
+	}
+
 	public static TimeLimit_Constant_State m_State;
 	private static bool m_Init = false;
 
@@ -241,7 +252,7 @@ public static class TimeLimit_Constant_QuestMgr
 	/// </summary>
 	public static string GetTestTime()
 	{
-		long CurrentTime = (Global.GetServerTime() + Global.GetElpasedTick());
+		long CurrentTime = (Global.GetServerTime() + (long)Global.GetElpasedTick());
 
 		if (Util.IsLoging)
 		{
@@ -340,7 +351,7 @@ public static class TimeLimit_Constant_QuestMgr
 		{
 			// Current time is the server time plus elapsed ticks. It is compared directly with the
 			// stored end and next times, so all three must use the same unit.
-			long CurrentTime = (Global.GetServerTime() + Global.GetElpasedTick());
+			long CurrentTime = (Global.GetServerTime() + (long)Global.GetElpasedTick());
 
 			// Time out: m_IsEndQuest is flagged, the local state moves to Timeover, and the server
 			// is told the main quest (first argument 1) is now in state 4.
@@ -359,7 +370,7 @@ public static class TimeLimit_Constant_QuestMgr
 		}
 		else if (m_MainQuestState == 4)
 		{
-			long CurrentTime = (Global.GetServerTime() + Global.GetElpasedTick());
+			long CurrentTime = (Global.GetServerTime() + (long)Global.GetElpasedTick());
 
 			// The waiting period is over, so the server is told to reset the main quest to state
 			// 0. The local state becomes Not_Active, which makes MakeChar show the stand-by look.
@@ -377,7 +388,7 @@ public static class TimeLimit_Constant_QuestMgr
 		}
 		else if (m_MainQuestState == 3)
 		{
-			long CurrentTime = (Global.GetServerTime() + Global.GetElpasedTick());
+			long CurrentTime = (Global.GetServerTime() + (long)Global.GetElpasedTick());
 
 			if (CurrentTime >= m_QuestNextTime)
 			{

@@ -550,7 +550,7 @@ public static class UiMain
 	/// panel that was never created returns null and creates nothing. Returns null before
 	/// Initialize.
 	/// </summary>
-	public static UiBase Show(eUI _ui, bool _IsShow)
+	public static UiBase Show(eUI _ui, bool _IsShow = true)
 	{
 		if (m_Ui == null)
 		{
@@ -640,7 +640,7 @@ public static class UiMain
 		}
 	}
 
-	public static void MainBt0_IngQuest(int QuestID, bool IsIng, bool IsChangeValue)
+	public static void MainBt0_IngQuest(int QuestID, bool IsIng, bool IsChangeValue = false)
 	{
 		Util.Log("MainBt0_IngQuest : QuestID : " + QuestID + " / IsIng : " + IsIng + " / IsChangeValue : " + IsChangeValue);
 		C_ui_mainBt0 mainbt0 = (C_ui_mainBt0)m_Ui[(int)eUI.MainBt0];
@@ -1282,7 +1282,7 @@ public static class UiMain
 	/// <summary>
 	/// On a platform that is neither iOS nor Android, the iOS shop code is used.
 	/// </summary>
-	public static void MoveToShop_Candy(bool _IsOk)
+	public static void MoveToShop_Candy(bool _IsOk = true)
 	{	
 		if (_IsOk)
 		{
@@ -1305,7 +1305,7 @@ public static class UiMain
 		}
 	}
 
-	public static void MoveToShop_Coin(bool _IsOk)
+	public static void MoveToShop_Coin(bool _IsOk = true)
 	{	
 		if (_IsOk)
 		{
@@ -1313,7 +1313,7 @@ public static class UiMain
 		}
 	}
 
-	public static void MoveToShop_Mepa(bool _IsOk)
+	public static void MoveToShop_Mepa(bool _IsOk = true)
 	{
 		if (_IsOk)
 		{
@@ -1407,7 +1407,7 @@ public static class UiMain
 
 
 	#region Inven
-	public static void OpenInven(int OpenIndex)
+	public static void OpenInven(int OpenIndex = 0)
 	{
 		if (Util.IsLoging)
 		{
@@ -1612,7 +1612,7 @@ public static class UiMain
 		p.OnArrow_SetPos(pos3d);
 	}
 
-	public static void OpenMoneyGuide(CDefine.MoneyGuideTypeEnum GuideType, int TypeA, int TypeB)
+	public static void OpenMoneyGuide(CDefine.MoneyGuideTypeEnum GuideType, int TypeA = 0, int TypeB = 0)
 	{
 		Show(eUI.MoneyGuide_UI, true);
 		C_ui_moneyGuide w = (C_ui_moneyGuide)Get(eUI.MoneyGuide_UI);
@@ -1949,7 +1949,7 @@ public static class UiMain
 
 
 	#region POSTING WITH IMAGE
-	public static void Open_Post_Image(eTypeOfPost _type, int _value, bool _withScreenShot)
+	public static void Open_Post_Image(global::eTypeOfPost _type, int _value = 0, bool _withScreenShot = true)
 	{
 	}
 

@@ -37,7 +37,7 @@ public static class __TestClass_miremex
         m_BuildingData = BuildingMgr.Add(30000009, ref Index, (byte)0, 999, (byte)3);
         // Local "now" is server time plus elapsed ticks, so the +2 and +3 below put the end time
         // just ahead of it.
-        long btime = Global.GetServerTime() + Global.GetElpasedTick();
+        long btime = Global.GetServerTime() + (long)Global.GetElpasedTick();
         switch (_pState)
         {
             case BuildingType.eState.Normal:
@@ -155,7 +155,7 @@ public static class __TestClass_miremex
             // and does not touch this one.
             m_BuildingData = BuildingMgr.IsExist(eDbType.Mepa);
 
-            long Locale_time = (Global.GetServerTime() + Global.GetElpasedTick());
+            long Locale_time = (Global.GetServerTime() + (long)Global.GetElpasedTick());
 
             m_BuildingData.Set_Info(m_cook, Locale_time + 2, eBS_ByServer._2_Producing);
             m_BuildingData.m_BuildingType.m_IsPause = true;
@@ -451,7 +451,7 @@ public static class __TestClass_miremex
         if (Util.__DebugKeyUp(KeyCode.Keypad0))
         {
             UiMain.Show_Quest(50010000, C_ui_quest.Quest_Ui_State.Quest_UI_First);
-            QuestMgr.AddStandByQuest(eQuest_type.Event, 50010000);
+            QuestMgr.AddStandByQuest(50010000, 0);
         }
         if (Util.__DebugKeyUp(KeyCode.Keypad1))
         {

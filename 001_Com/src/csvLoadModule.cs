@@ -242,4 +242,22 @@ public class csvLoadModule : abstractSetData
     {
         _value = _str;
     }
+
+    /// <summary>
+    /// Most loaders pass their fields with ref; this takes those calls and parses through the out
+    /// overload of the field's type above, so both spellings parse alike.
+    /// </summary>
+    protected void ParseV<T>(ref T _value, String _str)
+    {
+        object v;
+        if (typeof(T) == typeof(byte))          { byte b;   ParseV(out b, _str);  v = b; }
+        else if (typeof(T) == typeof(short))    { short s;  ParseV(out s, _str);  v = s; }
+        else if (typeof(T) == typeof(ushort))   { ushort u; ParseV(out u, _str);  v = u; }
+        else if (typeof(T) == typeof(int))      { int i;    ParseV(out i, _str);  v = i; }
+        else if (typeof(T) == typeof(uint))     { uint u;   ParseV(out u, _str);  v = u; }
+        else if (typeof(T) == typeof(long))     { long l;   ParseV(out l, _str);  v = l; }
+        else if (typeof(T) == typeof(float))    { float f;  ParseV(out f, _str);  v = f; }
+        else                                    { string s; ParseV(out s, _str);  v = s; }
+        _value = (T)v;
+    }
 }

@@ -19,5 +19,6 @@ public enum ePushType
     S_Add_Me,
     PHOTO,
     C_DrateRel_Event,
+    Coin_Send,
     Max
 };

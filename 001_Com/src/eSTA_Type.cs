@@ -16,5 +16,14 @@ public enum eSTA_Type
     _ss_Guide,
     _ss_Popup,
     _goHome,
-    Max
+    Max,
+
+    // Names C_ui_tutorialTextModel uses for the same arrows.
+    _friendState = _friend_State,
+    _coop = _coop_Request,
+    _coopGuide = _coop_Guide,
+    _coopPopup = _coop_Popup,
+    _table = _ss_Request,
+    _ssGuide = _ss_Guide,
+    _ssPopup = _ss_Popup,
 };

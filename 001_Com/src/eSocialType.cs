@@ -5,6 +5,7 @@ using UnityEngine;
 /// </summary>
 public enum eSocialType
 {
+    None = -1,	// BuildingData's value before the item is read
     Decoration,
     Coop,
     Coop_Only_Buddy,

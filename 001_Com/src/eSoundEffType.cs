@@ -1,5 +1,4 @@
 using UnityEngine;
-using SingleTon;
 /// <summary>
 /// Max equals the number of effects, so lookup tables sized by it need a new entry for each value
 /// added.
@@ -14,5 +13,13 @@ public enum eSoundEffType
     LevelUp,
     Get_Money_1,//細くださいが長く。正面でウルライト。ウルライト。
     Get_Money_2,
-    Max
+    Max,
+
+    // Names SoundMgr loads the same clips under.
+    SecretBuying = SecretRecipe_Ing,
+    SecretBuyEnd = SecretRecipe_Get,
+    MapSelect = Building_Click,
+    ButtonInput = Quest_Click,
+    MoneyUp1 = Get_Money_1,
+    MoneyUp2 = Get_Money_2,
 };

@@ -25,4 +25,5 @@ public enum eTaps
 	/// Equals 7, the count of every tab after Invalid.
 	/// </summary>
 	_Max, // The max of Tap
+	Max = _Max,	// C_ui_social's name for _Max
 };

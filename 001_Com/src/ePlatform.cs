@@ -1,0 +1,8 @@
+/// <summary>
+/// OS type byte sent to the load-balancing server.
+/// </summary>
+public enum ePlatform
+{
+	Android,
+	Ios,
+}

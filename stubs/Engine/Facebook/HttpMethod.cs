@@ -1,0 +1,9 @@
+// Stand-in for Facebook.HttpMethod of the Facebook SDK for Unity.
+namespace Facebook
+{
+	public enum HttpMethod
+	{
+		GET,
+		POST,
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for com.google.android.gms.common.api.Status of the Google Play services bindings (type only).
+namespace Com.Google.Android.Gms.Common.Api
+{
+	public class Status
+	{
+	}
+}

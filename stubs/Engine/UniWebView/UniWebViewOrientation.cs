@@ -1,0 +1,6 @@
+// Stand-in for UniWebViewOrientation of the UniWebView plugin.
+public enum UniWebViewOrientation
+{
+	Portrait,
+	LandScape,
+}
