@@ -2,6 +2,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
+[Collection("Game")]
 public class TablesTest
 {
 	[Fact]
