@@ -19,6 +19,6 @@ public enum ePushType
     S_Add_Me,
     PHOTO,
     C_DrateRel_Event,
-    Coin_Send,
-    Max
+    Max,
+    Coin_Send = Max,	// alarm type only (PK_MC_REQUEST_ALARM), not one of the 11 push options Max counts
 };

@@ -214,7 +214,24 @@ namespace UnityEngine
 				if (fromRoot && (object)t.m_Parent != null) continue;
 				return go;
 			}
-			return null;
+			return parts.Length == 1 ? FindInPlaceholder(name) : null;
+		}
+
+		/// <summary>
+		/// A name no scene object has, but that names a part of a placeholder prefab by the project's naming
+		/// rule (parts are named after their prefab: "ui_shop_bt_ok" in "ui_shop"), is made in the active
+		/// placeholder object whose name is the longest such prefix.
+		/// </summary>
+		static GameObject FindInPlaceholder(string name)
+		{
+			GameObject owner = null;
+			foreach (GameObject go in EngineHost.s_Objects)
+			{
+				if (go.m_Destroyed || !go.m_Lenient || !go.InScene || !go.activeInHierarchy) continue;
+				if (!name.StartsWith(go.m_Name + "_")) continue;
+				if ((object)owner == null || go.m_Name.Length > owner.m_Name.Length) owner = go;
+			}
+			return (object)owner == null ? null : owner.transform.MakeChild(name).gameObject;
 		}
 	}
 }
