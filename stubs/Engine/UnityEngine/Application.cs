@@ -69,8 +69,8 @@ namespace UnityEngine
 		public byte[] bytes { get { return m_Bytes; } }
 	}
 
-	/// <summary>Reads EngineHost.ResourcesFolder: path.txt/.csv/.bytes is a TextAsset; anything else is a blank
-	/// placeholder prefab named after the path's last part.</summary>
+	/// <summary>Reads EngineHost.ResourcesFolder: path.txt/.csv/.bytes is a TextAsset, path.png a blank texture,
+	/// path.mat a blank material; anything else is a blank placeholder prefab named after the path's last part.</summary>
 	public static class Resources
 	{
 		static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
@@ -90,6 +90,8 @@ namespace UnityEngine
 			}
 			if ((object)o == null && File.Exists(Path.Combine(EngineHost.ResourcesFolder, path + ".png")))
 				o = new Texture2D(1, 1, TextureFormat.RGB24, false) { m_Name = Path.GetFileName(path) };
+			if ((object)o == null && File.Exists(Path.Combine(EngineHost.ResourcesFolder, path + ".mat")))
+				o = new Material { m_Name = Path.GetFileName(path) };
 			if ((object)o == null) o = Placeholder(path);
 			s_Loaded[path] = o;
 			return o;

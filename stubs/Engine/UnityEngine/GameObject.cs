@@ -220,16 +220,26 @@ namespace UnityEngine
 		/// <summary>
 		/// A name no scene object has, but that names a part of a placeholder prefab by the project's naming
 		/// rule (parts are named after their prefab: "ui_shop_bt_ok" in "ui_shop"), is made in the active
-		/// placeholder object whose name is the longest such prefix.
+		/// placeholder object whose name is the longest such prefix. A prefab's variant name counts by its
+		/// first two words ("ui_nickname_bt_sign" in the prefab "ui_nickname_ios").
 		/// </summary>
 		static GameObject FindInPlaceholder(string name)
 		{
 			GameObject owner = null;
+			int ownerLen = 0;
+			int second = name.IndexOf('_', name.IndexOf('_') + 1);
 			foreach (GameObject go in EngineHost.s_Objects)
 			{
 				if (go.m_Destroyed || !go.m_Lenient || !go.InScene || !go.activeInHierarchy) continue;
-				if (!name.StartsWith(go.m_Name + "_")) continue;
-				if ((object)owner == null || go.m_Name.Length > owner.m_Name.Length) owner = go;
+				int len = name.StartsWith(go.m_Name + "_") ? go.m_Name.Length : 0;
+				bool prefabRoot = (object)go.transform.m_Parent == null || !go.transform.m_Parent.m_GameObject.m_Lenient;
+				if (len == 0 && prefabRoot && second > 0 && go.m_Name.StartsWith(name.Substring(0, second + 1))) len = second;
+				if (len == 0) continue;
+				if ((object)owner == null || len > ownerLen)
+				{
+					owner = go;
+					ownerLen = len;
+				}
 			}
 			return (object)owner == null ? null : owner.transform.MakeChild(name).gameObject;
 		}

@@ -1,0 +1,287 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using UnityEngine;
+
+/// <summary>
+/// The engine's part of a run: settings, the two scenes, the frame loop and the user's actions (tap,
+/// type, key, wait, show). Nothing here decides game logic. The example program and the tests use it.
+/// </summary>
+public class GameHost : IDisposable
+{
+	/// <summary>Settings of a run (the phone, the server, the engine).</summary>
+	public class Options
+	{
+		/// <summary>Port of a server stand-in already running on 127.0.0.1; 0 starts one in-process.</summary>
+		public int m_ServerPort;
+		/// <summary>The phone's UUID, which the game sends as its account id (PhoneBridge.UUID).</summary>
+		public string m_Udid = PhoneBridge.UUID;
+		/// <summary>The phone's language (PhoneBridge.Language).</summary>
+		public string m_Language = PhoneBridge.Language;
+		/// <summary>LoginInfo.IsPatchFromServer.</summary>
+		public bool m_Patch;
+		/// <summary>LoginInfo.GameVer.</summary>
+		public string m_GameVer = "1.0.0";
+		/// <summary>LoginInfo / GameInfo log level (0: the game's log is off).</summary>
+		public byte m_LogLevel = 1;
+		/// <summary>The phone's storage: PlayerPrefs, save files (name one to run again as the same phone);
+		/// null: a new empty folder, removed at the end of the run.</summary>
+		public string m_DataFolder;
+		/// <summary>Simulated seconds per frame.</summary>
+		public float m_Step = 0.05f;
+		/// <summary>The in-process server stand-in answers "maintenance".</summary>
+		public bool m_Maintenance;
+		/// <summary>The Facebook and Google Play sign-in stand-ins answer with these accounts (null: cancelled).</summary>
+		public string m_FacebookAccount = FB.TestAccountId;
+		public string m_GoogleAccount = GooglePlayManager.TestAccountId;
+	}
+
+	/// <summary>Real milliseconds a frame that sent a packet waits for the first answer to arrive.</summary>
+	public int m_AnswerWait = 2000;
+	public TextWriter m_Out = Console.Out;
+
+	public readonly Options m_Options;
+	/// <summary>The in-process server stand-in (null when the run uses one already running).</summary>
+	public readonly GameServer.Server m_Server;
+	readonly bool m_OwnServer;
+	long m_ClockBase;
+	string m_TempData;
+	NetServer m_LastServer;
+	int m_LastSent;
+
+	// The packets a connection has sent: the sequence number NetServer stamps on each (1..100, round again).
+	static readonly FieldInfo s_SendSequence = typeof(NetServer).GetField("m_bSendSequenceNum", BindingFlags.Instance | BindingFlags.NonPublic);
+
+	/// <summary>A run with the given settings; _Server: an in-process server to share (else one is made
+	/// when no port is named).</summary>
+	public GameHost(Options _Options, GameServer.Server _Server = null)
+	{
+		m_Options = _Options;
+		m_Server = _Server;
+		if (m_Server == null && m_Options.m_ServerPort == 0)
+		{
+			m_Server = new GameServer.Server(0, Path.Combine(AppContext.BaseDirectory, "Resources"));
+			m_Server.Maintenance = m_Options.m_Maintenance;
+			m_Server.Start();
+			m_OwnServer = true;
+		}
+	}
+
+	public int ServerPort { get { return m_Server != null ? m_Server.Port : m_Options.m_ServerPort; } }
+
+	/// <summary>Sets the engine and the phone up and loads the first scene, MiberaLogin.</summary>
+	public void Start()
+	{
+		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+		PhoneBridge.UUID = m_Options.m_Udid;
+		PhoneBridge.Language = m_Options.m_Language;
+		FB.TestAccountId = m_Options.m_FacebookAccount;
+		GooglePlayManager.TestAccountId = m_Options.m_GoogleAccount;
+
+		EngineHost.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
+		EngineHost.Step = m_Options.m_Step;
+		EngineHost.IsEditor = false;
+		EngineHost.Platform = RuntimePlatform.Android;
+		if (m_Options.m_DataFolder == null)
+			m_TempData = Path.Combine(Path.GetTempPath(), "game-example-" + Guid.NewGuid().ToString("N"));
+		EngineHost.Reset(m_Options.m_DataFolder ?? m_TempData);
+		EngineHost.SceneLoader = LoadScene;
+
+		// The server's clock follows the simulated one, so waiting in the game is waiting for the server.
+		if (m_Server != null)
+		{
+			m_ClockBase = Math.Max(m_Server.Now, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+			m_Server.Clock = () => m_ClockBase + (long)Time.realtimeSinceStartup;
+		}
+		LoadScene("MiberaLogin");
+	}
+
+	void LoadScene(string _Name)
+	{
+		switch (_Name)
+		{
+			case "MiberaLogin":
+				SceneObject.Load(Scenes.MiberaLogin(m_Options, ServerPort));
+				break;
+			case "GameMain":
+				foreach (KeyValuePair<string, SceneObject[]> p in Scenes.Prefabs)
+					foreach (SceneObject part in p.Value) part.AddTo((GameObject)Resources.Load(p.Key));
+				SceneObject.Load(Scenes.GameMain(m_Options, ServerPort));
+				break;
+			default:
+				m_Out.WriteLine("no scene named " + _Name);
+				break;
+		}
+	}
+
+	static int SentCount(NetServer _s)
+	{
+		return _s == null ? 0 : (ushort)s_SendSequence.GetValue(_s);
+	}
+
+	/// <summary>
+	/// One frame. When the game sent a packet in it, the frame waits (real time, up to m_AnswerWait)
+	/// until an answer has arrived, so loopback answers come in the same number of frames every run.
+	/// </summary>
+	public void Frame()
+	{
+		EngineHost.Frame();
+		NetServer s = NetMgr.m_pServer;
+		int sent = SentCount(s);
+		// Sent since the last frame ended (a tap between frames sends too).
+		bool waiting = s != null && (s == m_LastServer ? sent != m_LastSent : sent > 0);
+		m_LastServer = s;
+		m_LastSent = sent;
+		if (!waiting) return;
+		Stopwatch w = Stopwatch.StartNew();
+		while (s.IsRecvQueueEmpty() && NetMgr.m_pServer == s && s.IsConnected() && w.ElapsedMilliseconds < m_AnswerWait)
+			Thread.Sleep(1);
+	}
+
+	/// <summary>Runs frames for this many simulated seconds (or until the game quits).</summary>
+	public void Wait(float _Seconds)
+	{
+		int frames = (int)Math.Round(_Seconds / EngineHost.Step);
+		for (int i = 0; i < frames && !EngineHost.QuitRequested; i++) Frame();
+	}
+
+	/// <summary>Runs frames until the condition holds (true) or _MaxSeconds of simulated time pass (false).</summary>
+	public bool RunUntil(Func<bool> _Done, float _MaxSeconds)
+	{
+		int frames = (int)Math.Round(_MaxSeconds / EngineHost.Step);
+		for (int i = 0; i < frames; i++)
+		{
+			if (_Done()) return true;
+			if (EngineHost.QuitRequested) return false;
+			Frame();
+		}
+		return _Done();
+	}
+
+	/// <summary>The object at a path ("root/child/...") or of that name (inside a blank prefab, the
+	/// part the name stands for).</summary>
+	public GameObject Find(string _Path)
+	{
+		return EngineHost.FindByPath(_Path) ?? GameObject.Find(_Path);
+	}
+
+	/// <summary>The user taps the object (NGUI: OnClick); then one frame runs.</summary>
+	public bool Tap(string _Path)
+	{
+		GameObject go = Find(_Path);
+		if (go == null || !UICamera.Tap(go))
+		{
+			m_Out.WriteLine(go == null ? "tap: nothing named " + _Path : "tap: " + _Path + " is hidden or disabled");
+			return false;
+		}
+		Frame();
+		return true;
+	}
+
+	/// <summary>The user selects the text field and types the text; then one frame runs.</summary>
+	public bool Type(string _Path, string _Text)
+	{
+		GameObject go = Find(_Path);
+		UIInput input = go == null ? null : go.GetComponent<UIInput>();
+		if (input == null || !go.activeInHierarchy)
+		{
+			m_Out.WriteLine("type: no text field " + _Path);
+			return false;
+		}
+		input.Type(_Text);
+		Frame();
+		return true;
+	}
+
+	/// <summary>A key press: down in one frame, up in the next.</summary>
+	public void Key(KeyCode _Key)
+	{
+		Input.QueueKey(_Key);
+		Frame();
+		Frame();
+	}
+
+	/// <summary>The labels on screen under the object, "name: text", in hierarchy order (empty ones left out).</summary>
+	public List<string> Labels(string _Path)
+	{
+		List<string> l = new List<string>();
+		GameObject go = Find(_Path);
+		if (go != null) Collect(go.transform, l);
+		return l;
+	}
+
+	static void Collect(Transform _t, List<string> _l)
+	{
+		if (!_t.gameObject.activeInHierarchy) return;
+		foreach (UILabel label in _t.gameObject.GetComponents<UILabel>())
+			if (label.text.Length > 0) _l.Add(_t.name + ": " + label.text);
+		foreach (Transform child in _t) Collect(child, _l);
+	}
+
+	/// <summary>
+	/// One user action: tap PATH, type PATH TEXT, key KEYCODE, wait SECONDS, show PATH, quit; blank lines
+	/// and lines starting with # are skipped. False when the run is over (quit, or the game quit).
+	/// </summary>
+	public bool Execute(string _Line)
+	{
+		string line = _Line.Trim();
+		if (line.Length == 0 || line.StartsWith("#")) return !EngineHost.QuitRequested;
+		m_Out.WriteLine("> " + line);
+		string[] w = line.Split(new[] { ' ' }, 2);
+		string arg = w.Length > 1 ? w[1].Trim() : string.Empty;
+		switch (w[0])
+		{
+			case "tap":
+				Tap(arg);
+				break;
+			case "type":
+				string[] t = arg.Split(new[] { ' ' }, 2);
+				Type(t[0], t.Length > 1 ? t[1] : string.Empty);
+				break;
+			case "key":
+				KeyCode k;
+				if (Enum.TryParse(arg, out k)) Key(k);
+				else m_Out.WriteLine("key: no key named " + arg);
+				break;
+			case "wait":
+				float s;
+				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) Wait(s);
+				else m_Out.WriteLine("wait: seconds expected");
+				break;
+			case "show":
+				List<string> labels = Labels(arg);
+				if (Find(arg) == null) m_Out.WriteLine("show: nothing named " + arg);
+				foreach (string l in labels) m_Out.WriteLine("  " + l);
+				break;
+			case "quit":
+				return false;
+			default:
+				m_Out.WriteLine("unknown command: " + w[0] + " (tap, type, key, wait, show, quit)");
+				break;
+		}
+		if (EngineHost.QuitRequested) m_Out.WriteLine("the game quit");
+		return !EngineHost.QuitRequested;
+	}
+
+	/// <summary>Runs the actions of a script or of standard input until quit or its end.</summary>
+	public void Run(TextReader _Script)
+	{
+		string line;
+		while ((line = _Script.ReadLine()) != null)
+			if (!Execute(line)) break;
+	}
+
+	/// <summary>The app closes: OnApplicationQuit, the socket closes; an own server stops.</summary>
+	public void Dispose()
+	{
+		EngineHost.Quit();
+		if (NetMgr.m_pServer != null) NetMgr.DisConnect(0);
+		if (m_OwnServer) m_Server.Stop();
+		if (m_TempData != null && Directory.Exists(m_TempData)) Directory.Delete(m_TempData, true);
+	}
+}

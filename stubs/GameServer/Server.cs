@@ -1,0 +1,87 @@
+// Stand-in for the game's load balancer and game server (game server): one TCP port on 127.0.0.1 that
+// answers both, one thread per connection, over a small in-memory world.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace GameServer
+{
+	public class Server
+	{
+		/// <summary>Server time in seconds since 1970 (the client adds its own elapsed seconds to it).
+		/// Standalone it is the real clock; a host may make it follow its simulated clock.</summary>
+		public Func<long> Clock = () => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		/// <summary>The load balancer answers "maintenance" (start and end = now and now + 1 h).</summary>
+		public bool Maintenance;
+		/// <summary>Where the log lines go (null: nowhere).</summary>
+		public Action<string> Logger = Console.WriteLine;
+
+		public readonly World World;
+
+		readonly TcpListener m_Listener;
+		readonly List<Session> m_Sessions = new List<Session>();
+		Thread m_AcceptThread;
+
+		/// <summary>_Port 0 takes any free port; _ResourcesFolder holds Attribute/*.txt (the game's tables).</summary>
+		public Server(int _Port, string _ResourcesFolder)
+		{
+			World = new World(Tables.Load(Path.Combine(_ResourcesFolder, "Attribute")), Clock());
+			m_Listener = new TcpListener(IPAddress.Loopback, _Port);
+		}
+
+		public int Port { get { return ((IPEndPoint)m_Listener.LocalEndpoint).Port; } }
+		public long Now { get { return Clock(); } }
+
+		public void Start()
+		{
+			m_Listener.Start();
+			m_AcceptThread = new Thread(Accept) { IsBackground = true, Name = "GameServer accept" };
+			m_AcceptThread.Start();
+			Log("listening on 127.0.0.1:" + Port);
+		}
+
+		public void Stop()
+		{
+			m_Listener.Stop();
+			lock (m_Sessions)
+			{
+				foreach (Session s in m_Sessions) s.Close();
+				m_Sessions.Clear();
+			}
+		}
+
+		void Accept()
+		{
+			try
+			{
+				while (true)
+				{
+					TcpClient c = m_Listener.AcceptTcpClient();
+					c.NoDelay = true;
+					Session s = new Session(this, c);
+					lock (m_Sessions) m_Sessions.Add(s);
+					new Thread(s.Run) { IsBackground = true, Name = "GameServer session" }.Start();
+				}
+			}
+			catch (SocketException)
+			{
+			}
+			catch (ObjectDisposedException)
+			{
+			}
+		}
+
+		internal void Closed(Session _s)
+		{
+			lock (m_Sessions) m_Sessions.Remove(_s);
+		}
+
+		public void Log(string _s)
+		{
+			Logger?.Invoke("[server] " + _s);
+		}
+	}
+}
