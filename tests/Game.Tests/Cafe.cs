@@ -1,0 +1,44 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The shared start of the job tests: the server stand-in and the game in-process (example host), and a
+/// user the server already holds brought through the login to the main screen (state Playing).
+/// </summary>
+public sealed class Cafe : IDisposable
+{
+	public readonly GameServer.Server Server;
+	public readonly GameHost Host;
+	public readonly GameServer.Account Account;
+	readonly string m_Data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+	/// <summary>A guest account with its starting cafe; past the tutorial unless asked.</summary>
+	public Cafe(string _Udid, bool _InTutorial = false)
+	{
+		Server = new GameServer.Server(0, Path.Combine(AppContext.BaseDirectory, "Resources")) { Logger = null };
+		Server.Start();
+		Account = Server.World.NewAccount(_Udid, (byte)eLCA.guest, "Tester", 0, 2, Server.Now);
+		Account.m_Tutorial = _InTutorial;
+		Host = new GameHost(new GameHost.Options { m_Udid = _Udid, m_DataFolder = m_Data, m_LogLevel = 0 }, Server) { m_Out = TextWriter.Null };
+		Host.Start();
+		Assert.True(Host.RunUntil(() => Showing("ui_touchTo"), 15));
+		Host.Tap("ui_touchTo_bt_touchTo");
+		Assert.True(Host.RunUntil(() => Showing("ui_account"), 5));
+		Host.Tap("ui_account_guest");
+		Assert.True(Host.RunUntil(() => GameStateMgr.State == eGameState.Playing && BuildingMgr.GetCountOf(eDbType.Floor) > 0, 30));
+	}
+
+	/// <summary>The object is there and active.</summary>
+	public bool Showing(string _Path)
+	{
+		GameObject go = Host.Find(_Path);
+		return go != null && go.activeInHierarchy;
+	}
+
+	public void Dispose()
+	{
+		Host.Dispose();
+		Server.Stop();
+		if (Directory.Exists(m_Data)) Directory.Delete(m_Data, true);
+	}
+}
