@@ -6,7 +6,7 @@ using System.IO;
 
 namespace GameServer
 {
-	public class Tables
+	public partial class Tables
 	{
 		/// <summary>item_i_attribute: item id → DB_Type (eDbType).</summary>
 		public readonly Dictionary<int, int> m_DbType = new Dictionary<int, int>();

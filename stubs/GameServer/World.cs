@@ -9,7 +9,7 @@ namespace GameServer
 	/// floors, walls and normal objects have only a place; coop objects, cooking tables and chef stores
 	/// also have a build/produce state and harvest times.
 	/// </summary>
-	public class Building
+	public partial class Building
 	{
 		public int m_UKey;
 		public int m_ItemId;
@@ -33,7 +33,7 @@ namespace GameServer
 		}
 	}
 
-	public class Account
+	public partial class Account
 	{
 		public int m_UKey;
 		public string m_Udid;
