@@ -35,9 +35,24 @@ public class GameHost : IDisposable
 		public float m_Step = 0.05f;
 		/// <summary>The in-process server stand-in answers "maintenance".</summary>
 		public bool m_Maintenance;
+		/// <summary>The in-process server stand-in's lowest game version that may log in (older: update, 38)
+		/// and the seconds of silence after which a connection is dead to it (answers nothing; 0: never).</summary>
+		public int m_MinGameVersion;
+		public long m_IdleLimit;
 		/// <summary>The Facebook and Google Play sign-in stand-ins answer with these accounts (null: cancelled).</summary>
 		public string m_FacebookAccount = FB.TestAccountId;
 		public string m_GoogleAccount = GooglePlayManager.TestAccountId;
+		/// <summary>The GV platform's sign-in stand-in answers with this account (null: cancelled).</summary>
+		public string m_GvAccount = PhoneBridge.GvTestAccountId;
+		/// <summary>The game runs in the editor (Application.isEditor): the editor and test tools are on.</summary>
+		public bool m_Editor;
+		/// <summary>The scene the run starts in; the editor may start in GameMain directly.</summary>
+		public string m_Scene = "MiberaLogin";
+		/// <summary>GameInfo's Inspector values by field name (TryOnline, __TestLogin_UKey, __Test_Miremex ...).</summary>
+		public Dictionary<string, string> m_GameInfo = new Dictionary<string, string>();
+		/// <summary>The editor's project folder (Application.dataPath is its Assets folder), the editor's working
+		/// directory, where the editor tools write; null: the data folder.</summary>
+		public string m_ProjectFolder;
 	}
 
 	/// <summary>Real milliseconds a frame that sent a packet waits for the first answer to arrive.</summary>
@@ -52,6 +67,7 @@ public class GameHost : IDisposable
 	string m_TempData;
 	NetServer m_LastServer;
 	int m_LastSent;
+	string m_WorkingFolder;
 
 	// The packets a connection has sent: the sequence number NetServer stamps on each (1..100, round again).
 	static readonly FieldInfo s_SendSequence = typeof(NetServer).GetField("m_bSendSequenceNum", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -66,6 +82,8 @@ public class GameHost : IDisposable
 		{
 			m_Server = new GameServer.Server(0, Path.Combine(AppContext.BaseDirectory, "Resources"));
 			m_Server.Maintenance = m_Options.m_Maintenance;
+			m_Server.MinGameVersion = m_Options.m_MinGameVersion;
+			m_Server.IdleLimit = m_Options.m_IdleLimit;
 			m_Server.Start();
 			m_OwnServer = true;
 		}
@@ -82,15 +100,34 @@ public class GameHost : IDisposable
 		PhoneBridge.Language = m_Options.m_Language;
 		FB.TestAccountId = m_Options.m_FacebookAccount;
 		GooglePlayManager.TestAccountId = m_Options.m_GoogleAccount;
+		PhoneBridge.GvTestAccountId = m_Options.m_GvAccount;
+		// A new run starts signed out of the platforms.
+		FB.Logout();
+		GooglePlayManager.Instance.LogOut();
+		PhoneBridge.GvLiveId = null;
 
 		EngineHost.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
 		EngineHost.Step = m_Options.m_Step;
-		EngineHost.IsEditor = false;
+		EngineHost.IsEditor = m_Options.m_Editor;
 		EngineHost.Platform = RuntimePlatform.Android;
 		if (m_Options.m_DataFolder == null)
 			m_TempData = Path.Combine(Path.GetTempPath(), "game-example-" + Guid.NewGuid().ToString("N"));
 		EngineHost.Reset(m_Options.m_DataFolder ?? m_TempData);
 		EngineHost.SceneLoader = LoadScene;
+		// The parts of blank prefabs the game needs, once a run (the loaded prefabs keep them; both scenes use them).
+		foreach (KeyValuePair<string, SceneObject[]> p in Scenes.Prefabs)
+			foreach (SceneObject part in p.Value) part.AddTo((GameObject)Resources.Load(p.Key));
+		// The game's patch server (LoginInfo.Patch_Path) is the server stand-in's port on this machine.
+		EngineHost.UrlMap["http://patch.example/"] = "http://127.0.0.1:" + ServerPort + "/";
+		EngineHost.ProjectFolder = null;
+		if (m_Options.m_Editor)
+		{
+			// The editor runs in the project's folder, which holds the folders the editor code writes to.
+			EngineHost.ProjectFolder = m_Options.m_ProjectFolder ?? EngineHost.DataFolder;
+			foreach (string f in Scenes.ProjectFolders) Directory.CreateDirectory(Path.Combine(EngineHost.ProjectFolder, f));
+			m_WorkingFolder = Directory.GetCurrentDirectory();
+			Directory.SetCurrentDirectory(EngineHost.ProjectFolder);
+		}
 
 		// The server's clock follows the simulated one, so waiting in the game is waiting for the server.
 		if (m_Server != null)
@@ -98,7 +135,7 @@ public class GameHost : IDisposable
 			m_ClockBase = Math.Max(m_Server.Now, DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 			m_Server.Clock = () => m_ClockBase + (long)Time.realtimeSinceStartup;
 		}
-		LoadScene("MiberaLogin");
+		LoadScene(m_Options.m_Scene);
 	}
 
 	void LoadScene(string _Name)
@@ -109,8 +146,6 @@ public class GameHost : IDisposable
 				SceneObject.Load(Scenes.MiberaLogin(m_Options, ServerPort));
 				break;
 			case "GameMain":
-				foreach (KeyValuePair<string, SceneObject[]> p in Scenes.Prefabs)
-					foreach (SceneObject part in p.Value) part.AddTo((GameObject)Resources.Load(p.Key));
 				SceneObject.Load(Scenes.GameMain(m_Options, ServerPort));
 				break;
 			default:
@@ -198,12 +233,111 @@ public class GameHost : IDisposable
 		return true;
 	}
 
+	/// <summary>The app goes to the background for this many seconds (no frames; the clocks go on), then
+	/// comes back; one frame runs.</summary>
+	public void Pause(float _Seconds)
+	{
+		EngineHost.Background(_Seconds);
+		Frame();
+	}
+
 	/// <summary>A key press: down in one frame, up in the next.</summary>
 	public void Key(KeyCode _Key)
 	{
 		Input.QueueKey(_Key);
 		Frame();
 		Frame();
+	}
+
+	/// <summary>A touch on the screen point (pixels from the bottom left), as a finger on the world: the button
+	/// goes down in one frame and up in the next.</summary>
+	public void Touch(Vector3 _At)
+	{
+		Input.QueueMouse(_At, true);
+		Input.QueueMouse(_At, false);
+		Frame();
+		Frame();
+	}
+
+	/// <summary>A touch where the object (a model in the world, e.g. a walking guest) is seen on screen through
+	/// the main camera; false when it is not on screen.</summary>
+	public bool TouchObject(string _Path)
+	{
+		GameObject go = Find(_Path);
+		GameObject cam = GameObject.Find("Main Camera");
+		if (go == null || cam == null) return false;
+		Vector3 p = cam.GetComponent<Camera>().WorldToScreenPoint(go.transform.position);
+		if (p.x < 0 || p.y < 0 || p.x > Screen.width || p.y > Screen.height) return false;
+		Touch(new Vector3(p.x, p.y, 0f));
+		return true;
+	}
+
+	/// <summary>A finger drags from one screen point to another: down, five moves while held, up; a frame each.</summary>
+	public void Drag(Vector3 _From, Vector3 _To)
+	{
+		const int Moves = 5;
+		Input.QueueMouse(_From, true);
+		for (int i = 1; i <= Moves; i++) Input.QueueMouse(Vector3.Lerp(_From, _To, i / (float)Moves), true);
+		Input.QueueMouse(_To, false);
+		for (int i = 0; i < Moves + 2; i++) Frame();
+	}
+
+	/// <summary>Two fingers on the middle of the screen move from _From to _To pixels apart (a pinch; apart zooms
+	/// in): one down, the other down a frame later, five moves while held, up; a frame each.</summary>
+	public void Pinch(float _From, float _To)
+	{
+		const int Moves = 5;
+		Vector3 c = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+		for (int i = -1; i <= Moves + 1; i++)
+		{
+			Vector3 half = new Vector3((_From + (_To - _From) * Math.Max(0, Math.Min(i, Moves)) / Moves) / 2f, 0f, 0f);
+			Input.QueueMouse(c - half, i <= Moves);
+			Input.QueueFinger2(c + half, i >= 0 && i <= Moves);
+		}
+		for (int i = 0; i < Moves + 3; i++) Frame();
+	}
+
+	/// <summary>The user drags the list (the object's UIDraggablePanel) past its end, which asks for more
+	/// (NGUI onDragMore); then one frame runs.</summary>
+	public bool Scroll(string _Path)
+	{
+		GameObject go = Find(_Path);
+		UIDraggablePanel panel = go == null ? null : go.GetComponent<UIDraggablePanel>();
+		if (panel == null || !go.activeInHierarchy)
+		{
+			m_Out.WriteLine("scroll: no list " + _Path);
+			return false;
+		}
+		if (panel.onDragMore != null) panel.onDragMore();
+		Frame();
+		return true;
+	}
+
+	/// <summary>The user presses the immediate-mode GUI button (OnGUI, GUI.Button) showing this text; then one frame runs.</summary>
+	public bool PressGuiButton(string _Text)
+	{
+		EngineHost.GuiButtonPressed = _Text;
+		Frame();
+		bool pressed = EngineHost.GuiButtonPressed == null;
+		EngineHost.GuiButtonPressed = null;
+		if (!pressed) m_Out.WriteLine("gui: no button \"" + _Text + "\" on screen");
+		return pressed;
+	}
+
+	/// <summary>In the editor, the Inspector (a tool's button) calls a method of the object's components, with
+	/// a text argument or none; then one frame runs.</summary>
+	public bool Call(string _Path, string _Method, string _Arg)
+	{
+		GameObject go = Find(_Path);
+		if (!EngineHost.IsEditor || go == null)
+		{
+			m_Out.WriteLine(go == null ? "call: nothing named " + _Path : "call: only in the editor (--editor)");
+			return false;
+		}
+		if (_Arg == null) go.SendMessage(_Method);
+		else go.SendMessage(_Method, _Arg);
+		Frame();
+		return true;
 	}
 
 	/// <summary>The labels on screen under the object, "name: text", in hierarchy order (empty ones left out).</summary>
@@ -224,14 +358,15 @@ public class GameHost : IDisposable
 	}
 
 	/// <summary>
-	/// One user action: tap PATH, type PATH TEXT, key KEYCODE, wait SECONDS, show PATH, quit; blank lines
-	/// and lines starting with # are skipped. False when the run is over (quit, or the game quit).
+	/// One user action: tap PATH, type PATH TEXT, touch X Y (or touch PATH: where the object is seen), drag X1 Y1 X2 Y2, pinch FROM TO, scroll PATH, key KEYCODE, gui TEXT, call PATH METHOD
+	/// [ARG], wait SECONDS, pause SECONDS, show PATH, quit; blank lines and lines starting with # are skipped. False when the run is over (quit, or the game quit).
 	/// </summary>
 	public bool Execute(string _Line)
 	{
 		string line = _Line.Trim();
 		if (line.Length == 0 || line.StartsWith("#")) return !EngineHost.QuitRequested;
 		m_Out.WriteLine("> " + line);
+		int urls = EngineHost.OpenedUrls.Count;
 		string[] w = line.Split(new[] { ' ' }, 2);
 		string arg = w.Length > 1 ? w[1].Trim() : string.Empty;
 		switch (w[0])
@@ -248,10 +383,41 @@ public class GameHost : IDisposable
 				if (Enum.TryParse(arg, out k)) Key(k);
 				else m_Out.WriteLine("key: no key named " + arg);
 				break;
+			case "touch":
+				float[] p = Numbers(arg, 2);
+				if (p != null) Touch(new Vector3(p[0], p[1], 0f));
+				else if (!TouchObject(arg)) m_Out.WriteLine("touch: X Y, or an object on screen, expected");
+				break;
+			case "drag":
+				float[] d = Numbers(arg, 4);
+				if (d != null) Drag(new Vector3(d[0], d[1], 0f), new Vector3(d[2], d[3], 0f));
+				else m_Out.WriteLine("drag: X1 Y1 X2 Y2 expected");
+				break;
+			case "pinch":
+				float[] z = Numbers(arg, 2);
+				if (z != null) Pinch(z[0], z[1]);
+				else m_Out.WriteLine("pinch: FROM TO (finger gap in pixels) expected");
+				break;
+			case "scroll":
+				Scroll(arg);
+				break;
+			case "gui":
+				PressGuiButton(arg);
+				break;
+			case "call":
+				string[] c = arg.Split(new[] { ' ' }, 3);
+				if (c.Length > 1) Call(c[0], c[1], c.Length > 2 ? c[2] : null);
+				else m_Out.WriteLine("call: PATH METHOD [ARG] expected");
+				break;
 			case "wait":
 				float s;
 				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) Wait(s);
 				else m_Out.WriteLine("wait: seconds expected");
+				break;
+			case "pause":
+				float away;
+				if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out away)) Pause(away);
+				else m_Out.WriteLine("pause: seconds expected");
 				break;
 			case "show":
 				List<string> labels = Labels(arg);
@@ -261,11 +427,22 @@ public class GameHost : IDisposable
 			case "quit":
 				return false;
 			default:
-				m_Out.WriteLine("unknown command: " + w[0] + " (tap, type, key, wait, show, quit)");
+				m_Out.WriteLine("unknown command: " + w[0] + " (tap, type, touch, drag, pinch, scroll, key, gui, call, wait, pause, show, quit)");
 				break;
 		}
+		for (int i = urls; i < EngineHost.OpenedUrls.Count; i++) m_Out.WriteLine("(the browser opens " + EngineHost.OpenedUrls[i] + ")");
 		if (EngineHost.QuitRequested) m_Out.WriteLine("the game quit");
 		return !EngineHost.QuitRequested;
+	}
+
+	/// <summary>_Count numbers separated by spaces (null: not so).</summary>
+	static float[] Numbers(string _s, int _Count)
+	{
+		string[] w = _s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		float[] v = new float[w.Length];
+		for (int i = 0; i < w.Length; i++)
+			if (!float.TryParse(w[i], NumberStyles.Float, CultureInfo.InvariantCulture, out v[i])) return null;
+		return v.Length == _Count ? v : null;
 	}
 
 	/// <summary>Runs the actions of a script or of standard input until quit or its end.</summary>
@@ -281,7 +458,14 @@ public class GameHost : IDisposable
 	{
 		EngineHost.Quit();
 		if (NetMgr.m_pServer != null) NetMgr.DisConnect(0);
+		// The server's clock stays at the time this run reached; a next run against it goes on from there.
+		if (m_Server != null)
+		{
+			long last = m_Server.Now;
+			m_Server.Clock = () => last;
+		}
 		if (m_OwnServer) m_Server.Stop();
+		if (m_WorkingFolder != null) Directory.SetCurrentDirectory(m_WorkingFolder);
 		if (m_TempData != null && Directory.Exists(m_TempData)) Directory.Delete(m_TempData, true);
 	}
 }

@@ -18,8 +18,15 @@ public static class Program
 		"         --patch         LoginInfo.IsPatchFromServer on\n" +
 		"         --facebook ID   the Facebook sign-in stand-in answers with this account\n" +
 		"         --google ID     the Google Play sign-in stand-in answers with this account\n" +
+		"         --gv ID         the GV platform's sign-in stand-in answers with this account\n" +
+		"         --min-version N the in-process server stand-in tells a client older than N to update\n" +
+		"         --idle-limit S  the in-process server stand-in stops answering a connection silent for S seconds\n" +
 		"         --step S        simulated seconds per frame (0.05)\n" +
-		"         --log 0|1       the game's log level";
+		"         --log 0|1       the game's log level\n" +
+		"         --editor        run as in the editor (Application.isEditor): editor and test tools on\n" +
+		"         --scene NAME    the first scene (MiberaLogin; the editor may start in GameMain)\n" +
+		"         --gameinfo F=V  a GameInfo Inspector value (TryOnline=false, __TestLogin=true, ...)\n" +
+		"         --project DIR   the editor's project folder, where the editor tools write";
 
 	public static int Main(string[] _args)
 	{
@@ -33,7 +40,7 @@ public static class Program
 				Func<string> next = () => _args[++i];
 				switch (a)
 				{
-					case "--script": script = next(); break;
+					case "--script": script = Path.GetFullPath(next()); break;
 					case "--port": o.m_ServerPort = int.Parse(next()); break;
 					case "--maintenance": o.m_Maintenance = true; break;
 					case "--udid": o.m_Udid = next(); break;
@@ -42,8 +49,18 @@ public static class Program
 					case "--patch": o.m_Patch = true; break;
 					case "--facebook": o.m_FacebookAccount = next(); break;
 					case "--google": o.m_GoogleAccount = next(); break;
+					case "--gv": o.m_GvAccount = next(); break;
+					case "--min-version": o.m_MinGameVersion = int.Parse(next()); break;
+					case "--idle-limit": o.m_IdleLimit = long.Parse(next()); break;
 					case "--step": o.m_Step = float.Parse(next(), CultureInfo.InvariantCulture); break;
 					case "--log": o.m_LogLevel = byte.Parse(next()); break;
+					case "--editor": o.m_Editor = true; break;
+					case "--scene": o.m_Scene = next(); break;
+					case "--gameinfo":
+						string[] f = next().Split('=', 2);
+						o.m_GameInfo[f[0]] = f[1];
+						break;
+					case "--project": o.m_ProjectFolder = Path.GetFullPath(next()); break;
 					default: throw new ArgumentException(a);
 				}
 			}

@@ -6,8 +6,9 @@ using UnityEngine;
 /// (PK_CM_REQUEST_AUTHENTICODE); its reply calls PurchaseAndroid, which asks the platform store.
 /// Only a paid answer from the store goes on: the store's receipt is sent to the server for
 /// verification (PK_CM_REQUEST_RECEIPT), and its reply consumes the purchase (ConsumePurchase).
-/// A verified purchase is handed on to the purchase callbacks of the window that started it
-/// (SetCallBack), which send the purchase itself (PK_CM_BUY_DOLLAR_ITEM / PK_CM_LOG_PAYMENT).
+/// A verified purchase is logged (PK_CM_LOG_PAYMENT; a gift's window logs its own) and handed on to
+/// the purchase callbacks of the window that started it (SetCallBack), which send the purchase itself
+/// (PK_CM_BUY_DOLLAR_ITEM).
 /// Purchases the store still holds unconsumed (the game stopped half-way) are verified again at
 /// each opening (CheckingBilling).
 /// </summary>
@@ -27,6 +28,7 @@ public static class BillingMgr
 	static string							m_AuthCode = string.Empty;
 	static Dictionary<int, PurchaseInfo>	m_Paid = new Dictionary<int, PurchaseInfo>();	// shop code → paid, not yet consumed
 	static bool								m_IsVerified = false;
+	static bool								m_IsGift = false;
 	static int								m_BonusCandy = 0;
 	static int								m_BonusItemID = 0;
 
@@ -42,6 +44,7 @@ public static class BillingMgr
 	public static void Billing( int _ShopCode )
 	{
 		UiMain.ShowLoadingBuy( true );
+		m_IsGift = false;
 		PacketSendMgr.Send_PK_CM_REQUEST_AUTHENTICODE( _ShopCode );
 	}
 
@@ -51,6 +54,7 @@ public static class BillingMgr
 	public static void Billing( int _ShopCode, int _FriendUKey, string _Msg )
 	{
 		UiMain.ShowLoadingBuy( true );
+		m_IsGift = true;
 		PacketSendMgr.Send_PK_CM_REQUEST_AUTHENTICODE( _ShopCode, _FriendUKey, _Msg );
 	}
 
@@ -139,6 +143,8 @@ public static class BillingMgr
 		m_IsVerified = false;
 		if( _IsVerified )
 		{
+			if( m_IsGift == false )
+				PacketSendMgr.Send_PK_CM_LOG_PAYMENT( _ShopCode );
 			if( m_BonusCandy != 0 )
 				MsgMgr.AddMsg( eMsgType.RewardMsg, eRewardsType.Candy, m_BonusCandy );
 			if( m_BonusItemID != 0 )

@@ -499,6 +499,8 @@ public class PK_MC_RECOMMENDER_COUNT : PACKET
 		if(byResult != (byte)eAnsCode.ANS_SUCCESS) {
 			return ;
 		}
+		C_ui_eventPopup p = (C_ui_eventPopup)UiMain.Get(eUI.EventPopup_UI) ;
+		if(p) p.Set_Count_Of_Recommender(iRecommenderCount) ;
 	}
 }
 

@@ -35,8 +35,9 @@ public class C_ui_inventory : UiBase
 
 	#region USER_DEFINE
 	/// <summary>
-	/// Shows one inventory type; one not loaded yet is asked for, and the last page of the answer
-	/// fills the window (UiMain.InvenSetting).
+	/// Shows one inventory type, asked for afresh (buildings go in and out of the warehouse outside
+	/// this window, INVEN_INTERIOR_INPUT/OUTPUT); the last page of the answer fills the window and
+	/// clears the new marks (PK_MC_INVEN_LOAD).
 	/// </summary>
 	public void Open(int _InvenType)
 	{
@@ -45,15 +46,7 @@ public class C_ui_inventory : UiBase
 
 		Clear();
 
-		if (InventoryMgr.IsCompleteLoad(m_InvenType))
-		{
-			Setting();
-			PacketSendMgr.Send_PK_CM_RESETNEW_INVEN(m_InvenType);
-		}
-		else
-		{
-			PacketSendMgr.Send_PK_CM_INVEN_LOAD(m_InvenType, 1);
-		}
+		PacketSendMgr.Send_PK_CM_INVEN_LOAD(m_InvenType, 1);
 	}
 
 	public void Clear()

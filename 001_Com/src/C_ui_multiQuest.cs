@@ -59,8 +59,8 @@ public class C_ui_multiQuest : UiBase
 	}
 
 	/// <summary>
-	/// The remaining time, once a second while the quest runs; past its end GetTime reports the
-	/// time-out and leaves the running state, so that is sent once.
+	/// The remaining time, once a second while the quest runs (started, main state 1); past its end
+	/// GetTime reports the time-out and moves to the time-over state, so that is sent once.
 	/// </summary>
 	public override void Process(float _deltaTime)
 	{
@@ -72,7 +72,8 @@ public class C_ui_multiQuest : UiBase
 			return;
 		m_TimeCheck = 0.0f;
 
-		if (TimeLimit_Constant_QuestMgr.m_State == TimeLimit_Constant_QuestMgr.TimeLimit_Constant_State.Ing_TimeLimit_Constant_State)
+		if (TimeLimit_Constant_QuestMgr.m_MainQuestState == 1
+			&& TimeLimit_Constant_QuestMgr.m_State != TimeLimit_Constant_QuestMgr.TimeLimit_Constant_State.Timeover_TimeLimit_Constant_State)
 			m_LB_Time.text = TimeLimit_Constant_QuestMgr.GetTime();
 	}
 

@@ -96,6 +96,10 @@ public class C_ui_recipeNew : UiBase
 		}
 
 		Select_Chef_Tap(m_SelectedChefID);
+
+		// The tutorial's "tap the cooking table" step goes on to picking the dish.
+		if (TutorialMgr.IsSameStep(eTutorialStep.eStep_2_1))
+			TutorialMgr.NextTutorialStep();
 	}
 
 	/// <summary>
@@ -311,7 +315,7 @@ public class C_ui_recipeNew : UiBase
 	}
 
 	/// <summary>
-	/// A recipe of a hired chef goes to the dish chooser.
+	/// A recipe of a hired chef that may be cooked now goes to the dish chooser.
 	/// </summary>
 	public void ui_recipeNew_scroll_bt(string _strIndex)
 	{
@@ -321,7 +325,8 @@ public class C_ui_recipeNew : UiBase
 
 		int _Slot = int.Parse(_strIndex);
 		RecipeData pRecipe = Get_Recipe(pChef, _Slot);
-		if (pRecipe == null)
+		// The recipe must be one the player may cook now (the tutorial's dish, enough coin).
+		if (pRecipe == null || !RecipeMgr.Inspect_Buy_Recipe(pRecipe))
 			return;
 
 		Hide();

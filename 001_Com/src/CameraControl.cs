@@ -185,6 +185,14 @@ public class CameraControl : MonoBehaviour {
 
 							Global.m_MyInfo.Init_SavingMepa();
 
+							// The manager NPC (in the hired manager's looks) walks in the house; a tap on him opens his window.
+							GuestMgr.AddHaveQuest(10000000, QuestData.HaveQuestState.HaveQuest_None);
+							GuestMgr.BuyCash();
+							GuestMgr.Show_All_By_Zoom();
+
+							// The materials and tools held, then the chef-store recipes bought and the cook-delivery quests.
+							MyMaterialMgr.Send_Load();
+
 							if(SocialTutorialMgr.m_IsReceive_Quest == true)
 								SocialTutorialMgr.Show_TutorialArrorw_InMyHouse(0);
 								
@@ -209,7 +217,7 @@ public class CameraControl : MonoBehaviour {
 								if(tOpenEvent_Date > Global.m_OpenEvent_Date)	// (0) 10/1 > 09/15
 								{
 									Global.m_Is_NoMore_Today	= false;
-									EventPopup_Close_Event();
+									UiMain.OpenEventPopup();
 								}
 								else	// '일일출석체크 이벤트 하루에 횟수 요청
 								{
@@ -225,7 +233,7 @@ public class CameraControl : MonoBehaviour {
 							else
 							{
 								Global.m_OpenPopupFlag	= 1;
-								EventPopup_Close_Event();
+								UiMain.OpenEventPopup();
 							}
 
 							PacketSendMgr.Send_PK_CM_LOAD_ROSE_REWARD_ABLE();

@@ -118,7 +118,10 @@ public class Guest_Special : Guest
 
 		if (m_ID == ID_ALWAYS_QUEST)
 		{
-			if (TimeLimit_Constant_QuestMgr.m_MainQuestState == 1)
+			// A quest handed out but not started offers its start; a running one shows its window.
+			if (TimeLimit_Constant_QuestMgr.m_MainQuestState == 0)
+				UiMain.OpenTestOpen_NotActive_TimeLimit_Quest();
+			else if (TimeLimit_Constant_QuestMgr.m_MainQuestState == 1)
 				UiMain.OpenAlway_Limit_Quest();
 			return;
 		}

@@ -9,9 +9,10 @@ public class PK_CM_GET_SOCIAL_FRIEND_GIFT : PACKET
 
 	public PK_CM_GET_SOCIAL_FRIEND_GIFT()
 	{
-		// Protocol 245. The constructor never creates cUserIdx, so Send writes whatever the field
-		// holds then.
+		// Protocol 245.
 		ptcl = 245;
+		cUserIdx = new CUserIndex();
+		cUserIdx.Set_Value( Global.m_MyUserIndex.m_UKey);
 	}
 	
 	public override void Send()

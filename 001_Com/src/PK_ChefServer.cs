@@ -264,6 +264,9 @@ public class PK_MC_LOAD_CHEF_STATE : PACKET
                     }
                 }
             }
+
+            // The candy passes of the missions of the chefs not hired yet.
+            RecipeMgr.Send_Load_Mission();
         }
         else
         {

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Facebook.MiniJSON;
 
@@ -14,6 +15,22 @@ public class PhonePlugin : PhoneBridge
 	/// Facebook friends, appended by FBholder.
 	/// </summary>
 	public static List<FB_User> m_List_Friends_FB = new List<FB_User>();
+
+	/// <summary>
+	/// Asks for the Facebook friends. Once FBholder has them (m_List_Friends_FB), they become the friends the
+	/// login sends to the server (Global.m_FB_Friends, counted from 0), and the sign-in counts as a login
+	/// from the web (there is no Facebook app on the phone), which makes the login send them.
+	/// </summary>
+	public static new void FB_GetFriend(Action _callback)
+	{
+		PhoneBridge.FB_GetFriend(delegate
+		{
+			Global.m_FB_Friends = new List<FB_User>(m_List_Friends_FB);
+			Global.m_Sent_Count_FB_Friends = 0;
+			Global.OnLoginFromWeb_FB();
+			_callback();
+		});
+	}
 
 	/// <summary>
 	/// Answers with the gifts of the platform's record {"gifts":[{"name","value","sequence"}, ...]} and the

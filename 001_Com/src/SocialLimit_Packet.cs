@@ -37,8 +37,12 @@ public class PK_MC_GET_SOCIAL_FRIEND_GIFT : PACKET {
 			          );
 		}
 
-		// Only result 1 counts as success; the amounts are read but never applied here.
+		// Only result 1 counts as success; iFriendKey names the box opened.
 		if(byResult != 1) return;
+
+		Global.m_MyInfo.SetCoin(iTotalCoin);
+		Global.m_MyInfo.SetCandy(iTotalCandy);
+		BonusBoxMgr.Remove(iFriendKey, iGetCoin > 0, iGetCoin > 0 ? iGetCoin : iGetCandy);
 
 	}
 }

@@ -25,16 +25,20 @@ public static class Social_Constant_QuestMgr
 	static byte[]	m_QuestState	= new byte[4];
 	static int[]	m_QuestCount	= new int[4];
 
+	/// <summary>
+	/// Each opening of the own cafe asks again, as the gift boxes are loaded again then.
+	/// </summary>
 	public static void Init()
 	{
 		if( Util.IsLoging )
 			Util.Log( "Social_Constant_QuestMgr() Init" );
+		m_IsOperate = false;
 		CheckingLevel();
 	}
 
 	/// <summary>
 	/// Asks for the quest in progress once the level reaches the lowest start level of the
-	/// sub-quest list; only once.
+	/// sub-quest list; once an opening.
 	/// </summary>
 	public static void CheckingLevel()
 	{

@@ -31,6 +31,7 @@ public static class UiMain
 		eUI.Info_Normal,
 		eUI.Info_Recipe,
 		eUI.DailyEvent_UI,
+		eUI.EventPopup_UI,
 		eUI.Coop_Buy,	/// 임시
 		eUI.Inven_UI,
 		eUI.Shop_Renewal,
@@ -125,6 +126,7 @@ public static class UiMain
 		eUI.Popup_Invite,
 		eUI.Popup_Reward,
 		eUI.DailyEvent_UI,
+		eUI.EventPopup_UI,
 		eUI.EventGuest_GuideUI,
 
 		eUI.Edit_Mode,
@@ -173,9 +175,8 @@ public static class UiMain
 		}
 
 		m_parent = GameObject.Find("uiCamera");
-		// Panels are stored by (int)eUI, so every eUI value passed to Show, Get or Create must be
-		// below 51. A larger value throws IndexOutOfRangeException.
-		m_Ui = new UiBase[51];	/// ef_UI.Max
+		// Panels are stored by (int)eUI, one slot for each screen below eUI.Max.
+		m_Ui = new UiBase[(int)eUI.Max];
 	}
 
 	/// <summary>
@@ -461,6 +462,11 @@ public static class UiMain
 			case eUI.DailyEvent_UI:
 				path = "UI_data/0_prefab/1_common/";
 				name = "ui_dailyEvent";
+				break;
+
+			case eUI.EventPopup_UI:
+				path = "UI_data/0_prefab/1_common/";
+				name = "ui_eventPopup";
 				break;
 
 			case eUI.Material_UI:			/// <- 놓으면 안된다 / 201512 Material UI	
@@ -1835,6 +1841,14 @@ public static class UiMain
 		Show(eUI.DailyEvent_UI, true);
 
 		C_ui_dailyEvent p = (C_ui_dailyEvent)Get(eUI.DailyEvent_UI);
+		p.Open();
+	}
+
+	public static void OpenEventPopup()
+	{
+		Show(eUI.EventPopup_UI, true);
+
+		C_ui_eventPopup p = (C_ui_eventPopup)Get(eUI.EventPopup_UI);
 		p.Open();
 	}
 	#endregion

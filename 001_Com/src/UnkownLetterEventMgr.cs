@@ -1,6 +1,6 @@
 /// <summary>
 /// Mystery letter (random friend suggestion) on the main button bar. In the player's own house,
-/// from level 7, the letter state is asked for once (PK_CM_CHECK_MYSTERY_LETTER). A letter waiting
+/// from level 7, the letter state is asked for once a login (PK_CM_CHECK_MYSTERY_LETTER). A letter waiting
 /// to be read (state LOCK, with the time it came) shows the mail effect on the letter button. Once
 /// read (the load reply brings another state) the next letter is due m_Interval seconds after the
 /// last one; it is shown with PK_CM_SHOW_MYSTERY_LETTER, whose reply unlocks it.
@@ -16,6 +16,7 @@ public static class UnkownLetterEventMgr
 	static bool			m_IsStart		= false;	// check reply received
 	static bool			m_IsLock		= false;	// waiting for the next letter
 	static bool			m_IsSending		= false;	// show request sent, reply not yet in
+	static NetServer	m_Session		= null;		// the connection (login) the state above belongs to
 
 	static bool IsWaitingLetter()
 	{
@@ -81,6 +82,13 @@ public static class UnkownLetterEventMgr
 		if( Global.__IsOnlineMode == false )				return;
 		if( GameStateMgr.State != eGameState.Playing )		return;
 		if( Global.Get_IsMyHouse() == false )				return;
+
+		// A new login asks again.
+		if( m_Session != NetMgr.m_pServer )
+		{
+			m_Session	= NetMgr.m_pServer;
+			m_IsChecked	= m_IsStart = m_IsLock = m_IsSending = false;
+		}
 
 		if( m_IsStart == false )
 		{

@@ -56,6 +56,7 @@ public enum eUI
     Material_UI, // 再料理
     ChefStore_UI, // 店の探求/拡張
     MaterialTrade_UI, // アイテム素材
+    EventPopup_UI, // login event popup
     
     /// <summary>
     /// Max must stay last because it equals the number of screens and is used to count them.

@@ -9,7 +9,7 @@ using System.Threading;
 
 namespace GameServer
 {
-	public class Server
+	public partial class Server
 	{
 		/// <summary>Server time in seconds since 1970 (the client adds its own elapsed seconds to it).
 		/// Standalone it is the real clock; a host may make it follow its simulated clock.</summary>
@@ -77,6 +77,35 @@ namespace GameServer
 		internal void Closed(Session _s)
 		{
 			lock (m_Sessions) m_Sessions.Remove(_s);
+		}
+
+		/// <summary>Sends a push to every connection that joined as an account.</summary>
+		public void Broadcast(Answer _Answer)
+		{
+			List<Session> to;
+			lock (m_Sessions) to = m_Sessions.FindAll(s => s.UKey != 0);
+			foreach (Session s in to) s.Send(_Answer);
+		}
+
+		/// <summary>Sends a server-initiated answer (a push) to the connections of the account _UKey, those
+		/// that joined as it (PK_CM_NATIVE_SERVER_USER_JOIN); false when none is connected. Called with the
+		/// world locked, as the handlers are.</summary>
+		public bool Push(int _UKey, Answer _Answer)
+		{
+			List<Session> to;
+			lock (m_Sessions) to = m_Sessions.FindAll(s => s.UKey == _UKey);
+			foreach (Session s in to)
+			{
+				try
+				{
+					s.Send(_Answer);
+				}
+				catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+				{
+					// The connection went away meanwhile: the push is lost, as on a phone.
+				}
+			}
+			return to.Count > 0;
 		}
 
 		public void Log(string _s)

@@ -41,6 +41,8 @@ namespace GameServer
 		readonly NetworkStream m_Stream;
 		int m_SendSeq;
 		int m_SendMask;
+		/// <summary>The account this connection joined as (0: none yet); Server.Push finds it by this.</summary>
+		public int UKey;
 
 		public World World { get { return m_Server.World; } }
 		public long Now { get { return m_Server.Now; } }
@@ -72,6 +74,7 @@ namespace GameServer
 					int check = BitConverter.ToUInt16(head, 2);
 					int size = BitConverter.ToUInt16(head, 4);
 					int ptcl = BitConverter.ToUInt16(head, 6);
+					if (ServedPatch(head)) break;
 					if ((mark & 0xE000) != 0xE000 || size < 8 || size > MaxPacket)
 					{
 						m_Server.Log("bad header, closing: mark " + mark + " size " + size);
@@ -81,7 +84,7 @@ namespace GameServer
 					if (!ReadFully(body, body.Length)) break;
 					if (Mask(Sum(head, body), ClientMask) != check)
 						m_Server.Log("checksum mismatch on ptcl " + ptcl);
-					Dispatch(ptcl, body);
+					if (!IdleTooLong()) Dispatch(ptcl, body);
 				}
 			}
 			catch (IOException)

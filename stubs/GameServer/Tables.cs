@@ -15,10 +15,12 @@ namespace GameServer
 		public readonly List<int[]> m_Grade = new List<int[]>();
 		/// <summary>item_sg_attribute: globe scale id → Coop_Count.</summary>
 		public readonly Dictionary<int, int> m_GlobeCoopCount = new Dictionary<int, int>();
+		/// <summary>The folder the tables are read from (further parts read their own columns there).</summary>
+		public string m_Folder;
 
 		public static Tables Load(string _Folder)
 		{
-			Tables t = new Tables();
+			Tables t = new Tables { m_Folder = _Folder };
 			foreach (string[] c in Rows(_Folder, "item_i_attribute"))
 				t.m_DbType[Int(c[0])] = Int(c[2]);
 			foreach (string[] c in Rows(_Folder, "maxgrade"))

@@ -24,6 +24,7 @@ namespace GameServer
 		/// <summary>A string field of _size UTF-16 units; an empty field gives "".</summary>
 		public string Str(int _size) { string v; GetData(out v, _size); return v ?? string.Empty; }
 		public CUserIndex UserIndex() { CUserIndex v; GetData(out v); return v; }
+		public BaseTileInfo Tile() { BaseTileInfo v; GetData(out v); return v; }
 	}
 
 	/// <summary>

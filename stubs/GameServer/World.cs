@@ -106,13 +106,17 @@ namespace GameServer
 				Account a = NewAccount("standin-friend-" + (i + 1), (byte)eLCA.guest, names[i], (byte)(i % 2), 2, _Now);
 				a.m_Tutorial = false;
 				a.m_Exp = 350 * (i + 1);
+				a.m_Quests[0].m_Id = 50000000;		// the tutorial's end gave Chamo's first quest
 			}
+			AddModelHouses(_Now);
+			SeedFriendsHelp(_Now);
+			AddHeldPlayer(_Now);
 		}
 
 		public Account Find(int _UKey)
 		{
 			Account a;
-			return m_ByKey.TryGetValue(_UKey, out a) ? a : null;
+			return m_ByKey.TryGetValue(_UKey, out a) || m_ModelHouses.TryGetValue(_UKey, out a) ? a : null;
 		}
 
 		public Account FindByUdid(string _Udid)
@@ -150,7 +154,7 @@ namespace GameServer
 			a.m_ChefState[0] = 1;
 			for (int fx = 7; fx <= 8; fx++)
 				for (int fy = 7; fy <= 8; fy++)
-					Place(a, 30000000, fx * CDefine.FloorTileXCnt + CDefine.FloorTileXCnt / 2, fy * CDefine.FloorTileXCnt + CDefine.FloorTileXCnt / 2, 0);
+					Place(a, 30000000, (fx + 1) * CDefine.FloorTileXCnt, (fy + 1) * CDefine.FloorTileXCnt, 0);	// a tile index is the far corner
 			Place(a, 30000020, 50, 56, 0);
 			Place(a, 30000005, 58, 58, 0);
 			Building table = Place(a, 30000200, 54, 54, 0);

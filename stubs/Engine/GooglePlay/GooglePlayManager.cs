@@ -51,10 +51,16 @@ public class GooglePlayManager
 	}
 
 	/// <summary>
-	/// There is no achievements screen to show.
+	/// How many times the game asked for the achievements screen.
+	/// </summary>
+	public int m_AchievementsShown;
+
+	/// <summary>
+	/// There is no achievements screen to show; the call is counted.
 	/// </summary>
 	public void ShowAchievementsUI()
 	{
+		m_AchievementsShown++;
 	}
 
 	public void achievement_Novice_Chef() { Unlock("Novice_Chef"); }

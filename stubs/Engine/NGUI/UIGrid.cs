@@ -20,10 +20,18 @@ public class UIGrid : MonoBehaviour
 	}
 
 	/// <summary>Makes the item the last child and lays the grid out again.</summary>
-	public void AddItem(Transform item) { AddItem(item, transform.childCount); }
+	public void AddItem(Transform item) { Place(item, transform.childCount); }
 
-	/// <summary>Makes the item the child at the index (clamped) and lays the grid out again.</summary>
+	/// <summary>Makes the item the child at the index (clamped) and lays the grid out again; the index is also
+	/// the key the item's button sends with its message (UIButtonMessage.functionParam).</summary>
 	public void AddItem(Transform item, int index)
+	{
+		Place(item, index);
+		UIButtonMessage m = item.GetComponent<UIButtonMessage>();
+		if (m != null) m.functionParam = index.ToString();
+	}
+
+	void Place(Transform item, int index)
 	{
 		item.parent = transform;
 		item.localPosition = Vector3.zero;

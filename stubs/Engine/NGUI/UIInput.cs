@@ -13,9 +13,16 @@ public class UIInput : MonoBehaviour
 	public OnSubmit onSubmit;
 	public OnSelection onSelection;
 	public OnChange onChange;
+	/// <summary>The label that shows the text (NGUI writes the typed text into it).</summary>
+	public UILabel label;
 	string m_Text = "";
 
-	public string text { get { return m_Text; } set { m_Text = Cut(value); } }
+	public string text { get { return m_Text; } set { m_Text = Cut(value); Show(); } }
+
+	void Show()
+	{
+		if (label != null) label.text = m_Text;
+	}
 
 	string Cut(string s)
 	{
@@ -28,6 +35,7 @@ public class UIInput : MonoBehaviour
 	{
 		if (onSelection != null) onSelection();
 		m_Text = Cut(typed);
+		Show();
 		if (onChange != null) onChange(m_Text);
 	}
 

@@ -20,7 +20,7 @@ namespace UnityEngine
 		public static bool isEditor { get { return EngineHost.IsEditor; } }
 		public static bool isPlaying { get { return true; } }
 		public static string persistentDataPath { get { return EngineHost.DataFolder; } }
-		public static string dataPath { get { return EngineHost.DataFolder; } }
+		public static string dataPath { get { return EngineHost.IsEditor && EngineHost.ProjectFolder != null ? Path.Combine(EngineHost.ProjectFolder, "Assets") : EngineHost.DataFolder; } }
 
 		/// <summary>Asks the host to stop (EngineHost.QuitRequested).</summary>
 		public static void Quit() { EngineHost.QuitRequested = true; }

@@ -17,6 +17,8 @@ namespace UnityEngine
 		public static float Step = 0.05f;
 		/// <summary>Application.isEditor.</summary>
 		public static bool IsEditor = false;
+		/// <summary>In the editor, the project's folder: Application.dataPath is its Assets folder.</summary>
+		public static string ProjectFolder;
 		/// <summary>Application.platform.</summary>
 		public static RuntimePlatform Platform = RuntimePlatform.Android;
 		/// <summary>Screen.width.</summary>
@@ -25,6 +27,12 @@ namespace UnityEngine
 		public static int ScreenHeight = 640;
 		/// <summary>Builds the named scene's objects; called at the end of the frame Application.LoadLevelAsync was asked in.</summary>
 		public static Action<string> SceneLoader;
+		/// <summary>Web addresses of the game's servers on this machine: WWW reads a url that starts with a key from
+		/// the value's address instead (the host maps the patch server onto the server stand-in).</summary>
+		public static readonly Dictionary<string, string> UrlMap = new Dictionary<string, string>();
+		/// <summary>The text of the immediate-mode GUI button the user presses: the next GUI.Button showing it answers
+		/// true, once (then this is null).</summary>
+		public static string GuiButtonPressed;
 
 		// ---- State the host reads ----
 
@@ -81,6 +89,7 @@ namespace UnityEngine
 			FrameCount = 0;
 			QuitRequested = false;
 			OpenedUrls.Clear();
+			GuiButtonPressed = null;
 			Errors.Clear();
 			DataFolder = dataFolder;
 			Directory.CreateDirectory(dataFolder);
@@ -103,7 +112,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>The object at "root/child/..." (inactive ones too; inside a placeholder a missing child is made).
-		/// When no root has the first name, the first scene object of that name is the start.</summary>
+		/// When no root has the first name, the first scene object of that name is the start. A part "name[n]" is
+		/// the n-th (from 0) child of that name, for lists whose entries share one name.</summary>
 		public static GameObject FindByPath(string path)
 		{
 			string[] parts = path.Split('/');
@@ -115,11 +125,20 @@ namespace UnityEngine
 					if (!go.m_Destroyed && go.m_Name == parts[0] && go.InScene) { start = go; break; }
 			if ((object)start == null) return null;
 			Transform t = start.transform;
-			for (int i = 1; i < parts.Length && (object)t != null; i++) t = t.Find(parts[i]);
+			for (int i = 1; i < parts.Length && (object)t != null; i++) t = parts[i].EndsWith("]") ? NthChild(t, parts[i]) : t.Find(parts[i]);
 			return (object)t == null ? null : t.gameObject;
 		}
 
-		/// <summary>One frame: Start, FixedUpdate, Update, invokes, coroutines, LateUpdate, end-of-frame coroutines,
+		static Transform NthChild(Transform t, string part)
+		{
+			int open = part.LastIndexOf('[');
+			if (open < 0 || !int.TryParse(part.Substring(open + 1, part.Length - open - 2), out int n)) return null;
+			foreach (Transform c in t.m_Children)
+				if (!c.m_Destroyed && c.m_GameObject.m_Name == part.Substring(0, open) && n-- == 0) return c;
+			return null;
+		}
+
+		/// <summary>One frame: Start, FixedUpdate, Update, invokes, coroutines, LateUpdate, OnGUI, end-of-frame coroutines,
 		/// destroys, a pending scene load, then the clock moves on by Step.</summary>
 		public static void Frame()
 		{
@@ -138,6 +157,8 @@ namespace UnityEngine
 			RunCoroutines(false);
 			foreach (MonoBehaviour mb in Behaviours())
 				if (Runnable(mb) && mb.m_Started) CallMessage(mb, "LateUpdate");
+			foreach (MonoBehaviour mb in Behaviours())
+				if (Runnable(mb) && mb.m_Started) CallMessage(mb, "OnGUI");
 			RunCoroutines(true);
 			ProcessDestroys();
 			if (s_PendingScene != null)
@@ -161,6 +182,15 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour mb in Behaviours())
 				if (mb.m_Awoken && !mb.m_Destroyed && mb.m_GameObject.activeInHierarchy) SendTo(mb, "OnApplicationPause", paused, true, false);
+		}
+
+		/// <summary>The app goes to the background for this many seconds: OnApplicationPause(true), the real clock
+		/// (realtimeSinceStartup) moves on with no frames run, OnApplicationPause(false).</summary>
+		public static void Background(float seconds)
+		{
+			Pause(true);
+			s_RealTime += seconds;
+			Pause(false);
 		}
 
 		/// <summary>Sends OnApplicationQuit to every behaviour of the active scene objects (the host is closing).</summary>

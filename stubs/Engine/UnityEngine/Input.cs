@@ -19,9 +19,17 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> s_KeyHeld = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> s_KeyDown = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> s_KeyUp = new HashSet<KeyCode>();
+		// A second finger on the screen (the mouse is the first): a pinch.
+		static readonly Queue<MouseEvent> s_Finger2 = new Queue<MouseEvent>();
+		static Vector3 s_Finger2Pos;
+		static Vector3 s_Finger2Delta;
+		static bool s_Finger2Held;
 
 		/// <summary>Host: the (left) mouse button goes down (or moves while down) or up at a screen position, in the next free frame.</summary>
 		public static void QueueMouse(Vector3 pos, bool down) { s_Mouse.Enqueue(new MouseEvent { pos = pos, down = down }); }
+
+		/// <summary>Host: a second finger goes down (or moves while down) or up at a screen position, in the next free frame.</summary>
+		public static void QueueFinger2(Vector3 pos, bool down) { s_Finger2.Enqueue(new MouseEvent { pos = pos, down = down }); }
 
 		/// <summary>Host: a key press, down in one frame and up in the next.</summary>
 		public static void QueueKey(KeyCode key)
@@ -46,6 +54,14 @@ namespace UnityEngine
 				if (!e.down && s_Held) s_Up = true;
 				s_Held = e.down;
 			}
+			s_Finger2Delta = Vector3.zero;
+			if (s_Finger2.Count > 0)
+			{
+				MouseEvent e = s_Finger2.Dequeue();
+				s_Finger2Delta = s_Finger2Held ? e.pos - s_Finger2Pos : Vector3.zero;
+				s_Finger2Pos = e.pos;
+				s_Finger2Held = e.down;
+			}
 			if (s_Keys.Count > 0)
 			{
 				KeyValuePair<KeyCode, bool> k = s_Keys.Dequeue();
@@ -64,6 +80,9 @@ namespace UnityEngine
 			s_Keys.Clear();
 			s_MousePos = s_MouseDelta = Vector3.zero;
 			s_Held = s_Down = s_Up = false;
+			s_Finger2.Clear();
+			s_Finger2Pos = s_Finger2Delta = Vector3.zero;
+			s_Finger2Held = false;
 			s_KeyHeld.Clear();
 			s_KeyDown.Clear();
 			s_KeyUp.Clear();
@@ -82,15 +101,18 @@ namespace UnityEngine
 		/// <summary>No axes here: always 0.</summary>
 		public static float GetAxis(string axisName) { return 0f; }
 
-		/// <summary>The held mouse button counts as one touch (also in the frame it is released).</summary>
-		public static int touchCount { get { return s_Held || s_Up ? 1 : 0; } }
+		/// <summary>The held mouse button counts as one touch (also in the frame it is released); a held second finger as another
+		/// (it has not moved in the frame it comes down).</summary>
+		public static int touchCount { get { return (s_Held || s_Up ? 1 : 0) + (s_Finger2Held ? 1 : 0); } }
 
 		public static Touch[] touches
 		{
 			get
 			{
-				if (touchCount == 0) return new Touch[0];
-				return new[] { new Touch { m_Position = s_MousePos, m_DeltaPosition = s_MouseDelta } };
+				var l = new List<Touch>();
+				if (s_Held || s_Up) l.Add(new Touch { m_Position = s_MousePos, m_DeltaPosition = s_MouseDelta });
+				if (s_Finger2Held) l.Add(new Touch { m_Position = s_Finger2Pos, m_DeltaPosition = s_Finger2Delta });
+				return l.ToArray();
 			}
 		}
 	}

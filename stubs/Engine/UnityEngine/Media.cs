@@ -166,10 +166,17 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>No immediate-mode GUI here: nothing is drawn and no button is ever pressed.</summary>
+	/// <summary>No immediate-mode GUI here: nothing is drawn; a button is pressed only when the host names its text
+	/// (EngineHost.GuiButtonPressed).</summary>
 	public static class GUI
 	{
-		public static bool Button(Rect position, string text) { return false; }
+		public static bool Button(Rect position, string text)
+		{
+			if (text != EngineHost.GuiButtonPressed) return false;
+			EngineHost.GuiButtonPressed = null;
+			return true;
+		}
+
 		public static void Label(Rect position, string text) { }
 	}
 

@@ -8,7 +8,8 @@ using System.Text;
 namespace UnityEngine
 {
 	/// <summary>The request runs to its end in the constructor, so a run repeats frame for frame; only
-	/// http(s) to 127.0.0.1/localhost and file:// are reached, anything else ends with an error.</summary>
+	/// http(s) to 127.0.0.1/localhost (or an address EngineHost.UrlMap maps there) and file:// are reached,
+	/// anything else ends with an error.</summary>
 	public class WWW : IDisposable
 	{
 		static readonly HttpClient s_Http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -22,6 +23,8 @@ namespace UnityEngine
 		public WWW(string url, WWWForm form)
 		{
 			this.url = url;
+			foreach (KeyValuePair<string, string> m in EngineHost.UrlMap)
+				if (url.StartsWith(m.Key, StringComparison.Ordinal)) url = m.Value + url.Substring(m.Key.Length);
 			try
 			{
 				Uri uri = new Uri(url);

@@ -22,7 +22,8 @@ namespace GameServer
 				Send(an.Byte((int)PACKET.eAnsCode.eFAIL_NOT_EXIST_USER).Str(string.Empty, 13).Short(0).Int(0).Byte(0).Long(Now));
 				return;
 			}
-			Send(an.Byte(1).Str(a.m_Nick, 13).Short(a.m_Friends.Count).Int(0).Byte(0).Long(Now));
+			UKey = a.m_UKey;
+			Send(an.Byte(1).Str(a.m_Nick, 13).Short(a.m_Friends.Count).Int(World.SocialPoint(a)).Byte(World.RandomCount(a, Now)).Long(Now));
 		}
 
 		/// <summary>PK_CM_LOAD_USERDATA_INFO → PK_MC_LOAD_USERDATA_INFO: the visited account's data.</summary>
@@ -41,16 +42,9 @@ namespace GameServer
 			an.Byte(World.Level(a));
 			an.Int(a.m_ManagerId).Long(a.m_ManagerMiddleTime).Int(a.m_MiddleSumCoin).Int(a.m_MiddleSumExp).Long(a.m_ManagerHarvestTime);
 			an.Int(a.m_BgImage).Int(a.m_BgMusic).Int(a.m_Globe).Int(a.m_GlobeScale).Int(0);
-			an.Byte(0).Byte(0).Byte(0).Byte(a.m_PictureFlag).Byte(a.m_Tutorial ? 1 : 0).Byte(0).Byte(0);
-			an.Byte(0).Byte(0).Int(a.m_RoseCount).Int(0).Byte(0).Byte(0);
+			an.Byte(a.m_StarPopup).Byte(a.m_PowderUpgrades).Byte(0).Byte(a.m_PictureFlag).Byte(a.m_Tutorial ? 1 : 0).Byte(a.m_Option.m_byShow_Picture_Flag).Byte(0);
+			an.Byte(a.m_DailyCount).Byte(World.FreeRoseGiven(a, Now) ? 1 : 0).Int(a.m_RoseCount).Int(0).Byte(0).Byte(0);
 			Send(an);
-		}
-
-		/// <summary>PK_CM_ONCE_BUFFSYSTEM → PK_MC_ONCE_BUFFSYSTEM: no buff event is running.</summary>
-		[Handles(eProtocol.CM_ONCE_BUFFSYSTEM)]
-		void OnceBuffSystem(Request _rq)
-		{
-			Send(new Answer((int)eProtocol.MC_ONCE_BUFFSYSTEM).Byte(1).Int(0).Byte(0).Long(0).Byte(0));
 		}
 
 		/// <summary>PK_CM_LOAD_FRIEND_LEVEL_LIST → PK_MC_LOAD_FRIEND_LEVEL_LIST: one page of the viewed
@@ -58,19 +52,15 @@ namespace GameServer
 		[Handles(eProtocol.CM_LOAD_FRIEND_LEVEL_LIST)]
 		void LoadFriendLevelList(Request _rq)
 		{
-			_rq.UserIndex();
+			Account me = Me(_rq);
 			int viewKey = _rq.Int();
 			byte state = _rq.Byte();
 			byte clientType = _rq.Byte();
 			byte page = _rq.Byte();
 			Account a = World.Find(viewKey);
-			List<Account> friends = new List<Account>();
-			if (a != null)
-				foreach (int k in a.m_Friends)
-				{
-					Account f = World.Find(k);
-					if (f != null) friends.Add(f);
-				}
+			// The profile's fan list (client type 1, state 0), else the friends the viewed user added.
+			bool fans = clientType != 0 && state == 0;
+			List<Account> friends = a == null ? new List<Account>() : fans ? World.Fans(a) : World.Supported(a);
 			friends.Sort((x, y) => y.m_Exp.CompareTo(x.m_Exp));
 			List<Account> slice = Page(friends, page, FriendPage);
 			Answer an = new Answer((int)eProtocol.MC_LOAD_FRIEND_LEVEL_LIST)
@@ -83,9 +73,11 @@ namespace GameServer
 					an.Int(0).Str(string.Empty, 13).Byte(0).Int(0).Zeros(7).Long(0);
 					continue;
 				}
-				an.Int(f.m_UKey).Str(f.m_Nick, 13).Byte(1).Int(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(0).Byte(f.m_PictureFlag).Byte(World.Level(f)).Long(0);
+				an.Int(f.m_UKey).Str(f.m_Nick, 13).Byte(World.Relation(a, f)).Int(fans ? World.SupportPoint(f, a) : World.SupportPoint(a, f)).Byte(0).Byte(World.PowderGiven(a, f, Now)).Byte(World.HeartsGiven(a, f, Now)).Byte(0).Byte(0).Byte(f.m_PictureFlag).Byte(World.Level(f)).Long(0);
 			}
 			Send(an);
+			// At the load of the own list the player hears of letters and gifts that came meanwhile.
+			if (clientType == 0 && page == 1 && me != null) m_Server.News(me);
 		}
 
 		static List<T> Page<T>(List<T> _All, int _Page, int _Size)
@@ -254,10 +246,10 @@ namespace GameServer
 			int maxCoop;
 			World.m_Tables.m_GlobeCoopCount.TryGetValue(a.m_GlobeScale, out maxCoop);
 			an.Byte(1).Int(moveKey).Byte(friendFlag);
-			an.Short(grade[3]).Short(a.m_CoopChances < 0 ? grade[3] : a.m_CoopChances);
+			an.Short(grade[3]).Short(World.CoopChances(a, Now));
 			an.Short(maxCoop).Short(a.OfKind(eDbType.Coop).Count);
 			an.Short(grade[2]).Short(a.OfKind(eDbType.Mepa).Count);
-			an.Byte(0).Byte(a.m_Heart).Byte(10).Long(0);
+			an.Byte(0).Byte(World.HeartsGot(a, Now)).Byte(World.MaxHeartsGot).Long(a.m_CoopRefillTime);
 			Send(an);
 		}
 	}

@@ -38,14 +38,36 @@ namespace GameServer
 				.Byte(type == (byte)eLCA.ralratia ? 1 : 0));
 		}
 
-		/// <summary>PK_CM_LOGIN → PK_MC_LOGIN: an existing account (1, its key) or a first login (2).</summary>
+		/// <summary>PK_CM_LOGIN → PK_MC_LOGIN: an existing account (1, its key; linked to the platform id
+		/// it signed in with), a first login (2), or a platform id another account has (3, that account's
+		/// key; PK_CM_OVERLAP_RALRATIA_ID then moves the phone to it). A client older than the server's
+		/// MinGameVersion gets 38 (update).</summary>
 		[Handles(eProtocol.CM_LOGIN)]
 		void Login(Request _rq)
 		{
 			int gameVersion = _rq.Int();
 			byte loginType = _rq.Byte();
-			Account a = World.FindByUdid(_rq.Str(64));
-			if (a != null) a.m_LoginType = loginType;
+			m_LoginUdid = _rq.Str(64);
+			string gvId = _rq.Str(16);
+			string gpId = _rq.Str(30);
+			long fbKey = _rq.Long();
+			if (gameVersion < m_Server.MinGameVersion)
+			{
+				Send(new Answer((int)eProtocol.MC_LOGIN).Byte(38).Byte(0).Int(0));
+				return;
+			}
+			Account a = World.FindByUdid(m_LoginUdid);
+			Account p = World.FindByPlatform(loginType, gvId, gpId, fbKey);
+			if (p != null && p != a)
+			{
+				Send(new Answer((int)eProtocol.MC_LOGIN).Byte(1).Byte(3).Int(p.m_UKey));
+				return;
+			}
+			if (a != null)
+			{
+				a.m_LoginType = loginType;
+				World.Link(a, loginType, gvId, gpId, fbKey);
+			}
 			Send(new Answer((int)eProtocol.MC_LOGIN)
 				.Byte(1)
 				.Byte(a == null ? 2 : 1)
@@ -75,6 +97,7 @@ namespace GameServer
 				a.m_Market = market;
 				a.m_Language = language;
 				a.m_Nation = nation;
+				World.Link(a, makeType, gvId, gpId, fbKey);
 			}
 			Send(new Answer((int)eProtocol.MC_MAKE_ACCOUNT).Byte(1).Int(a.m_UKey));
 		}
