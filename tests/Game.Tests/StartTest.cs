@@ -36,6 +36,7 @@ public class StartTest
 		int ukey;
 		try
 		{
+			GameStatics.Restore();
 			using (GameHost host = new GameHost(o, server) { m_Out = TextWriter.Null })
 			{
 				host.Start();
@@ -67,6 +68,7 @@ public class StartTest
 				Assert.Empty(EngineHost.Errors);
 			}
 
+			GameStatics.Restore();
 			using (GameHost host = new GameHost(o, server) { m_Out = TextWriter.Null })
 			{
 				host.Start();
