@@ -93,6 +93,8 @@ namespace GameServer
 				Place(a, 30000009, 52, 60, 0);
 				Place(a, 30000040, 60, 60, 0);
 				Place(a, 30000021, 62, 50, 1);
+				// The way in for its guests.
+				Place(a, WayOut, 57, 49, 0);
 				m_ModelHouses[key] = a;
 			}
 			for (int i = 1; i <= 3; i++)

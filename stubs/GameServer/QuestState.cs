@@ -98,10 +98,11 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// GAME_SERVER_HELD="phone-id:exp[:candy]" holds a player who has played a while, for the scripts of the
+		/// GAME_SERVER_HELD="phone-id:exp[:candy[:quest]]" holds a player who has played a while, for the scripts of the
 		/// quest and event jobs: past the tutorial (Chamo's first quest given), the exp (and candy) named, a
 		/// street lamp by the floors (the way the quest chefs walk), Mina and Theo added as friends, and a gift
-		/// box Theo left for a social quest done together.
+		/// box Theo left for a social quest done together. A fourth field names a chef's quest the player holds
+		/// taken instead (e.g. Chamo's model-house quest 50000016, which starts the social tutorial).
 		/// </summary>
 		void AddHeldPlayer(long _Now)
 		{
@@ -112,6 +113,12 @@ namespace GameServer
 			a.m_Exp = int.Parse(held[1]);
 			if (held.Length > 2) a.m_Candy = int.Parse(held[2]);
 			a.m_Quests[0].m_Id = 50000000;
+			if (held.Length > 3)
+			{
+				int id = int.Parse(held[3]);
+				a.m_Quests[(id / 10000) % 10].m_Id = id;
+				a.m_Quests[(id / 10000) % 10].m_State = (byte)eDefine.HaveQuest_Progress_State;
+			}
 			Place(a, 30000094, 44, 56, 0);
 			for (int i = 1; i <= 2; i++) a.m_Friends.Add(FindByUdid("standin-friend-" + i).m_UKey);
 			AddGiftBox(a, FindByUdid("standin-friend-2").m_UKey, 53000001, 500, 0);

@@ -478,9 +478,9 @@ public class TutorialTest
 }
 
 /// <summary>
-/// Job 12's social tutorial: with the model-house quest held (the quest answer calls
-/// SocialTutorialMgr.Receive_Quest; the quest table has no such quest yet), the model button visits the
-/// tutorial's model house 1, where SocialTutorialMgr leads: its first page, then the hearts to pick up.
+/// Job 12's social tutorial: Chamo's model-house quest (mission 46) held in progress; the game's own quest
+/// load starts the tutorial (the arrow at the friends button), the model button visits the tutorial's model
+/// house 1, where SocialTutorialMgr leads: its first page, then the hearts to pick up.
 /// </summary>
 [Collection("Game")]
 public class SocialTutorialTest
@@ -488,12 +488,14 @@ public class SocialTutorialTest
 	[Fact]
 	public void ModelHouseQuestVisitsTheTutorialModelHouse()
 	{
-		using (Cafe c = new Cafe("social-tutorial-phone"))
+		using (Cafe c = new Cafe("social-tutorial-phone", false, (w, a) => { a.m_Quests[0].m_Id = 50000016; a.m_Quests[0].m_State = 1; }))
 		{
 			GameHost h = c.Host;
 			try
 			{
-				SocialTutorialMgr.Receive_Quest();
+				// The quest load (LOAD_ING_QUEST) finds the quest in progress: the arrow points at the friends button.
+				Assert.True(h.RunUntil(() => SocialTutorialMgr.m_IsReceive_Quest, 5));
+				Assert.False(SocialTutorialMgr.m_IsIng);
 				Assert.True(h.Tap("ui_friend_bt_model"));
 				Assert.Equal(eHouseType.Social_Tutorial_Model, Global.m_HouseType);
 				Assert.Equal(1, Global.Get_VisitedUserKey());
@@ -505,6 +507,11 @@ public class SocialTutorialTest
 				Assert.Contains("ui_tutorialTextModel_txt_data: " + page, h.Labels("ui_tutorialTextModel"));
 				Assert.True(h.Tap("ui_tutorialTextModel_bt_next"));
 				page = csvLoader.m_string_tutorial.GetName(csvLoader.m_tutorial_attribute.Get_Social_Data((int)SocialTutorialMgr.eState.Get_Heart_2).String_ID[0]);
+				Assert.Contains("ui_tutorialTextModel_txt_data: " + page, h.Labels("ui_tutorialTextModel"));
+				// The guests' hearts: the third brings the next page.
+				for (int i = 0; i < 3; i++) Assert.True(h.Tap("ui_balloon/ui_icon_visitor[" + i + "]"));
+				Assert.True(h.RunUntil(() => EGMgr.m_SocialTutorial_Count == 3, 2));
+				page = csvLoader.m_string_tutorial.GetName(csvLoader.m_tutorial_attribute.Get_Social_Data((int)SocialTutorialMgr.eState.Get_Heart_3).String_ID[0]);
 				Assert.Contains("ui_tutorialTextModel_txt_data: " + page, h.Labels("ui_tutorialTextModel"));
 			}
 			finally
