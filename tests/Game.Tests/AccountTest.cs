@@ -480,7 +480,7 @@ public class TutorialTest
 /// <summary>
 /// Job 12's social tutorial: Chamo's model-house quest (mission 46) held in progress; the game's own quest
 /// load starts the tutorial (the arrow at the friends button), the model button visits the tutorial's model
-/// house 1, where SocialTutorialMgr leads: its first page, then the hearts to pick up.
+/// house 1, where SocialTutorialMgr leads step by step to its end, which counts the quest.
 /// </summary>
 [Collection("Game")]
 public class SocialTutorialTest
@@ -513,6 +513,21 @@ public class SocialTutorialTest
 				Assert.True(h.RunUntil(() => EGMgr.m_SocialTutorial_Count == 3, 2));
 				page = csvLoader.m_string_tutorial.GetName(csvLoader.m_tutorial_attribute.Get_Social_Data((int)SocialTutorialMgr.eState.Get_Heart_3).String_ID[0]);
 				Assert.Contains("ui_tutorialTextModel_txt_data: " + page, h.Labels("ui_tutorialTextModel"));
+
+				// Its steps as the arrows and pages ask: powder on the table, a coop, the gauges, the friend
+				// list, the model cafe again, then home, which ends it and counts the quest on the server.
+				foreach (string tap in new[] { "ui_tutorialTextModel_bt_next", "ui_tutorialArrowModel_img_table", "ui_socialPopup_bt_back",
+					"ui_userInfo1_bt_magicGuide", "ui_tutorialTextModel_bt_next", "ui_tutorialTextModel_bt_next", "ui_tutorialArrowModel_img_coop",
+					"ui_socialPopup_bt_back", "ui_userInfo1_bt_coopGuide", "ui_tutorialTextModel_bt_next", "ui_tutorialArrowModel_img_friendState",
+					"ui_friend_bt_model", "ui_tutorialTextModel_bt_next", "ui_mainBt1_bt_home" })
+				{
+					Assert.True(h.Tap(tap), tap);
+					if (tap == "ui_friend_bt_model" || tap == "ui_mainBt1_bt_home")
+						Assert.True(h.RunUntil(() => GameStateMgr.State != eGameState.Playing, 10) && h.RunUntil(() => GameStateMgr.State == eGameState.Playing, 30));
+					h.Wait(1);
+				}
+				Assert.False(SocialTutorialMgr.m_IsIng);
+				Assert.True(h.RunUntil(() => c.Account.m_Quests[0].m_State == 2 && c.Account.m_Quests[0].m_Count == 1, 5));
 			}
 			finally
 			{
