@@ -84,7 +84,7 @@ namespace GameServer
 		{
 			List<Session> to;
 			lock (m_Sessions) to = m_Sessions.FindAll(s => s.UKey != 0);
-			foreach (Session s in to) s.Send(_Answer);
+			SendTo(to, _Answer);
 		}
 
 		/// <summary>Sends a server-initiated answer (a push) to the connections of the account _UKey, those
@@ -94,7 +94,13 @@ namespace GameServer
 		{
 			List<Session> to;
 			lock (m_Sessions) to = m_Sessions.FindAll(s => s.UKey == _UKey);
-			foreach (Session s in to)
+			SendTo(to, _Answer);
+			return to.Count > 0;
+		}
+
+		static void SendTo(List<Session> _To, Answer _Answer)
+		{
+			foreach (Session s in _To)
 			{
 				try
 				{
@@ -105,7 +111,6 @@ namespace GameServer
 					// The connection went away meanwhile: the push is lost, as on a phone.
 				}
 			}
-			return to.Count > 0;
 		}
 
 		public void Log(string _s)

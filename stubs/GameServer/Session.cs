@@ -143,6 +143,12 @@ namespace GameServer
 			return ((_sum & 0xFF) ^ _mask) | ((((_sum >> 8) & 0xFF) ^ _mask) << 8);
 		}
 
+		/// <summary>The account of the user index a request starts with (null: none).</summary>
+		Account Me(Request _rq)
+		{
+			return World.Find(_rq.UserIndex().m_UKey);
+		}
+
 		/// <summary>
 		/// Sends an answer: sequence 0 first, then 1..100 and round again from 1.
 		/// </summary>

@@ -49,7 +49,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_SEND_RECOMMENDER)]
 		void SendRecommender(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			_rq.Str(64);
 			Account r = World.FindByNick(_rq.Str(13).Trim());
 			Answer an = new Answer((int)eProtocol.MC_SEND_RECOMMENDER);
@@ -69,7 +69,7 @@ namespace GameServer
 		void ReqFacebookFriendState(Request _rq)
 		{
 			const int Slots = 10;
-			Account me = World.Find(_rq.UserIndex().m_UKey);
+			Account me = Me(_rq);
 			int count = Math.Min((int)_rq.Byte(), Slots);
 			long[] keys = new long[Slots];
 			Account[] found = new Account[Slots];
@@ -95,7 +95,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_UPDATE_TUTORIAL)]
 		void UpdateTutorial(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			byte flag = _rq.Byte();
 			BaseTileInfo tile = _rq.Tile();
 			int coin = _rq.Int(), candy = _rq.Int(), exp = _rq.Int(), powder = _rq.Int();

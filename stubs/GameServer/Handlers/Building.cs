@@ -51,7 +51,7 @@ namespace GameServer
 		/// </summary>
 		int BuyBuilding(Request _rq, eDbType _Kind, out Account _a, out Building _b)
 		{
-			_a = World.Find(_rq.UserIndex().m_UKey);
+			_a = Me(_rq);
 			BaseTileInfo tile = _rq.Tile();
 			int product = _rq.Int();
 			_b = null;
@@ -162,7 +162,7 @@ namespace GameServer
 		/// </summary>
 		void MoveBuilding(Request _rq, eDbType _Kind, eProtocol _Answer, bool _Scale)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			int key = _rq.Int();
 			BaseTileInfo tile = _rq.Tile();
 			byte scaleFlag = _Scale ? _rq.Byte() : (byte)0;
@@ -228,7 +228,7 @@ namespace GameServer
 		/// </summary>
 		void SellBuilding(Request _rq, eDbType _Kind, eProtocol _Answer, bool _WithPowder)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			int key = _rq.Int();
 			BaseTileInfo tile = _rq.Tile();
 			Building b = a == null ? null : a.FindBuilding(key, _Kind);
@@ -288,7 +288,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_INTERIOR_FAST_BUILDING)]
 		void InteriorFastBuilding(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			int key = _rq.Int();
 			BaseTileInfo tile = _rq.Tile();
 			long harvestTime = _rq.Long();
@@ -318,7 +318,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_BUY_ETC_ITEM)]
 		void BuyEtcItem(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			int product = _rq.Int();
 			Tables.ShopItem shop = World.m_Tables.Shop(product);
 			int[] globe = shop == null ? null : World.m_Tables.Globe(shop.m_ItemId);
@@ -354,7 +354,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_INVEN_LOAD)]
 		void InvenLoad(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			byte type = _rq.Byte();
 			byte page = _rq.Byte();
 			bool ok = a != null && type < a.m_InvenOpen.Length;
@@ -374,7 +374,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_RESETNEW_INVEN)]
 		void ResetNewInven(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			byte type = _rq.Byte();
 			if (a != null)
 				foreach (InvenItem i in a.m_Inven)
@@ -387,7 +387,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_EQUIP_INVENITEM)]
 		void EquipInvenItem(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			byte type = _rq.Byte();
 			int key = _rq.Int();
 			int itemId = _rq.Int();
@@ -402,7 +402,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_DELETE_INVENITEM)]
 		void DeleteInvenItem(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			byte type = _rq.Byte();
 			int key = _rq.Int();
 			int itemId = _rq.Int();
@@ -422,7 +422,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_INVEN_SIZEUP)]
 		void InvenSizeUp(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			byte type = _rq.Byte();
 			int result = 1;
 			if (a == null || type >= a.m_InvenOpen.Length || a.m_InvenOpen[type] >= InventoryMgr.MAX_SLOT) result = (int)PACKET.eAnsCode.INVALID_PACKET;
@@ -440,7 +440,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_INVEN_INTERIOR_INPUT)]
 		void InvenInteriorInput(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			int key = _rq.Int();
 			byte objectType = _rq.Byte();
 			byte invenType = _rq.Byte();
@@ -467,7 +467,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_INVEN_INTERIOR_OUTPUT)]
 		void InvenInteriorOutput(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			int invenKey = _rq.Int();
 			byte objectType = _rq.Byte();
 			byte invenType = _rq.Byte();

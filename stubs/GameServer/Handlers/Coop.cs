@@ -408,17 +408,8 @@ namespace GameServer
 		[Handles(eProtocol.CM_LOAD_FRIEND_ROSERANK)]
 		void LoadFriendRoseRank(Request _rq)
 		{
-			Account me = Me(_rq);
-			byte page = _rq.Byte();
 			World.RollRoseMonth(Now);
-			List<Account> l = Page(FriendsBy(me, a => a.m_MonthRoses), page, RankPage);
-			Answer an = new Answer((int)eProtocol.MC_LOAD_FRIEND_ROSERANK).Byte(me == null ? (int)PACKET.eAnsCode.INVALID_USER_KEY : 1).Byte(page).Byte(l.Count).Byte(0);
-			for (int i = 0; i < RankPage; i++)
-			{
-				if (i < l.Count) FriendRankRow(an, me, l[i], l[i].m_MonthRoses, World);
-				else an.Zeros(38);
-			}
-			Send(an);
+			SendFriendRankPage(_rq, eProtocol.MC_LOAD_FRIEND_ROSERANK, a => a.m_MonthRoses, true);
 		}
 
 		/// <summary>PK_CM_LOAD_FRIEND_EXPRANK → PK_MC_LOAD_FRIEND_EXPRANK: a page of the player and its
@@ -426,16 +417,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_LOAD_FRIEND_EXPRANK)]
 		void LoadFriendExpRank(Request _rq)
 		{
-			Account me = Me(_rq);
-			byte page = _rq.Byte();
-			List<Account> l = Page(FriendsBy(me, a => a.m_Exp), page, RankPage);
-			Answer an = new Answer((int)eProtocol.MC_LOAD_FRIEND_EXPRANK).Byte(me == null ? (int)PACKET.eAnsCode.INVALID_USER_KEY : 1).Byte(page).Byte(l.Count);
-			for (int i = 0; i < RankPage; i++)
-			{
-				if (i < l.Count) FriendRankRow(an, me, l[i], l[i].m_Exp, World);
-				else an.Zeros(38);
-			}
-			Send(an);
+			SendFriendRankPage(_rq, eProtocol.MC_LOAD_FRIEND_EXPRANK, a => a.m_Exp, false);
 		}
 
 		/// <summary>PK_CM_LOAD_FRIEND_SOCIALPOINT_RANK → PK_MC_LOAD_FRIEND_SOCIALPOINT_RANK: a page of the
@@ -443,13 +425,21 @@ namespace GameServer
 		[Handles(eProtocol.CM_LOAD_FRIEND_SOCIALPOINT_RANK)]
 		void LoadFriendSocialPointRank(Request _rq)
 		{
+			SendFriendRankPage(_rq, eProtocol.MC_LOAD_FRIEND_SOCIALPOINT_RANK, World.SocialPoint, false);
+		}
+
+		/// <summary>The requested page of the player and its friends ranked by _Value: result, page, count (and
+		/// a zero byte where the answer has one after it), then RankPage rows, the empty ones zeros.</summary>
+		void SendFriendRankPage(Request _rq, eProtocol _Answer, Func<Account, int> _Value, bool _ByteAfterCount)
+		{
 			Account me = Me(_rq);
 			byte page = _rq.Byte();
-			List<Account> l = Page(FriendsBy(me, World.SocialPoint), page, RankPage);
-			Answer an = new Answer((int)eProtocol.MC_LOAD_FRIEND_SOCIALPOINT_RANK).Byte(me == null ? (int)PACKET.eAnsCode.INVALID_USER_KEY : 1).Byte(page).Byte(l.Count);
+			List<Account> l = Page(FriendsBy(me, _Value), page, RankPage);
+			Answer an = new Answer((int)_Answer).Byte(me == null ? (int)PACKET.eAnsCode.INVALID_USER_KEY : 1).Byte(page).Byte(l.Count);
+			if (_ByteAfterCount) an.Byte(0);
 			for (int i = 0; i < RankPage; i++)
 			{
-				if (i < l.Count) FriendRankRow(an, me, l[i], World.SocialPoint(l[i]), World);
+				if (i < l.Count) FriendRankRow(an, me, l[i], _Value(l[i]), World);
 				else an.Zeros(38);
 			}
 			Send(an);

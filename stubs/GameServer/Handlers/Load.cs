@@ -15,7 +15,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_NATIVE_SERVER_USER_JOIN)]
 		void NativeServerUserJoin(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			Answer an = new Answer((int)eProtocol.MC_NATIVE_SERVER_USER_JOIN);
 			if (a == null)
 			{
@@ -30,7 +30,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_LOAD_USERDATA_INFO)]
 		void LoadUserDataInfo(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			Answer an = new Answer((int)eProtocol.MC_LOAD_USERDATA_INFO);
 			if (a == null)
 			{
@@ -209,7 +209,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_LOAD_CHEF_STATE)]
 		void LoadChefState(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			Answer an = new Answer((int)eProtocol.MC_LOAD_CHEF_STATE).Byte(a == null ? (int)PACKET.eAnsCode.eFAIL_NOT_EXIST_USER : 1);
 			for (int i = 0; i < 20; i++) an.Byte(a == null ? 0 : a.m_ChefState[i]);
 			Send(an);
@@ -219,7 +219,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_LOAD_CHEF_MENU_STATE)]
 		void LoadChefMenuState(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			byte chef = _rq.Byte();
 			bool ok = a != null && chef < a.m_MenuExp.Length;
 			Answer an = new Answer((int)eProtocol.MC_LOAD_CHEF_MENU_STATE).Byte(ok ? 1 : (int)PACKET.eAnsCode.INVALID_PACKET).Byte(chef);

@@ -9,7 +9,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_UPDATE_OPTION)]
 		void UpdateOption(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			byte[] flags = new byte[8];
 			for (int i = 0; i < flags.Length; i++) flags[i] = _rq.Byte();
 			Answer an = new Answer((int)eProtocol.MC_UPDATE_OPTION);
@@ -46,7 +46,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_EVENT_UP_VALUE)]
 		void EventUpValue(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			byte type = _rq.Byte();
 			int exp = _rq.Int();
 			int coin = _rq.Int();
@@ -68,7 +68,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_TEST_SETINFO)]
 		void TestSetInfo(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			long exp = _rq.Long();
 			long coin = _rq.Long();
 			long candy = _rq.Long();

@@ -11,11 +11,6 @@ namespace GameServer
 		const int FastHarvestSeconds = 1200;	// a started block of this many seconds costs one candy
 		const byte AdEvent = 100;				// byEventType of a finish paid by a watched ad
 
-		Account Me(Request _rq)
-		{
-			return World.Find(_rq.UserIndex().m_UKey);
-		}
-
 		string[] Item(int _ItemId) { return World.m_Tables.Row("item_i_attribute", _ItemId); }
 		string[] Cook(int _CookId) { return World.m_Tables.Row("cook_attribute", _CookId); }
 		string[] Chef(int _ChefId) { return World.m_Tables.Row("chef_attribute", _ChefId); }

@@ -77,7 +77,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_BUY_DOLLAR_ITEM)]
 		void BuyDollarItem(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			int shopId = _rq.Int();
 			string[] row = World.m_Tables.Row(ShopTable, shopId);
 			int itemId = Tables.Col(row, 4);
@@ -126,7 +126,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_REQUEST_AUTHENTICODE)]
 		void RequestAuthentiCode(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			byte isGift = _rq.Byte();
 			int friendKey = _rq.Int();
 			string message = _rq.Str(121);
@@ -161,7 +161,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_REQUEST_RECEIPT)]
 		void RequestReceipt(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			_rq.Byte();		// payment type: 0 Google, 1 Apple, 2 SKT
 			int shopCode = _rq.Int();
 			byte[] receipt = new byte[ReceiptBytes];
@@ -194,7 +194,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_LOG_PAYMENT)]
 		void LogPayment(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			// CLog_LspPayment: user key (i32), market (u8), currency number (i16), then the payment.
 			_rq.Int();
 			_rq.Byte();
@@ -214,7 +214,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_SEND_BUY_COOP)]
 		void SendBuyCoop(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			int itemId = _rq.Int();
 			string[] row = World.m_Tables.Row("item_ab_attribute", itemId);
 			int result = a == null ? (int)PACKET.eAnsCode.eFAIL_NOT_EXIST_USER : row == null ? (int)PACKET.eAnsCode.INVALID_PACKET : 1;
@@ -238,7 +238,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_LOAD_FREE_GOTCHA)]
 		void LoadFreeGotcha(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			if (a != null) a.FreeDrawsLeft(Now);
 			Send(new Answer((int)eProtocol.MC_LOAD_FREE_GOTCHA).Byte(a == null ? (int)PACKET.eAnsCode.eFAIL_NOT_EXIST_USER : 1).Byte(a == null ? 0 : a.m_FreeDraws));
 		}
@@ -252,7 +252,7 @@ namespace GameServer
 		[Handles(eProtocol.CM_ACTION_GOTCHA)]
 		void ActionGotcha(Request _rq)
 		{
-			Account a = World.Find(_rq.UserIndex().m_UKey);
+			Account a = Me(_rq);
 			byte deck = _rq.Byte();
 			byte inRow = _rq.Byte();
 			string[] row = World.m_Tables.Row("item_roulette_attribute", deck);
