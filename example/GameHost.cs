@@ -205,6 +205,13 @@ public class GameHost : IDisposable
 		return EngineHost.FindByPath(_Path) ?? GameObject.Find(_Path);
 	}
 
+	/// <summary>The object is there and active.</summary>
+	public bool Showing(string _Path)
+	{
+		GameObject go = Find(_Path);
+		return go != null && go.activeInHierarchy;
+	}
+
 	/// <summary>The user taps the object (NGUI: OnClick); then one frame runs.</summary>
 	public bool Tap(string _Path)
 	{

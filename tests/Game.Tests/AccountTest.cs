@@ -25,12 +25,6 @@ sealed class LoginPhone : IDisposable
 		Host.Start();
 	}
 
-	public bool Showing(string _Path)
-	{
-		GameObject go = Host.Find(_Path);
-		return go != null && go.activeInHierarchy;
-	}
-
 	public void Until(Func<bool> _Done, float _MaxSeconds)
 	{
 		Assert.True(Host.RunUntil(_Done, _MaxSeconds));
@@ -45,16 +39,16 @@ sealed class LoginPhone : IDisposable
 	/// the account dialog.</summary>
 	public void ToAccountDialog()
 	{
-		Until(() => Showing("ui_touchTo"), 15);
+		Until(() => Host.Showing("ui_touchTo"), 15);
 		Assert.True(Host.Tap("ui_touchTo_bt_touchTo"));
-		Until(() => Showing("ui_account"), 5);
+		Until(() => Host.Showing("ui_account"), 5);
 	}
 
 	/// <summary>The sign-up form (its first edit clears the field, so the name is typed twice), then the
 	/// cafe.</summary>
 	public void SignUp(string _Nick)
 	{
-		Until(() => Showing("ui_nickname_ios"), 5);
+		Until(() => Host.Showing("ui_nickname_ios"), 5);
 		Host.Type("ui_nickname_bt_nickname", _Nick);
 		Host.Type("ui_nickname_bt_nickname", _Nick);
 		Assert.True(Host.Tap("ui_nickname_bt_sign"));
@@ -108,18 +102,18 @@ public class LoginTest
 	{
 		using (LoginPhone p = new LoginPhone("start-patch-phone", null, s => s.Maintenance = true))
 		{
-			p.Until(() => p.Showing("ui_popup"), 10);
+			p.Until(() => p.Host.Showing("ui_popup"), 10);
 			Assert.StartsWith("Our servers are down for maintenance.", p.Text("ui_popup_txt_data"));
 			Assert.True(p.Host.Tap("ui_popup_bt_close"));
 			Assert.True(EngineHost.QuitRequested);
 		}
 		using (LoginPhone p = new LoginPhone("start-patch-phone", o => o.m_Patch = true, s => s.PatchListMissing = true))
 		{
-			p.Until(() => p.Showing("ui_popup"), 10);
+			p.Until(() => p.Host.Showing("ui_popup"), 10);
 			Assert.Equal("ui_popup_img_fail1_en", p.Host.Find("ui_popup_img_error").GetComponent<UISprite>().spriteName);
 			p.Server.PatchListMissing = false;
 			Assert.True(p.Host.Tap("ui_popup_bt_ok"));
-			p.Until(() => p.Showing("ui_touchTo"), 10);
+			p.Until(() => p.Host.Showing("ui_touchTo"), 10);
 			Assert.Equal("100% (4/4)", p.Text("ui_patch_text"));
 			Assert.All(BundleMgr.mBundles, b => Assert.NotNull(b.mBundle));
 			Assert.Equal("127.0.0.1", Global.GameServerIp);
@@ -135,15 +129,15 @@ public class LoginTest
 	{
 		using (LoginPhone p = new LoginPhone("terms-phone", o => { o.m_Language = "ko"; o.m_GoogleAccount = "gp-terms-1"; }))
 		{
-			p.Until(() => p.Showing("ui_provision"), 15);
+			p.Until(() => p.Host.Showing("ui_provision"), 15);
 			p.Host.Wait(0.5f);
 			Assert.True(p.Host.Tap("ui_provision_bt_1"));
 			Assert.Null(Steps.Popup(p.Host));
 			Assert.True(p.Host.Tap("ui_provision_bt_0"));
 			Assert.StartsWith("Terms agreed on ", Steps.Popup(p.Host));
 			Assert.True(p.Host.Tap("ui_msgBox_bt_close"));
-			Assert.False(p.Showing("ui_provision"));
-			p.Until(() => p.Showing("ui_touchTo"), 5);
+			Assert.False(p.Host.Showing("ui_provision"));
+			p.Until(() => p.Host.Showing("ui_touchTo"), 5);
 			Assert.True(p.Host.Tap("ui_touchTo_bt_touchTo"));
 			p.SignUp("Minji");
 			GameServer.Account a = p.Server.World.FindByUdid("terms-phone");
@@ -161,10 +155,10 @@ public class LoginTest
 		{
 			p.ToAccountDialog();
 			Assert.True(p.Host.Tap("ui_account_ralratia"));
-			p.Until(() => p.Showing("ui_touchTo"), 5);
+			p.Until(() => p.Host.Showing("ui_touchTo"), 5);
 			Assert.True(PhonePlugin.GV_IsLogin());
 			Assert.True(p.Host.Tap("ui_touchTo_bt_touchTo"));
-			p.Until(() => p.Showing("ui_account"), 5);
+			p.Until(() => p.Host.Showing("ui_account"), 5);
 			Assert.True(p.Host.Tap("ui_account_ralratia"));
 			p.SignUp("Gavin");
 			Assert.Equal("gv-live-9", p.Server.World.FindByUdid("gv-phone").m_GvId);
@@ -194,7 +188,7 @@ public class LoginTest
 			int candy = mina.m_Candy;
 			p.ToAccountDialog();
 			Assert.True(p.Host.Tap("ui_account_guest"));
-			p.Until(() => p.Showing("ui_nickname_ios"), 5);
+			p.Until(() => p.Host.Showing("ui_nickname_ios"), 5);
 			p.Host.Type("ui_nickname_bt_nickname", "A");
 			p.Host.Type("ui_nickname_bt_nickname", "A");
 			Assert.True(p.Host.Tap("ui_nickname_bt_sign"));
@@ -241,7 +235,7 @@ public class LoginTest
 		{
 			GameServer.Account mina = p.Server.World.FindByUdid("standin-friend-1");
 			// The fast login goes through Google Play, which signs in; the touch logs in with it.
-			p.Until(() => p.Showing("ui_touchTo"), 15);
+			p.Until(() => p.Host.Showing("ui_touchTo"), 15);
 			Assert.True(p.Host.Tap("ui_touchTo_bt_touchTo"));
 			p.Until(Steps.InCafe, 30);
 			Assert.Equal(mina.m_UKey, Global.m_MyUserIndex.m_UKey);
@@ -268,7 +262,7 @@ public class LoginTest
 			{
 				p.ToAccountDialog();
 				Assert.True(p.Host.Tap("ui_account_facebook"));
-				p.Until(() => p.Showing("ui_touchTo"), 5);
+				p.Until(() => p.Host.Showing("ui_touchTo"), 5);
 				Assert.True(p.Host.Tap("ui_touchTo_bt_touchTo"));
 				p.SignUp("Fiona");
 				Assert.Equal(12, Global.m_Sent_Count_FB_Friends);
@@ -354,13 +348,13 @@ public class SessionTest
 			GameServer.Account theo = c.Server.World.FindByUdid("standin-friend-2");
 			Assert.True(c.Host.Tap("ui_mainBt0_bt_option"));
 			Assert.True(c.Host.Tap("ui_socialOption_bt_logout"));
-			Assert.True(c.Host.RunUntil(() => c.Showing("ui_account"), 15));
+			Assert.True(c.Host.RunUntil(() => c.Host.Showing("ui_account"), 15));
 			string fb = FB.TestAccountId;
 			FB.TestAccountId = theo.m_FbKey.ToString();
 			try
 			{
 				Assert.True(c.Host.Tap("ui_account_facebook"));
-				Assert.True(c.Host.RunUntil(() => c.Showing("ui_touchTo"), 5));
+				Assert.True(c.Host.RunUntil(() => c.Host.Showing("ui_touchTo"), 5));
 				Assert.True(c.Host.Tap("ui_touchTo_bt_touchTo"));
 				Assert.True(c.Host.RunUntil(Steps.InCafe, 30));
 			}

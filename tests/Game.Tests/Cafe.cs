@@ -31,18 +31,11 @@ public sealed class Cafe : IDisposable
 		_Setup?.Invoke(Server.World, Account);
 		Host = new GameHost(new GameHost.Options { m_Udid = _Udid, m_DataFolder = m_Data, m_LogLevel = 0 }, Server) { m_Out = TextWriter.Null };
 		Host.Start();
-		Assert.True(Host.RunUntil(() => Showing("ui_touchTo"), 15));
+		Assert.True(Host.RunUntil(() => Host.Showing("ui_touchTo"), 15));
 		Host.Tap("ui_touchTo_bt_touchTo");
-		Assert.True(Host.RunUntil(() => Showing("ui_account"), 5));
+		Assert.True(Host.RunUntil(() => Host.Showing("ui_account"), 5));
 		Host.Tap("ui_account_guest");
 		Assert.True(Host.RunUntil(() => GameStateMgr.State == eGameState.Playing && BuildingMgr.GetCountOf(eDbType.Floor) > 0, 30));
-	}
-
-	/// <summary>The object is there and active.</summary>
-	public bool Showing(string _Path)
-	{
-		GameObject go = Host.Find(_Path);
-		return go != null && go.activeInHierarchy;
 	}
 
 	public void Dispose()

@@ -109,7 +109,7 @@ public class CoopTest : IClassFixture<CoopTest.Fixture>
 
 	bool Showing(string _Path)
 	{
-		return m_Cafe.Showing(_Path) && m_Host.Find(_Path).layer != (int)eLAYER.LAYER_NOT_RENDER;
+		return m_Cafe.Host.Showing(_Path) && m_Host.Find(_Path).layer != (int)eLAYER.LAYER_NOT_RENDER;
 	}
 
 	string Text(string _Path)

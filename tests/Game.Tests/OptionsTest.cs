@@ -59,7 +59,7 @@ public class OptionsTest : IClassFixture<OptionsTest.Fixture>
 	public void OptionsTabSendsPushTogglesAndOpensHelpLinksAndAchievements()
 	{
 		Assert.True(m_Host.Tap("ui_mainBt0_bt_option"));
-		Assert.True(m_Cafe.Showing("ui_socialOption"));
+		Assert.True(m_Cafe.Host.Showing("ui_socialOption"));
 		Assert.Contains("ui_socialOption_txt_gift: ON", m_Host.Labels("ui_socialOption"));
 		Assert.Contains("ui_socialOption_txt_photo: ON", m_Host.Labels("ui_socialOption"));
 
@@ -75,14 +75,14 @@ public class OptionsTest : IClassFixture<OptionsTest.Fixture>
 		Assert.All(Global.m_Option._Push, on => Assert.True(on));
 
 		Assert.True(m_Host.Tap("ui_socialOption_bt_help"));
-		Assert.True(m_Cafe.Showing("ui_socialOptionPopup"));
+		Assert.True(m_Cafe.Host.Showing("ui_socialOptionPopup"));
 		Assert.Contains(m_Host.Labels("ui_socialOption"), l => l.StartsWith("ui_socialOptionPopup_img_txt:") && l.Contains(Udid));
 		Assert.True(m_Host.Tap("ui_socialOptionPopup/ui_socialOptionPopupbt_Copy"));
 		Assert.Equal(Udid, PhoneBridge.m_Clipboard);
 		Assert.Contains("ui_msgBox_txt_data: Your ID was copied.", m_Host.Labels("ui_msgBox"));
 		m_Host.Tap("ui_msgBox_bt_ok");
 		m_Host.Tap("ui_socialOptionPopup/ui_socialOptionPopupbt_ok");
-		Assert.False(m_Cafe.Showing("ui_socialOptionPopup"));
+		Assert.False(m_Cafe.Host.Showing("ui_socialOptionPopup"));
 
 		int shown = GooglePlayManager.Instance.m_AchievementsShown;
 		m_Host.Tap("ui_socialOption_bt_qna");
@@ -92,7 +92,7 @@ public class OptionsTest : IClassFixture<OptionsTest.Fixture>
 		Assert.Equal(shown + 1, GooglePlayManager.Instance.m_AchievementsShown);
 
 		m_Host.Tap("ui_social_bt_close");
-		Assert.False(m_Cafe.Showing("ui_socialOption"));
+		Assert.False(m_Cafe.Host.Showing("ui_socialOption"));
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -150,15 +150,15 @@ public class OptionsTest : IClassFixture<OptionsTest.Fixture>
 		int exp = Global.m_MyInfo.GetExp();
 		int next = csvLoader.m_maxGrade.GetExp_forLevelUp(Global.m_MyInfo.GetLevel());
 		Assert.True(m_Host.Tap("ui_userInfo0_bt_exp"));
-		Assert.True(m_Cafe.Showing("ui_moneyGuide_bt_exp"));
+		Assert.True(m_Cafe.Host.Showing("ui_moneyGuide_bt_exp"));
 		Assert.Contains("ui_moneyGuide_exp_txt_limit: " + exp + "/" + next, m_Host.Labels("ui_moneyGuide_bt_exp"));
 		m_Host.Tap("ui_userInfo0_bt_exp");
-		Assert.False(m_Cafe.Showing("ui_moneyGuide_bt_exp"));
+		Assert.False(m_Cafe.Host.Showing("ui_moneyGuide_bt_exp"));
 
 		m_Host.Tap("ui_userInfo0_bt_coinGuide");
 		Assert.Equal(new[] { "ui_moneyGuide_coin_txt_title: Coins" }, m_Host.Labels("ui_moneyGuide_bt_coin"));
 		m_Host.Touch(Corner);
-		Assert.False(m_Cafe.Showing("ui_moneyGuide_bt_coin"));
+		Assert.False(m_Cafe.Host.Showing("ui_moneyGuide_bt_coin"));
 		Assert.Empty(EngineHost.Errors);
 	}
 
@@ -172,9 +172,9 @@ public class OptionsTest : IClassFixture<OptionsTest.Fixture>
 		Assert.True(PhonePlugin.IsBannerVisible(banner));
 		m_Host.Key(KeyCode.Escape);
 		Assert.False(PhonePlugin.IsBannerVisible(banner));
-		Assert.True(m_Cafe.Showing("ui_socialOption"));
+		Assert.True(m_Cafe.Host.Showing("ui_socialOption"));
 		m_Host.Key(KeyCode.Escape);
-		Assert.False(m_Cafe.Showing("ui_socialOption"));
+		Assert.False(m_Cafe.Host.Showing("ui_socialOption"));
 		Assert.Equal(0, MsgBox.GetCount());
 
 		m_Host.Key(KeyCode.Escape);
@@ -281,12 +281,6 @@ public sealed class EditorRun : IDisposable
 		Host.Frame();
 	}
 
-	public bool Showing(string _Path)
-	{
-		GameObject go = Host.Find(_Path);
-		return go != null && go.activeInHierarchy;
-	}
-
 	public void Dispose()
 	{
 		Host.Dispose();
@@ -319,8 +313,8 @@ public class EditorLoginTest
 			// The id window is hidden at the start; after the logos the editor's login asks for the id in
 			// place of the touch screen.
 			host.Frame();
-			Assert.False(run.Showing("ui_login_ui"));
-			Assert.True(host.RunUntil(() => run.Showing("ui_login_ui"), 15));
+			Assert.False(run.Host.Showing("ui_login_ui"));
+			Assert.True(host.RunUntil(() => run.Host.Showing("ui_login_ui"), 15));
 
 			// F1: the "log in again" message of the login screen.
 			host.Key(KeyCode.F1);
@@ -329,13 +323,13 @@ public class EditorLoginTest
 
 			// No id typed: the window stays and nothing is sent.
 			host.Tap("ui_login_bt_login");
-			Assert.True(run.Showing("ui_login_ui"));
+			Assert.True(run.Host.Showing("ui_login_ui"));
 			Assert.False(NetMgr.IsConnectGameServer());
 
 			host.Type("ui_login_txt_id", "typed-id-7");
 			host.Tap("ui_login_bt_login");
-			Assert.False(run.Showing("ui_login_ui"));
-			Assert.True(host.RunUntil(() => run.Showing("ui_account"), 5));
+			Assert.False(run.Host.Showing("ui_login_ui"));
+			Assert.True(host.RunUntil(() => run.Host.Showing("ui_account"), 5));
 			host.Tap("ui_account_guest");
 			Assert.True(host.RunUntil(() => GameStateMgr.State == eGameState.Playing && BuildingMgr.GetCountOf(eDbType.Floor) > 0, 30));
 			Assert.Equal(held.m_UKey, Global.m_MyUserIndex.m_UKey);

@@ -156,8 +156,8 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 	void OpenButtons(BuildingData _bd)
 	{
 		TouchBuilding(_bd);
-		if (!m_Cafe.Showing("ui_underBt")) TouchBuilding(_bd);
-		Assert.True(m_Cafe.Showing("ui_underBt"));
+		if (!m_Cafe.Host.Showing("ui_underBt")) TouchBuilding(_bd);
+		Assert.True(m_Cafe.Host.Showing("ui_underBt"));
 	}
 
 	bool MsgShowing()
@@ -212,7 +212,7 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 		// Too few coins for the dish: the game says so and nothing is bought.
 		SetCoin(dish.Buy_Value - 1);
 		TapBalloon(table, eBUI_Type.Empty_Table);
-		Assert.True(m_Cafe.Showing("ui_recipeNew"));
+		Assert.True(m_Cafe.Host.Showing("ui_recipeNew"));
 		Assert.True(m_Host.Tap("ui_recipeNew_grid_recipe/ui_recipeNew_scroll_bt[0]"));
 		Assert.True(m_Host.RunUntil(MsgShowing, 2));
 		m_Host.Tap("ui_msgBox_bt_no");
@@ -351,10 +351,10 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 		Assert.True(chef.m_Is_Pass_Mission[1]);
 
 		TapBalloon(Building(TableBook, eDbType.Mepa), eBUI_Type.Empty_Table);
-		Assert.True(m_Cafe.Showing("ui_recipeNew"));
+		Assert.True(m_Cafe.Host.Showing("ui_recipeNew"));
 		Assert.True(m_Host.Tap("ui_recipeNew_grid_tab/ui_recipeNew_tab_bt[1]"));
-		Assert.True(m_Cafe.Showing("ui_recipeNew_lock"));
-		Assert.False(m_Cafe.Showing("ui_recipeNew_bt_buy"));
+		Assert.True(m_Cafe.Host.Showing("ui_recipeNew_lock"));
+		Assert.False(m_Cafe.Host.Showing("ui_recipeNew_bt_buy"));
 
 		int pass = chef.m_Attr.Missions[0].Pass_Value;
 		SetCandy(pass - 1);
@@ -368,7 +368,7 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 		Assert.True(m_Host.RunUntil(() => chef.m_Is_Pass_Mission[0], 2));
 		Assert.Equal(3, m_Account.m_Candy);
 		Assert.Equal(3, Global.m_MyInfo.GetCandy());
-		Assert.True(m_Cafe.Showing("ui_recipeNew_bt_buy"));
+		Assert.True(m_Cafe.Host.Showing("ui_recipeNew_bt_buy"));
 
 		SetCoin(chef.m_Attr.Price + 20);
 		Assert.True(m_Host.Tap("ui_recipeNew_bt_buy"));
@@ -383,7 +383,7 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 		Assert.Equal(0, dish.m_Grade);
 		Assert.True(m_Host.Tap("ui_recipeNew_grid_tab/ui_recipeNew_tab_bt[0]"));
 		Assert.True(m_Host.Tap("ui_recipeNew_grid_recipe/ui_recipeNew_scroll_bt[1]/ui_recipeNew_scroll_bt_info"));
-		Assert.True(m_Cafe.Showing("ui_infoRecipe"));
+		Assert.True(m_Cafe.Host.Showing("ui_infoRecipe"));
 		SetCandy(dish.m_Attr._Grade[0].Pass_Value);
 		Assert.True(m_Host.Tap("ui_infoRecipe_bt_cash"));
 		Assert.True(m_Host.RunUntil(MsgShowing, 2));
@@ -410,7 +410,7 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 		Assert.Equal(2 * m.Harvest_Get_Exp, m_Account.m_MiddleSumExp);
 
 		TouchGuest(manager);
-		Assert.True(m_Cafe.Showing("ui_underBtMgr"));
+		Assert.True(m_Cafe.Host.Showing("ui_underBtMgr"));
 		Assert.Contains("ui_underBtMgr_txt_coin: " + FIcon._CoinIcon() + 2 * m.Harvest_Get_Coin, m_Host.Labels("ui_underBtMgr"));
 		Assert.True(Visible("ui_underBtMgr_bt_harvest"));
 		int coin = m_Account.m_Coin, exp = m_Account.m_Exp;
@@ -422,7 +422,7 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 
 		// Too early for more: the window shows nothing earned and no harvest button.
 		TouchGuest(manager);
-		Assert.True(m_Cafe.Showing("ui_underBtMgr"));
+		Assert.True(m_Cafe.Host.Showing("ui_underBtMgr"));
 		Assert.False(Visible("ui_underBtMgr_bt_harvest"));
 		m_Host.Tap("ui_underBtMgr_bt_info");
 		m_Host.Tap("ui_infoManager_bt_ok");
@@ -438,7 +438,7 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 			Assert.Equal(m_Account.m_Stock[i], MyMaterialMgr.Get_by_Index(i));
 
 		Assert.True(m_Host.Tap("ui_mainBt0_bt_material"));
-		Assert.True(m_Cafe.Showing("ui_materialBox"));
+		Assert.True(m_Cafe.Host.Showing("ui_materialBox"));
 		List<string> shown = m_Host.Labels("ui_materialBox_material_grid");
 		Assert.Contains("ui_materialBox_scroll_txt_title: " + csvLoader.m_string_item.GetName(35000000), shown);
 		Assert.Contains("ui_materialBox_scroll_txt_count: x" + m_Account.m_Stock[0], shown);
@@ -447,7 +447,7 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 		Assert.Contains("ui_materialBox_scroll_txt_title: " + csvLoader.m_string_item.GetName(35001000), shown);
 		Assert.Contains("ui_materialBox_scroll_txt_count: x1", shown);
 		Assert.True(m_Host.Tap("ui_materialBox/ui_shop_bt_end"));
-		Assert.False(m_Cafe.Showing("ui_materialBox"));
+		Assert.False(m_Cafe.Host.Showing("ui_materialBox"));
 	}
 
 	/// <summary>Job 28: the trade window (the main screen's chef-store button) lists the nine delivery
@@ -457,7 +457,7 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 	public void DeliveryQuestIsTradedForItsRewardAndAnotherThrownAway()
 	{
 		Assert.True(m_Host.Tap("ui_mainBt0_bt_chefStore"));
-		Assert.True(m_Cafe.Showing("ui_materialTrade"));
+		Assert.True(m_Cafe.Host.Showing("ui_materialTrade"));
 
 		// Short of materials: the trade button is off.
 		Assert.True(m_Host.Tap("ui_materialTrade_scroll_bt1"));
@@ -497,7 +497,7 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 		BuildingData store = Building(Store, eDbType.CfStore);
 		D_cook_add_attribute._Data recipe = csvLoader.m_cook_add_attribute.GetData(41000000);
 		TapBalloon(store, eBUI_Type.Empty_Table);
-		Assert.True(m_Cafe.Showing("ui_ChefStore"));
+		Assert.True(m_Cafe.Host.Showing("ui_ChefStore"));
 
 		SetCandy(recipe.Recipe_Buy_Candy - 1);
 		Assert.True(m_Host.Tap("ui_ChefStore_detail_bt_buy"));

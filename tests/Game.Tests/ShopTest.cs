@@ -160,7 +160,7 @@ public class ShopTest : IClassFixture<ShopTest.Fixture>
 	{
 		int coin = Global.m_MyInfo.GetCoin(), candy = Global.m_MyInfo.GetCandy(), chances = CoMgr.get_Current();
 		Assert.True(m_Host.Tap("ui_friend_bt_coopTime"));
-		Assert.True(m_Cafe.Showing("ui_coopBuy"));
+		Assert.True(m_Cafe.Host.Showing("ui_coopBuy"));
 		Assert.True(m_Host.Tap("ui_coopBuy_scroll_grid/ui_coopBuy_scroll_bt[0]"));
 		Assert.StartsWith("Not enough coins. Go to the shop?", Popup(m_Host));
 		m_Host.Tap("ui_msgBox_bt_no");

@@ -405,7 +405,7 @@ public class SocialVisitTest : IDisposable
 		Assert.Equal(eHouseType.My, Global.m_HouseType);
 
 		// The mystery letter recommends someone not added yet; visit that cafe, and home.
-		Assert.True(h.RunUntil(() => m_Cafe.Showing("ui_mainBt0_bt_randomF"), 5));
+		Assert.True(h.RunUntil(() => m_Cafe.Host.Showing("ui_mainBt0_bt_randomF"), 5));
 		Assert.True(h.Tap("ui_mainBt0_bt_randomF"));
 		Assert.True(h.RunUntil(() => UiMain.Get_IsShowing(eUI.Recommend_UI), 5));
 		int recommended = Global.m_MyInfo.m_Recommand_Friend_Info.m_key;

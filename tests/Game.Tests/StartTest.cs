@@ -11,12 +11,6 @@ public class StartTest
 {
 	const string Udid = "start-test-phone";
 
-	static bool Showing(GameHost _host, string _Name)
-	{
-		GameObject go = _host.Find(_Name);
-		return go != null && go.activeInHierarchy;
-	}
-
 	static bool InCafe()
 	{
 		return GameStateMgr.State == eGameState.Playing && BuildingMgr.GetCountOf(eDbType.Floor) > 0;
@@ -40,11 +34,11 @@ public class StartTest
 			using (GameHost host = new GameHost(o, server) { m_Out = TextWriter.Null })
 			{
 				host.Start();
-				Assert.True(host.RunUntil(() => Showing(host, "ui_touchTo"), 15));
+				Assert.True(host.RunUntil(() => host.Showing("ui_touchTo"), 15));
 				Assert.True(host.Tap("ui_touchTo_bt_touchTo"));
-				Assert.True(host.RunUntil(() => Showing(host, "ui_account"), 5));
+				Assert.True(host.RunUntil(() => host.Showing("ui_account"), 5));
 				Assert.True(host.Tap("ui_account_guest"));
-				Assert.True(host.RunUntil(() => Showing(host, "ui_nickname_ios"), 5));
+				Assert.True(host.RunUntil(() => host.Showing("ui_nickname_ios"), 5));
 
 				// The form's first edit clears the field (C_ui_login_signin.OnChangedMsgPopup): type again.
 				host.Type("ui_nickname_bt_nickname", "Tester");
@@ -72,7 +66,7 @@ public class StartTest
 			using (GameHost host = new GameHost(o, server) { m_Out = TextWriter.Null })
 			{
 				host.Start();
-				Assert.True(host.RunUntil(() => Showing(host, "ui_account"), 15));
+				Assert.True(host.RunUntil(() => host.Showing("ui_account"), 15));
 				Assert.True(host.Tap("ui_account_guest"));
 				Assert.True(host.RunUntil(InCafe, 30));
 
