@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
@@ -55,8 +57,11 @@ public class GameHost : IDisposable
 		public string m_ProjectFolder;
 	}
 
-	/// <summary>Real milliseconds a frame that sent a packet waits for the first answer to arrive.</summary>
+	/// <summary>Real milliseconds a frame that sent a packet waits for the first answer to arrive from a
+	/// stand-in in another process (--port).</summary>
 	public int m_AnswerWait = 2000;
+	/// <summary>Real milliseconds after which a frame stops waiting for the in-process stand-in (a fault).</summary>
+	const int StuckWait = 30000;
 	public TextWriter m_Out = Console.Out;
 
 	public readonly Options m_Options;
@@ -69,8 +74,11 @@ public class GameHost : IDisposable
 	int m_LastSent;
 	string m_WorkingFolder;
 
-	// The packets a connection has sent: the sequence number NetServer stamps on each (1..100, round again).
+	// The packets a connection has sent: the sequence number NetServer stamps on each (1..100, round again);
+	// that of the last packet it read, and its socket.
 	static readonly FieldInfo s_SendSequence = typeof(NetServer).GetField("m_bSendSequenceNum", BindingFlags.Instance | BindingFlags.NonPublic);
+	static readonly FieldInfo s_RecvSequence = typeof(NetServer).GetField("m_sRecvSequenceNum", BindingFlags.Instance | BindingFlags.NonPublic);
+	static readonly FieldInfo s_Client = typeof(NetServer).GetField("m_TcpClient", BindingFlags.Instance | BindingFlags.NonPublic);
 
 	/// <summary>A run with the given settings; _Server: an in-process server to share (else one is made
 	/// when no port is named).</summary>
@@ -160,13 +168,29 @@ public class GameHost : IDisposable
 	}
 
 	/// <summary>
-	/// One frame. When the game sent a packet in it, the frame waits (real time, up to m_AnswerWait)
-	/// until an answer has arrived, so loopback answers come in the same number of frames every run.
+	/// One frame. With the in-process stand-in, the frame then waits until the stand-in has handled every
+	/// request the game has sent and the game has read every answer, so a run gives the same frames on a busy
+	/// machine as on an idle one. With one in another process (--port), a frame that sent a packet waits
+	/// (real time, up to m_AnswerWait) until an answer has arrived.
 	/// </summary>
 	public void Frame()
 	{
 		EngineHost.Frame();
 		NetServer s = NetMgr.m_pServer;
+		if (m_Server != null)
+		{
+			Stopwatch stuck = Stopwatch.StartNew();
+			while (s != null && NetMgr.m_pServer == s && !Answered(s))
+			{
+				if (stuck.ElapsedMilliseconds > StuckWait)
+				{
+					m_Out.WriteLine("(the server stand-in has not answered for " + StuckWait / 1000 + " s)");
+					break;
+				}
+				Thread.Sleep(1);
+			}
+			return;
+		}
 		int sent = SentCount(s);
 		// Sent since the last frame ended (a tap between frames sends too).
 		bool waiting = s != null && (s == m_LastServer ? sent != m_LastSent : sent > 0);
@@ -176,6 +200,23 @@ public class GameHost : IDisposable
 		Stopwatch w = Stopwatch.StartNew();
 		while (s.IsRecvQueueEmpty() && NetMgr.m_pServer == s && s.IsConnected() && w.ElapsedMilliseconds < m_AnswerWait)
 			Thread.Sleep(1);
+	}
+
+	/// <summary>The in-process stand-in has answered all the connection sent, and the game has read it all
+	/// (NetServer's lock keeps its reading thread between packets meanwhile).</summary>
+	bool Answered(NetServer _s)
+	{
+		_s._Mutex.WaitOne();
+		try
+		{
+			TcpClient c = (TcpClient)s_Client.GetValue(_s);
+			if (c == null || c.Client == null || !c.Connected) return true;
+			return m_Server.Answered(((IPEndPoint)c.Client.LocalEndPoint).Port, SentCount(_s), (short)s_RecvSequence.GetValue(_s));
+		}
+		finally
+		{
+			_s._Mutex.ReleaseMutex();
+		}
 	}
 
 	/// <summary>Runs frames for this many simulated seconds (or until the game quits).</summary>

@@ -23,6 +23,8 @@ namespace GameServer
 
 		readonly TcpListener m_Listener;
 		readonly List<Session> m_Sessions = new List<Session>();
+		/// <summary>Every connection accepted, by the client's port on this machine.</summary>
+		readonly Dictionary<int, Session> m_ByPort = new Dictionary<int, Session>();
 		Thread m_AcceptThread;
 
 		/// <summary>_Port 0 takes any free port; _ResourcesFolder holds Attribute/*.txt (the game's tables).</summary>
@@ -62,7 +64,11 @@ namespace GameServer
 					TcpClient c = m_Listener.AcceptTcpClient();
 					c.NoDelay = true;
 					Session s = new Session(this, c);
-					lock (m_Sessions) m_Sessions.Add(s);
+					lock (m_Sessions)
+					{
+						m_Sessions.Add(s);
+						m_ByPort[((IPEndPoint)c.Client.RemoteEndPoint).Port] = s;
+					}
 					new Thread(s.Run) { IsBackground = true, Name = "GameServer session" }.Start();
 				}
 			}
@@ -77,6 +83,15 @@ namespace GameServer
 		internal void Closed(Session _s)
 		{
 			lock (m_Sessions) m_Sessions.Remove(_s);
+		}
+
+		/// <summary>The connection from the client's port _ClientPort has handled every request and the client
+		/// has read every answer (Session.Answered); one not accepted yet has done so when nothing was sent.</summary>
+		public bool Answered(int _ClientPort, int _SentNext, int _Received)
+		{
+			Session s;
+			lock (m_Sessions) m_ByPort.TryGetValue(_ClientPort, out s);
+			return s == null ? _SentNext == 0 : s.Answered(_SentNext, _Received);
 		}
 
 		/// <summary>Sends a push to every connection that joined as an account.</summary>

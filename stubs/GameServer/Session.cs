@@ -43,6 +43,11 @@ namespace GameServer
 		int m_SendMask;
 		/// <summary>The account this connection joined as (0: none yet); Server.Push finds it by this.</summary>
 		public int UKey;
+		/// <summary>As the client numbers them: the sequence number that follows the last request handled (0:
+		/// none yet) and that of the last answer sent (-1: none yet); Server.Answered compares them with the client's.</summary>
+		volatile int m_HandledNext;
+		volatile int m_SentLast = -1;
+		volatile bool m_Closed;
 
 		public World World { get { return m_Server.World; } }
 		public long Now { get { return m_Server.Now; } }
@@ -85,6 +90,8 @@ namespace GameServer
 					if (Mask(Sum(head, body), ClientMask) != check)
 						m_Server.Log("checksum mismatch on ptcl " + ptcl);
 					if (!IdleTooLong()) Dispatch(ptcl, body);
+					int seq = (mark >> 5) & 0x7F;
+					m_HandledNext = seq < 100 ? seq + 1 : 1;
 				}
 			}
 			catch (IOException)
@@ -95,6 +102,7 @@ namespace GameServer
 			}
 			finally
 			{
+				m_Closed = true;
 				m_Client.Close();
 				m_Server.Closed(this);
 			}
@@ -157,6 +165,7 @@ namespace GameServer
 			byte[] b = _Answer.Bytes();
 			int mark = 0xE000 + (m_SendSeq << 5);	// key 0
 			if (m_SendSeq == 0) m_SendMask = mark & 0x1F;
+			m_SentLast = m_SendSeq;
 			m_SendSeq = m_SendSeq < 100 ? m_SendSeq + 1 : 1;
 			int sum = 0;
 			for (int i = 4; i < b.Length; i++) sum += b[i];
@@ -169,6 +178,14 @@ namespace GameServer
 			{
 				m_Stream.Write(b, 0, b.Length);
 			}
+		}
+
+		/// <summary>Every request the client sent has been handled (_SentNext: the sequence number of its next
+		/// one) and it has read every answer (_Received: the sequence number of the last one it read); a closed
+		/// connection has nothing more to come.</summary>
+		public bool Answered(int _SentNext, int _Received)
+		{
+			return m_Closed || (m_HandledNext == _SentNext && m_SentLast == _Received);
 		}
 
 		public void Close()
