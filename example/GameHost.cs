@@ -168,29 +168,23 @@ public class GameHost : IDisposable
 	}
 
 	/// <summary>
-	/// One frame. With the in-process stand-in, the frame then waits until the stand-in has handled every
-	/// request the game has sent and the game has read every answer, so a run gives the same frames on a busy
-	/// machine as on an idle one. With one in another process (--port), a frame that sent a packet waits
-	/// (real time, up to m_AnswerWait) until an answer has arrived.
+	/// One frame. With the in-process stand-in, the frame begins and ends by waiting until the stand-in has
+	/// handled every request the game has sent (a tap between frames sends too) and the game has read every
+	/// answer, so a run gives the same frames on a busy machine as on an idle one. With one in another
+	/// process (--port), a frame that sent a packet waits (real time, up to m_AnswerWait) until an answer
+	/// has arrived.
 	/// </summary>
 	public void Frame()
 	{
-		EngineHost.Frame();
-		NetServer s = NetMgr.m_pServer;
 		if (m_Server != null)
 		{
-			Stopwatch stuck = Stopwatch.StartNew();
-			while (s != null && NetMgr.m_pServer == s && !Answered(s))
-			{
-				if (stuck.ElapsedMilliseconds > StuckWait)
-				{
-					m_Out.WriteLine("(the server stand-in has not answered for " + StuckWait / 1000 + " s)");
-					break;
-				}
-				Thread.Sleep(1);
-			}
+			WaitForServer();
+			EngineHost.Frame();
+			WaitForServer();
 			return;
 		}
+		EngineHost.Frame();
+		NetServer s = NetMgr.m_pServer;
 		int sent = SentCount(s);
 		// Sent since the last frame ended (a tap between frames sends too).
 		bool waiting = s != null && (s == m_LastServer ? sent != m_LastSent : sent > 0);
@@ -200,6 +194,21 @@ public class GameHost : IDisposable
 		Stopwatch w = Stopwatch.StartNew();
 		while (s.IsRecvQueueEmpty() && NetMgr.m_pServer == s && s.IsConnected() && w.ElapsedMilliseconds < m_AnswerWait)
 			Thread.Sleep(1);
+	}
+
+	void WaitForServer()
+	{
+		NetServer s = NetMgr.m_pServer;
+		Stopwatch stuck = Stopwatch.StartNew();
+		while (s != null && NetMgr.m_pServer == s && !Answered(s))
+		{
+			if (stuck.ElapsedMilliseconds > StuckWait)
+			{
+				m_Out.WriteLine("(the server stand-in has not answered for " + StuckWait / 1000 + " s)");
+				return;
+			}
+			Thread.Sleep(1);
+		}
 	}
 
 	/// <summary>The in-process stand-in has answered all the connection sent, and the game has read it all
