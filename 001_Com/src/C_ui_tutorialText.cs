@@ -256,6 +256,14 @@ public class C_ui_tutorialText : UiBase
             return;
         }
 
+        // The last page (9_3) ends the tutorial: its window closes and gives the controls back.
+        if (Global.m_MyInfo.GetTutorialStep() == eTutorialStep.eStep_9_3)
+        {
+            Global.m_MyInfo.SetTutorialStep(eTutorialStep.eStep_End);
+            UiMain.HideTutorial();
+            return;
+        }
+
         SetStep(Global.m_MyInfo.AddTutorialStep(), false);
     }    
 

@@ -372,7 +372,8 @@ public class SessionTest
 /// <summary>
 /// Job 11: a new user's tutorial, each step as its text asks: the cooking table, the dish (another one is
 /// refused), cooking and the harvest, the four gauges, the shop's machine placed, its production and
-/// harvest; the last page's ok ends it on the server (UPDATE_TUTORIAL), which keeps the machine.
+/// harvest; the last page's ok ends it on the server (UPDATE_TUTORIAL), which keeps the machine. Chamo's
+/// quest and the day's calendar then bring the last pages, whose end gives the cafe back.
 /// </summary>
 [Collection("Game")]
 public class TutorialTest
@@ -380,7 +381,7 @@ public class TutorialTest
 	[Fact]
 	public void NewUserGoesThroughTheTutorialToItsEnd()
 	{
-		using (Cafe c = new Cafe("tutorial-phone", true))
+		using (Cafe c = new Cafe("tutorial-phone", true, (w, a) => a.m_DailyDay = 0))
 		{
 			GameHost h = c.Host;
 			Func<eTutorialStep> step = () => Global.m_MyInfo.GetTutorialStep();
@@ -463,10 +464,28 @@ public class TutorialTest
 				Assert.Equal(30000009, m.m_ItemId);
 				Assert.Equal(placed.x, m.m_X);
 				Assert.Equal(placed.y, m.m_Y);
-				Assert.Equal(a.m_Coin, Global.m_MyInfo.GetCoin());
-				Assert.Equal(a.m_Candy, Global.m_MyInfo.GetCandy());
 			}
 			Assert.Equal(1, BuildingMgr.GetCountOf(eDbType.Coop));
+
+			// The calendar and its reward closed, the last pages (9_1: two texts, 9_2, 9_3) end the tutorial
+			// again and give the controls back: the shop opens and the table cooks.
+			Assert.True(h.RunUntil(() => UiMain.Get_IsShowing(eUI.DailyEvent_UI), 5));
+			Assert.True(h.Tap("ui_dailyEvent/ui_systemPopup_bt_ok"));
+			Assert.True(h.Tap("ui_rewardPopup_bt_ok"));
+			Assert.Equal(a.m_Coin, Global.m_MyInfo.GetCoin());
+			Assert.Equal(a.m_Candy, Global.m_MyInfo.GetCandy());
+			Assert.True(h.RunUntil(() => step() == eTutorialStep.eStep_9_1, 5));
+			foreach (eTutorialStep s in new[] { eTutorialStep.eStep_9_1, eTutorialStep.eStep_9_2, eTutorialStep.eStep_9_3, eTutorialStep.eStep_End })
+				next(s);
+			Assert.False(UiMain.Get_IsShowing(eUI.Tutorial_UI));
+			Assert.True(h.Tap("ui_mainBt0_bt_shop"));
+			Assert.True(h.RunUntil(() => UiMain.Get_IsShowing(eUI.Shop_Renewal), 2));
+			Assert.True(h.Tap("ui_shop_bt_end"));
+			Assert.True(h.Tap("ui_icon_EmptyTable"));
+			Assert.True(h.Tap("ui_recipeNew_grid_recipe/ui_recipeNew_scroll_bt[0]"));
+			Assert.True(h.Tap("ui_icon_EmptyTable"));
+			Assert.True(h.RunUntil(() => BuildingMgr.IsExist(0, eDbType.Mepa).GetState() == BuildingType.eState.Producing, 5));
+			Assert.Empty(EngineHost.Errors);
 		}
 	}
 }
