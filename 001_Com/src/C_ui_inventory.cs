@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Warehouse window (ui_inventory) over InventoryMgr, one inventory type per tab (the tab number
-/// is the type). A slot is an item, an empty open slot (key -1) or the slot that opens one more
+/// is the type: 0 production buildings, 1 the other buildings, 2 globes, 3 music, 4 backgrounds). A slot is an item, an empty open slot (key -1) or the slot that opens one more
 /// (key -2, PK_CM_INVEN_SIZEUP). A tapped item can be used (globe, music and background are
 /// equipped with PK_CM_EQUIP_INVENITEM, a building is placed again) or sold back
 /// (PK_CM_DELETE_INVENITEM).
@@ -201,8 +201,20 @@ public class C_ui_inventory : UiBase
 		if (_Item == null || !_Item.IsItem() || _Item.m_byEquipFlag == 1)
 			return;
 
-		D_item_i_attribute._Data pData = csvLoader.m_item_i_attribute.GetData(_Item.m_iItemID);
-		int _Coin = pData == null ? 0 : pData.Sale_Coin_Value;
+		// Globes, music and backgrounds have their sale price in their own table.
+		int _Coin = 0;
+		if (IsEquipType())
+		{
+			D_item_sg_attribute._Data pSg = csvLoader.m_item_sg_attribute.GetData(_Item.m_iItemID);
+			if (pSg != null)
+				_Coin = pSg.Sale_Coin_Value;
+		}
+		else
+		{
+			D_item_i_attribute._Data pData = csvLoader.m_item_i_attribute.GetData(_Item.m_iItemID);
+			if (pData != null)
+				_Coin = pData.Sale_Coin_Value;
+		}
 
 		string Msg = string.Format(csvLoader.m_string_common.GetName(70000085), _Coin);
 		MsgBox.Popup(Msg, ePopupStyle.YesNo, __CallBack_Del);
@@ -211,6 +223,11 @@ public class C_ui_inventory : UiBase
 	public void ui_inventory_bt_tab0()
 	{
 		Open(0);
+	}
+
+	public void ui_inventory_bt_tab1()
+	{
+		Open(1);
 	}
 
 	public void ui_inventory_bt_tab2()

@@ -11,7 +11,7 @@ using Xunit;
 public class BuildingTest : IClassFixture<BuildingTest.Fixture>
 {
 	// Keys of the buildings the fixture places on the floors' lowest rows (the starting table is key 0).
-	const int SellKey = 201, MoveKey = 202, StoreKey = 203, SlowKey = 204, FastKey = 205;
+	const int SellKey = 201, MoveKey = 202, StoreKey = 203, SlowKey = 204, FastKey = 205, PotKey = 206;
 
 	public sealed class Fixture : IDisposable
 	{
@@ -28,6 +28,7 @@ public class BuildingTest : IClassFixture<BuildingTest.Fixture>
 				Place(w, a, SellKey, 30000040, 50, 62);
 				Place(w, a, MoveKey, 30000020, 52, 62);
 				Place(w, a, StoreKey, 30000200, 55, 62);
+				Place(w, a, PotKey, 30000005, 51, 59);
 				// Two coop objects under construction: one for two days, one for about half an hour.
 				UnderConstruction(Place(w, a, SlowKey, 30000010, 58, 62), 150 * 1200);
 				UnderConstruction(Place(w, a, FastKey, 30000010, 61, 62), 2000);
@@ -310,27 +311,28 @@ public class BuildingTest : IClassFixture<BuildingTest.Fixture>
 	}
 
 	/// <summary>
-	/// Job 16: two cooking tables go into the warehouse; the window shows them (their new marks
-	/// cleared), an empty slot offers nothing, one table is placed back, the other sold, and one more
-	/// slot is bought with candy.
+	/// Job 16: a cooking table goes into the warehouse's production list, a flower pot into the other
+	/// buildings' list; the window shows them (their new marks cleared), an empty slot offers nothing,
+	/// the table is placed back, the pot sold from its tab, and one more slot there is bought with candy.
 	/// </summary>
 	[Fact]
 	public void StoresPlacesBackSellsAndExpandsTheWarehouse()
 	{
-		const byte Type = (byte)eInvenType.Building;
-		foreach (int key in new[] { StoreKey, 0 })
+		const byte Type = (byte)eInvenType.Building, Other = (byte)eInvenType.NONE;
+		foreach ((int key, eDbType kind) in new[] { (StoreKey, eDbType.Mepa), (PotKey, eDbType.Normal) })
 		{
-			TapBuilding(Building(key, eDbType.Mepa));
+			TapBuilding(Building(key, kind));
 			Assert.True(Offered("inven"));
 			Assert.True(m_Host.Tap("ui_underBt_bt_inven"));
-			Assert.True(m_Host.RunUntil(() => BuildingMgr.IsExist(key, eDbType.Mepa) == null, 5));
-			Assert.Null(ServerBuilding(key, eDbType.Mepa));
+			Assert.True(m_Host.RunUntil(() => BuildingMgr.IsExist(key, kind) == null, 5));
+			Assert.Null(ServerBuilding(key, kind));
 		}
-		List<GameServer.InvenItem> stored = OnServer(a => a.m_Inven.FindAll(i => i.m_Type == Type));
+		List<GameServer.InvenItem> stored = OnServer(a => a.m_Inven.FindAll(i => i.m_Type == Type || i.m_Type == Other));
 		Assert.Equal(2, stored.Count);
+		Assert.Equal(Other, stored[1].m_Type);
 
 		OpenWarehouse(null);
-		Assert.True(m_Host.RunUntil(() => stored.TrueForAll(i => i.m_New == 0), 5));
+		Assert.True(m_Host.RunUntil(() => stored[0].m_New == 0, 5));
 
 		// An empty slot: neither use nor sell is offered.
 		TapSlot(Type, i => i.m_iInvenKey == -1);
@@ -350,25 +352,28 @@ public class BuildingTest : IClassFixture<BuildingTest.Fixture>
 		Assert.Equal(55, Building(back.m_UKey, eDbType.Mepa).GetIndex().x);
 		Assert.True(UiMain.Get_IsShowing(eUI.Inven_UI));
 
-		// The other table sold from the warehouse.
-		TapSlot(Type, i => i.m_iInvenKey == stored[1].m_Key);
+		// The pot on the other buildings' tab, sold from there.
+		OpenWarehouse("ui_inventory_bt_tab1");
+		Assert.True(m_Host.RunUntil(() => stored[1].m_New == 0, 5));
+		TapSlot(Other, i => i.m_iInvenKey == stored[1].m_Key);
+		Assert.Contains("ui_inventory_txt_title: " + csvLoader.m_string_item.GetData(30000005).Name, m_Host.Labels("ui_inventory"));
 		Assert.True(m_Host.Tap("ui_inventory_bt_del"));
-		int sale = csvLoader.m_item_i_attribute.GetData(30000200).Sale_Coin_Value;
+		int sale = csvLoader.m_item_i_attribute.GetData(30000005).Sale_Coin_Value;
 		Assert.Equal(string.Format(Text(70000085), sale), MessageText());
 		int coin = ServerCoin();
 		Answer("yes");
 		Assert.True(m_Host.RunUntil(() => Global.m_MyInfo.GetCoin() == coin + sale, 5));
 		Assert.Equal(coin + sale, ServerCoin());
-		Assert.False(OnServer(a => a.m_Inven.Exists(i => i.m_Type == Type)));
+		Assert.False(OnServer(a => a.m_Inven.Exists(i => i.m_Type == Type || i.m_Type == Other)));
 
 		// The "+" slot opens one more for candy.
-		int open = OnServer(a => a.m_InvenOpen[Type]);
+		int open = OnServer(a => a.m_InvenOpen[Other]);
 		int candy = OnServer(a => a.m_Candy);
-		TapSlot(Type, i => i.m_iInvenKey == -2 && InventoryMgr.GetDataCount(Type) == open + 1);
+		TapSlot(Other, i => i.m_iInvenKey == -2 && InventoryMgr.GetDataCount(Other) == open + 1);
 		Assert.True(m_Host.RunUntil(() => Global.m_MyInfo.GetCandy() < candy, 5));
-		Assert.Equal(open + 1, OnServer(a => a.m_InvenOpen[Type]));
+		Assert.Equal(open + 1, OnServer(a => a.m_InvenOpen[Other]));
 		Assert.Equal(OnServer(a => a.m_Candy), Global.m_MyInfo.GetCandy());
-		Assert.Equal(open + 2, InventoryMgr.GetDataCount(Type));
+		Assert.Equal(open + 2, InventoryMgr.GetDataCount(Other));
 		Assert.True(m_Host.Tap("ui_inventory_bt_end"));
 	}
 
@@ -405,7 +410,7 @@ public class BuildingTest : IClassFixture<BuildingTest.Fixture>
 	/// <summary>
 	/// Job 19: a background is previewed and bought, music bought from its preview, a bigger globe
 	/// (two more floors) bought (the biggest costs more coins than the user has); then the old
-	/// background is put back from the warehouse.
+	/// background is put back from the warehouse, and the bought one sold there.
 	/// </summary>
 	[Fact]
 	public void BuysBackgroundMusicAndGlobeAndEquipsFromTheWarehouse()
@@ -465,6 +470,16 @@ public class BuildingTest : IClassFixture<BuildingTest.Fixture>
 		Assert.True(m_Host.Tap("ui_inventory_bt_use"));
 		Assert.True(m_Host.RunUntil(() => Global.m_MyInfo.GetBackImage() == oldBackground, 5));
 		Assert.Equal(oldBackground, OnServer(a => a.m_BgImage));
+
+		// The bought one, no longer in use, sold from its tab for its price in item_sg_attribute.
+		TapSlot(Type, i => i.m_iItemID == 32000004);
+		Assert.True(m_Host.Tap("ui_inventory_bt_del"));
+		int sale = csvLoader.m_item_sg_attribute.GetData(32000004).Sale_Coin_Value;
+		Assert.Equal(string.Format(Text(70000085), sale), MessageText());
+		coin = ServerCoin();
+		Answer("yes");
+		Assert.True(m_Host.RunUntil(() => Global.m_MyInfo.GetCoin() == coin + sale, 5));
+		Assert.Equal(coin + sale, ServerCoin());
 		Assert.True(m_Host.Tap("ui_inventory_bt_end"));
 	}
 }
