@@ -96,7 +96,8 @@ static class Steps
 public class LoginTest
 {
 	/// <summary>Job 1: a maintenance answer quits; with patching on, a missing patch list gives the
-	/// retry/quit popup, and the retry patches the four bundle slots from the patch server.</summary>
+	/// retry/quit popup, and the retry patches the four bundle slots from the patch server; a Japanese
+	/// phone passes the ad SDK check.</summary>
 	[Fact]
 	public void StartPatchesAndPicksTheServer()
 	{
@@ -119,6 +120,17 @@ public class LoginTest
 			Assert.Equal("127.0.0.1", Global.GameServerIp);
 			Assert.Equal(p.Server.Port, Global.GameServerPort);
 			Assert.Equal("L_1.0.0", p.Text("SR_version"));
+		}
+		// A phone in Japanese is checked for the ad SDK first (no account yet: it is started), then goes on
+		// to the game server and in.
+		using (LoginPhone p = new LoginPhone("start-ja-phone", o => o.m_Language = "ja"))
+		{
+			eeatPlugin.m_Calls.Clear();
+			p.ToAccountDialog();
+			Assert.Equal("ADINIT", eeatPlugin.m_Calls[0]);
+			Assert.StartsWith("CPI ", eeatPlugin.m_Calls[1]);
+			Assert.True(p.Host.Tap("ui_account_guest"));
+			p.SignUp("Aoi");
 		}
 	}
 

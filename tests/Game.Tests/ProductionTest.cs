@@ -12,7 +12,7 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 {
 	// Keys of the buildings the fixture places (the starting table is key 0).
 	const int CoopPowder = 101, CoopCandy = 102, CoopDone = 103, CoopFast = 104;
-	const int CoopEarly = 105;
+	const int CoopEarly = 105, CoopBuilt = 106;
 	const int TableDone = 111, TableFast = 112, TableBook = 113;
 	const int Store = 121;
 
@@ -36,6 +36,10 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 				GameServer.Building early = Building(w, a, CoopEarly, 30000010, 60, 55);
 				early.m_BuildState = (byte)eBS_ByServer._2_Producing;
 				early.m_HarvestTime = HourFromNow();
+				// Bought and under construction for two more seconds: it is finished by waiting.
+				GameServer.Building built = Building(w, a, CoopBuilt, 30000009, 62, 59);
+				built.m_BuildState = (byte)eBS_ByServer._1_Building;
+				built.m_HarvestTime = HourFromNow() - 3600 + 2;
 				// A dish ready to harvest and one cooking for an hour.
 				GameServer.Building dish = Building(w, a, TableDone, 30000200, 52, 62);
 				dish.m_MenuId = 40000000;
@@ -166,7 +170,7 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 	}
 
 	/// <summary>Job 20: a coop object starts with powder; another, for want of powder, with candy once the
-	/// user accepts the offer (a first "no" sends nothing).</summary>
+	/// user accepts the offer (a first "no" sends nothing); one whose construction ended by waiting starts.</summary>
 	[Fact]
 	public void CoopObjectStartsWithPowderOrCandy()
 	{
@@ -198,6 +202,12 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 		Assert.True(m_Host.RunUntil(() => b.GetState() == BuildingType.eState.Producing, 10));
 		Assert.Equal(candy - b.m_pItemData.Need_Candy, m_Account.m_Candy);
 		Assert.Equal(m_Account.m_Candy, Global.m_MyInfo.GetCandy());
+
+		BuildingData c = Building(CoopBuilt, eDbType.Coop);
+		SetPowder(need);
+		TapBalloon(c, eBUI_Type.Need_Mepa);
+		Assert.True(m_Host.RunUntil(() => c.GetState() == BuildingType.eState.Producing, 10));
+		Assert.Equal((byte)eBS_ByServer._2_Producing, m_Account.FindBuilding(CoopBuilt, eDbType.Coop).m_BuildState);
 	}
 
 	/// <summary>Job 21: the user taps the empty table, picks the first dish in the recipe book and taps the

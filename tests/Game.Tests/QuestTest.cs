@@ -375,8 +375,8 @@ public class ServerEventTest : IClassFixture<EventCafe>
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	/// <summary>Job 43: the buff running at the load shows on the main screen; a new one is pushed and runs
-	/// out in its time; the connect event of the hour pays once.</summary>
+	/// <summary>Job 43: the buff running at the load shows on the main screen and holds in the shop and on the
+	/// server; a new one is pushed and runs out in its time; the connect event of the hour pays once.</summary>
 	[Fact]
 	public void BuffEventsAndConnectEvent()
 	{
@@ -387,9 +387,24 @@ public class ServerEventTest : IClassFixture<EventCafe>
 		Assert.Equal(15, a.m_Candy);
 		Assert.Single(a.m_ConnectEvents);
 
-		// Loaded at the entry: the interior sale.
+		// Loaded at the entry: the interior sale. The cotton candy machine (10 coins) costs 8 in the shop,
+		// and the server takes 8.
 		Assert.Equal(11, Global.m_EventType);
 		Assert.Contains("ui_mainBt0_txt_buffTitle: Interior 20% off!", host.Labels("ui_mainBt0_1"));
+		Assert.True(host.Tap("ui_mainBt0_bt_shop"));
+		Assert.True(host.RunUntil(() => UiMain.Get_IsShowing(eUI.Shop_Renewal), 3));
+		Assert.True(host.Tap("ui_shop_bt_mainBt1"));
+		Assert.True(host.Tap("ui_shop_bt_subBt1_0"));
+		host.Wait(1.2f);
+		string machine = "ui_shop_grid_noaml1_0/ui_shop_scroll_bt_nomal[0]";
+		Assert.Contains("ui_shop_scroll_txt_coin: " + string.Format(csvLoader.m_string_common.GetName(70000251), 8), host.Labels(machine));
+		int coin = a.m_Coin;
+		Assert.True(host.Tap(machine));
+		Assert.True(host.Tap("ui_edit_bt_ok"));
+		Assert.True(host.RunUntil(() => Global.m_MyInfo.GetCoin() == coin - 8, 5));
+		Assert.Equal(coin - 8, a.m_Coin);
+		Assert.True(host.Tap("ui_edit_bt_cancel"));
+		Assert.True(host.Tap("ui_shop_bt_end"));
 
 		// A card-draw sale for ten seconds, pushed; it ends by itself.
 		m_Cafe.Server.StartBuff(50, 30, 10, 0);

@@ -13,6 +13,17 @@ namespace GameServer
 		/// <summary>Seconds of construction one candy finishes (BuildingType.Get_Fast_Building_Cost).</summary>
 		const int FastBuildingSec = 1200;
 
+		/// <summary>A shop price while a buff sale runs, as the shop shows it (ShopItemUiData.CoinProcess): event
+		/// 16 takes the rate off every item, 10..15 off one Type1 (10→0, 11→1, 12→2, 13→3, 14→5, 15→4), a
+		/// four-digit event off two (1015: 0 and 4); real money (PayType 3) never.</summary>
+		int SalePrice(int _Type1, int _PayType, int _Price)
+		{
+			int buff = World.BuffType(Now);
+			Func<int, int> type1 = _Code => _Code < 10 || _Code > 15 ? -1 : new[] { 0, 1, 2, 3, 5, 4 }[_Code - 10];
+			bool sale = buff == 16 || type1(buff) == _Type1 || (buff > 1000 && (type1(buff / 100) == _Type1 || type1(buff % 100) == _Type1));
+			return sale && _PayType != 3 ? (int)(_Price - _Price * (World.m_BuffRate / 100f)) : _Price;
+		}
+
 		/// <summary>Takes the price in the pay type's currency; the result code the client handles when
 		/// it is short (nothing is taken then).</summary>
 		static int PayFor(Account _a, int _PayType, int _Price)
@@ -59,7 +70,7 @@ namespace GameServer
 			Tables.BuildingItem item = shop == null ? null : World.m_Tables.Building(shop.m_ItemId);
 			if (_a == null) return (int)PACKET.eAnsCode.eFAIL_NOT_EXIST_USER;
 			if (item == null || shop.m_ItemId != tile.m_Item_ID || item.m_DbType != (int)_Kind) return (int)PACKET.eAnsCode.INVALID_PACKET;
-			int result = PayFor(_a, shop.m_PayType, shop.m_Price);
+			int result = PayFor(_a, shop.m_PayType, SalePrice(shop.m_Type1, shop.m_PayType, shop.m_Price));
 			if (result != 1) return result;
 			_b = World.Place(_a, shop.m_ItemId, tile.m_sPosX, tile.m_sPosY, tile.m_byDir);
 			if (item.m_BuildingTime > 0 && (_Kind == eDbType.Coop || _Kind == eDbType.Mepa || _Kind == eDbType.CfStore))
@@ -322,7 +333,7 @@ namespace GameServer
 			int product = _rq.Int();
 			Tables.ShopItem shop = World.m_Tables.Shop(product);
 			int[] globe = shop == null ? null : World.m_Tables.Globe(shop.m_ItemId);
-			int result = a == null ? (int)PACKET.eAnsCode.eFAIL_NOT_EXIST_USER : globe == null ? (int)PACKET.eAnsCode.INVALID_PACKET : PayFor(a, shop.m_PayType, shop.m_Price);
+			int result = a == null ? (int)PACKET.eAnsCode.eFAIL_NOT_EXIST_USER : globe == null ? (int)PACKET.eAnsCode.INVALID_PACKET : PayFor(a, shop.m_PayType, SalePrice(shop.m_Type1, shop.m_PayType, shop.m_Price));
 			if (result == 1)
 			{
 				if (globe[0] == 0) a.m_GlobeScale = shop.m_ItemId;

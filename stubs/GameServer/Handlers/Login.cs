@@ -22,6 +22,15 @@ namespace GameServer
 				.Long(check ? Now + 3600 : 0));
 		}
 
+		/// <summary>PK_CLb_SEND_JAPAN_SDK_CHECK → PK_LbC_SEND_JAPAN_SDK_CHECK (a phone in Japanese, before the game
+		/// server info): checked; the check flag has the game start the ad SDK for a phone with no account yet.</summary>
+		[Handles(eProtocol.CLb_SEND_JAPAN_SDK_CHECK)]
+		void JapanSdkCheck(Request _rq)
+		{
+			bool known = World.FindByUdid(_rq.Str(64)) != null;
+			Send(new Answer((int)eProtocol.LbC_SEND_JAPAN_SDK_CHECK).Byte(1).Byte(known ? 0 : 1));
+		}
+
 		/// <summary>PK_CM_CHECK_LOGIN → PK_MC_CHECK_LOGIN: the device id is checked (1 whether or not it
 		/// has an account yet) with the kind of account it has.</summary>
 		[Handles(eProtocol.CM_CHECK_LOGIN)]

@@ -23,10 +23,10 @@ namespace GameServer
 			return remain <= 0 ? 0 : (int)(remain / FastHarvestSeconds) + 1;
 		}
 
-		/// <summary>A coop object that can start: placed, built, not producing (or harvested).</summary>
-		static bool IsIdle(Building _b)
+		/// <summary>A coop object that can start: placed, built (its construction over), not producing (or harvested).</summary>
+		bool IsIdle(Building _b)
 		{
-			return _b.m_BuildState != (byte)eBS_ByServer._2_Producing && (_b.m_BuildState != (byte)eBS_ByServer._1_Building || _b.m_HarvestTime == 0);
+			return _b.m_BuildState != (byte)eBS_ByServer._2_Producing && (_b.m_BuildState != (byte)eBS_ByServer._1_Building || _b.m_HarvestTime <= Now);
 		}
 
 		// ---- job 20: start production on a coop object ----
@@ -152,9 +152,11 @@ namespace GameServer
 			else
 			{
 				bool coop = b.m_CoopState == (byte)eCoopState.Accept;
-				if (World.Roll(Col(item, 12))) a.m_Coin += Col(item, coop ? 14 : 13);
-				if (World.Roll(Col(item, 16))) a.m_Candy += Col(item, coop ? 18 : 17);
-				level = AddExp(a, Col(item, coop ? 10 : 9));
+				// A buff event 20 multiplies the object's yields by its rate (as the shop shows them).
+				int times = World.BuffType(Now) == 20 ? World.m_BuffRate : 1;
+				if (World.Roll(Col(item, 12))) a.m_Coin += Col(item, coop ? 14 : 13) * times;
+				if (World.Roll(Col(item, 16))) a.m_Candy += Col(item, coop ? 18 : 17) * times;
+				level = AddExp(a, Col(item, coop ? 10 : 9) * times);
 				friend = coop ? World.Find(b.m_FriendKey) : null;
 				// The friend's share of an accepted coop is paid; the object has no coop any more.
 				World.CoopHarvested(a, b, m_Server.Push);
@@ -163,14 +165,17 @@ namespace GameServer
 			}
 			Answer an = new Answer((int)eProtocol.MC_HARVEST_STORE_COOP_OBJECT).Byte(result).Int(key).Tile(b == null ? new BaseTileInfo() : b.Tile());
 			an.Int(a == null ? 0 : a.m_Exp).Int(a == null ? 0 : a.m_Coin).Int(a == null ? 0 : a.m_Candy).Long(b == null ? 0 : b.m_HarvestTime);
-			an.Int(friend == null ? 0 : friend.m_UKey).Str(friend == null ? string.Empty : friend.m_Nick, 13).Str(string.Empty, 64);
-			Send(an.Zeros(8).Long(0));
+			// The partner (nickname, push id, options), whom the game tells of the harvest.
+			an.Int(friend == null ? 0 : friend.m_UKey);
+			if (friend == null) an.Str(string.Empty, 13).Str(string.Empty, 64).Zeros(8);
+			else Options(an.Str(friend.m_Nick, 13).Str(friend.GcmId, 64), friend);
+			Send(an.Long(0));
 			if (result == 1) LevelUp(a, level);
 		}
 
 		/// <summary>PK_CM_HARVEST_STORE_COOKING → PK_MC_HARVEST_STORE_COOKING: a finished dish gives its
 		/// coin, exp, candy and powder (cook_attribute; a friend's powder gives the magic values), one exp to
-		/// the dish (a new grade pays its bonus: PK_MC_MENU_UP_BONUS) and maybe a material
+		/// the dish (a new grade pays its bonus: PK_MC_MENU_UP_BONUS) and maybe a material or a tool
 		/// (material_p_attribute of the dish's grade); the table is empty again.</summary>
 		[Handles(eProtocol.CM_HARVEST_STORE_COOKING)]
 		void HarvestStoreCooking(Request _rq)
@@ -212,12 +217,14 @@ namespace GameServer
 			Answer an = new Answer((int)eProtocol.MC_HARVEST_STORE_COOKING_OBJECT).Byte(result).Int(key).Tile(b == null ? new BaseTileInfo() : b.Tile()).Int(menu).Byte(harvestType);
 			an.Int(a == null ? 0 : a.m_Exp).Int(a == null ? 0 : a.m_Coin).Int(a == null ? 0 : a.m_Candy).Int(a == null ? 0 : a.m_Powder).Long(0).Int(0);
 			an.Byte(chef).Byte(Math.Max(index, 0)).Int(menuExp).Byte(grade);
-			an.Int(material).Int(material == 0 ? 0 : a.m_Stock[material - CDefine.Recipe_Material_ID]);
-			Send(an.Int(0).Int(0));
+			bool tool = material >= CDefine.Recipe_Tool_ID;
+			int total = material == 0 ? 0 : a.m_Stock[StockIndex(material)];
+			an.Int(tool ? 0 : material).Int(tool ? 0 : total);
+			Send(an.Int(tool ? material : 0).Int(tool ? total : 0));
 			if (result == 1) LevelUp(a, level);
 		}
 
-		/// <summary>A material by the drop table's chance (last column) and its materials' shares; 0 if none.</summary>
+		/// <summary>A material or tool by the drop table's chance (last column) and their shares; 0 if none.</summary>
 		int DropMaterial(Account _a, int _DropId)
 		{
 			string[] row = World.m_Tables.Row("material_p_attribute", _DropId);
@@ -229,7 +236,7 @@ namespace GameServer
 				if (roll < 0 && Col(row, 1 + i * 2) != 0)
 				{
 					int id = Col(row, 1 + i * 2);
-					_a.m_Stock[id - CDefine.Recipe_Material_ID]++;
+					_a.m_Stock[StockIndex(id)]++;
 					return id;
 				}
 			}

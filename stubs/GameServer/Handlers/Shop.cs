@@ -102,7 +102,7 @@ namespace GameServer
 			else
 			{
 				string[] item = World.m_Tables.Row("item_c_attribute", itemId);
-				int price = Tables.Col(item, 1) == 4 ? 15 * a.m_PowderUpgrades + 15 : Tables.Col(row, 11);
+				int price = SalePrice(Tables.Col(row, 1), payType, Tables.Col(item, 1) == 4 ? 15 * a.m_PowderUpgrades + 15 : Tables.Col(row, 11));
 				result = item == null ? (int)PACKET.eAnsCode.INVALID_PACKET : ShopPay(a, ShopCurrency(payType, false), price);
 				if (result == 1)
 					type = GiveChargeItem(a, itemId, out value);
