@@ -499,8 +499,8 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 	}
 
 	/// <summary>Job 29: the chef store (tapped through its balloon) sells a recipe for candy (too little candy
-	/// is refused first), cooks it from the materials in stock, finishes it now for candy, and once the store
-	/// is closed its balloon harvests the red powder and exp.</summary>
+	/// is refused first), cooks it from the materials in stock, finishes it now for candy; another recipe of
+	/// its list is picked and bought; once the store is closed its balloon harvests the red powder and exp.</summary>
 	[Fact]
 	public void ChefStoreBuysARecipeCooksItFinishesNowAndHarvests()
 	{
@@ -536,6 +536,16 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 		m_Host.Tap("ui_msgBox_bt_yes");
 		Assert.True(m_Host.RunUntil(() => type.Get_Cook_Finish_Count() == 1, 2));
 		Assert.Equal(candy - (recipe.Harvest_Time / 1200 + 1), m_Account.m_Candy);
+
+		// The list's second recipe, picked: its details; bought too.
+		Assert.True(m_Host.Tap("ui_ChefStore_recipe_scrollbt[1]"));
+		Assert.Contains("ui_ChefStore_detail_recipeTitle: " + csvLoader.m_string_item.GetName(41000001), m_Host.Labels("ui_ChefStore"));
+		SetCandy(20);
+		Assert.True(m_Host.Tap("ui_ChefStore_detail_bt_buy"));
+		Assert.True(m_Host.RunUntil(MsgShowing, 2));
+		m_Host.Tap("ui_msgBox_bt_yes");
+		Assert.True(m_Host.RunUntil(() => ChefStoreMgr.Get_ChefStore_by_Index(0).Get_Recipe(1).Get_IsBuy(), 2));
+		Assert.Contains(new KeyValuePair<int, int>(30000900, 1), m_Account.m_StoreRecipes);
 
 		m_Host.Tap("ui_chefStore_bt_close");
 		int exp = m_Account.m_Exp, red = m_Account.m_NewMepa;

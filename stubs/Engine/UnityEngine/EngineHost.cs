@@ -112,17 +112,20 @@ namespace UnityEngine
 		}
 
 		/// <summary>The object at "root/child/..." (inactive ones too; inside a placeholder a missing child is made).
-		/// When no root has the first name, the first scene object of that name is the start. A part "name[n]" is
-		/// the n-th (from 0) child of that name, for lists whose entries share one name.</summary>
+		/// When no root has the first name, the first scene object of that name is the start ("name[n]": the n-th,
+		/// from 0). A later part "name[n]" is the n-th child of that name, for lists whose entries share one name.</summary>
 		public static GameObject FindByPath(string path)
 		{
 			string[] parts = path.Split('/');
 			GameObject start = null;
 			foreach (GameObject go in Roots)
 				if (go.m_Name == parts[0]) { start = go; break; }
+			string name = parts[0];
+			int n = 0, open = name.EndsWith("]") ? name.LastIndexOf('[') : -1;
+			if (open > 0 && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out n)) name = name.Substring(0, open);
 			if ((object)start == null)
 				foreach (GameObject go in s_Objects)
-					if (!go.m_Destroyed && go.m_Name == parts[0] && go.InScene) { start = go; break; }
+					if (!go.m_Destroyed && go.m_Name == name && go.InScene && n-- == 0) { start = go; break; }
 			if ((object)start == null) return null;
 			Transform t = start.transform;
 			for (int i = 1; i < parts.Length && (object)t != null; i++) t = parts[i].EndsWith("]") ? NthChild(t, parts[i]) : t.Find(parts[i]);

@@ -56,9 +56,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A purchase from the shop: the product must be a building of the kind the request names; its
-		/// price is taken, and the building stands at the requested tile under a new key (coop objects,
-		/// cooking tables and chef stores under construction for their Building_Time).
+		/// A purchase from the shop: the product must be a building of the kind the request names (a chef
+		/// store's chef hired); its price is taken, and the building stands at the requested tile under a
+		/// new key (coop objects, cooking tables and chef stores under construction for their Building_Time).
 		/// </summary>
 		int BuyBuilding(Request _rq, eDbType _Kind, out Account _a, out Building _b)
 		{
@@ -70,6 +70,9 @@ namespace GameServer
 			Tables.BuildingItem item = shop == null ? null : World.m_Tables.Building(shop.m_ItemId);
 			if (_a == null) return (int)PACKET.eAnsCode.eFAIL_NOT_EXIST_USER;
 			if (item == null || shop.m_ItemId != tile.m_Item_ID || item.m_DbType != (int)_Kind) return (int)PACKET.eAnsCode.INVALID_PACKET;
+			// A chef's store only once the chef is hired (the shop marks it "Hire the chef first").
+			int chef = shop.m_ItemId - (shop.m_ItemId >= CDefine.Recipe_CashBuilding_ID ? CDefine.Recipe_CashBuilding_ID : CDefine.Recipe_Building_ID);
+			if (_Kind == eDbType.CfStore && _a.m_ChefState[chef] == 0) return (int)PACKET.eAnsCode.e_Fail_NotUsingChef;
 			int result = PayFor(_a, shop.m_PayType, SalePrice(shop.m_Type1, shop.m_PayType, shop.m_Price));
 			if (result != 1) return result;
 			_b = World.Place(_a, shop.m_ItemId, tile.m_sPosX, tile.m_sPosY, tile.m_byDir);
