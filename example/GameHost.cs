@@ -46,6 +46,8 @@ public class GameHost : IDisposable
 		public string m_GoogleAccount = GooglePlayManager.TestAccountId;
 		/// <summary>The GV platform's sign-in stand-in answers with this account (null: cancelled).</summary>
 		public string m_GvAccount = PhoneBridge.GvTestAccountId;
+		/// <summary>The picture the phone's photo picker picks (a file; null: cancelled).</summary>
+		public string m_Photo = PhoneBridge.PhotoFile;
 		/// <summary>The game runs in the editor (Application.isEditor): the editor and test tools are on.</summary>
 		public bool m_Editor;
 		/// <summary>The scene the run starts in; the editor may start in GameMain directly.</summary>
@@ -125,8 +127,11 @@ public class GameHost : IDisposable
 		// The parts of blank prefabs the game needs, once a run (the loaded prefabs keep them; both scenes use them).
 		foreach (KeyValuePair<string, SceneObject[]> p in Scenes.Prefabs)
 			foreach (SceneObject part in p.Value) part.AddTo((GameObject)Resources.Load(p.Key));
-		// The game's patch server (LoginInfo.Patch_Path) is the server stand-in's port on this machine.
-		EngineHost.UrlMap["http://patch.example/"] = "http://127.0.0.1:" + ServerPort + "/";
+		// The game's patch server (LoginInfo.Patch_Path) and photo servers (Global.Get_PhotoUrl, _Upload) are
+		// the server stand-in's port on this machine.
+		foreach (string server in new[] { "http://patch.example/", "http://photo.example/", "http://203.0.113.5/" })
+			EngineHost.UrlMap[server] = "http://127.0.0.1:" + ServerPort + "/";
+		PhoneBridge.PhotoFile = m_Options.m_Photo;
 		EngineHost.ProjectFolder = null;
 		if (m_Options.m_Editor)
 		{

@@ -19,6 +19,7 @@ public static class Program
 		"         --facebook ID   the Facebook sign-in stand-in answers with this account\n" +
 		"         --google ID     the Google Play sign-in stand-in answers with this account\n" +
 		"         --gv ID         the GV platform's sign-in stand-in answers with this account\n" +
+		"         --photo FILE    the picture the phone's photo picker picks\n" +
 		"         --min-version N the in-process server stand-in tells a client older than N to update\n" +
 		"         --idle-limit S  the in-process server stand-in stops answering a connection silent for S seconds\n" +
 		"         --step S        simulated seconds per frame (0.05)\n" +
@@ -50,6 +51,7 @@ public static class Program
 					case "--facebook": o.m_FacebookAccount = next(); break;
 					case "--google": o.m_GoogleAccount = next(); break;
 					case "--gv": o.m_GvAccount = next(); break;
+					case "--photo": o.m_Photo = Path.GetFullPath(next()); break;
 					case "--min-version": o.m_MinGameVersion = int.Parse(next()); break;
 					case "--idle-limit": o.m_IdleLimit = long.Parse(next()); break;
 					case "--step": o.m_Step = float.Parse(next(), CultureInfo.InvariantCulture); break;

@@ -80,12 +80,14 @@ public class WebImageLoader : MonoBehaviour
 			yield break;
 		}
 
-		m_Cache[_Url] = _www.texture;
+		Texture2D _Photo = _www.texture;
+		if (Util.IsLoging) Util.Log("WebImageLoader : " + _Url + " / " + _Photo.width + "x" + _Photo.height);
+		m_Cache[_Url] = _Photo;
 
 		// A later request of this widget wins over an earlier download still on its way.
 		if (m_Url == _Url)
 		{
-			m_Texture = _www.texture;
+			m_Texture = _Photo;
 		}
 	}
 }

@@ -65,6 +65,8 @@ namespace GameServer
 		public long m_ManagerHarvestTime;		// server time of the manager's last harvest
 		public int m_RoseCount;
 		public byte m_PictureFlag;
+		/// <summary>The photo the player's phone uploaded (null: none).</summary>
+		public byte[] m_Photo;
 		/// <summary>Coop requests left (-1: the level's full count).</summary>
 		public int m_CoopChances = -1;
 		/// <summary>Keys of the friends' accounts.</summary>

@@ -157,7 +157,7 @@ public class SocialTest : IClassFixture<SocialTest.Fixture>
 	}
 
 	[Fact]
-	public void ProfileShowsCountsListsAndTextButNoPhotoWithoutOne()
+	public void ProfileShowsCountsListsTextAndTheUploadedPhoto()
 	{
 		OpenMyProfile();
 		Assert.Equal(string.Format(Str(70000109), m_Me.m_Friends.Count, 999), Label("ui_socialFList_txt_support"));
@@ -178,6 +178,29 @@ public class SocialTest : IClassFixture<SocialTest.Fixture>
 		Assert.True(m_Host.Tap("ui_socialInfo_bt_photo"));
 		Assert.Equal(Str(70000129), WaitPopup());
 		Assert.Equal(0, m_Me.m_PictureFlag);
+		while (MsgBox.IsShow()) Assert.True(m_Host.Tap("ui_msgBox_bt_ok"));
+
+		// With a picture on the phone it is uploaded to the photo server (this machine), set
+		// (SET_MYPICTURE), and shown as the server serves it.
+		string photo = Path.Combine(Path.GetTempPath(), "game-tests-photo-" + Guid.NewGuid().ToString("N") + ".png");
+		File.WriteAllBytes(photo, new Texture2D(3, 2, TextureFormat.RGB24, false).EncodeToPNG());
+		PhoneBridge.PhotoFile = photo;
+		try
+		{
+			Assert.True(m_Host.Tap("ui_socialInfo_bt_photoAdd"));
+			Assert.True(m_Host.Tap("ui_socialInfo_bt_photo"));
+			Assert.Equal(Str(70000130), WaitPopup());
+			Assert.Equal(File.ReadAllBytes(photo), m_Me.m_Photo);
+		}
+		finally
+		{
+			PhoneBridge.PhotoFile = null;
+			File.Delete(photo);
+		}
+		Assert.Equal(1, m_Me.m_PictureFlag);
+		Texture2D shown = m_Host.Find("ui_socialInfo_img_userPhoto").GetComponent<WebImageLoader>().m_Texture;
+		Assert.Equal(3, shown.width);
+		Assert.Equal(2, shown.height);
 		while (MsgBox.IsShow()) Assert.True(m_Host.Tap("ui_msgBox_bt_ok"));
 
 		// A friend's profile from the list: Mina, a buddy (letters allowed), with her visits of today.

@@ -24,7 +24,11 @@ namespace UnityEngine
 		{
 			this.url = url;
 			foreach (KeyValuePair<string, string> m in EngineHost.UrlMap)
-				if (url.StartsWith(m.Key, StringComparison.Ordinal)) url = m.Value + url.Substring(m.Key.Length);
+				if (url.StartsWith(m.Key, StringComparison.Ordinal))
+				{
+					url = m.Value + url.Substring(m.Key.Length);
+					Debug.Log("WWW " + this.url + " is " + url);
+				}
 			try
 			{
 				Uri uri = new Uri(url);
@@ -67,8 +71,34 @@ namespace UnityEngine
 		public byte[] bytes { get { return m_Bytes; } }
 		public string text { get { return Encoding.UTF8.GetString(m_Bytes); } }
 		public AssetBundle assetBundle { get { return m_Bundle; } }
-		/// <summary>Images are not decoded here: a blank 8x8 texture.</summary>
-		public Texture2D texture { get { return new Texture2D(8, 8, TextureFormat.RGB24, false); } }
+		/// <summary>Images are not decoded here: a blank texture of the image's size, read from its PNG or
+		/// JPEG header (8x8 for anything else).</summary>
+		public Texture2D texture
+		{
+			get
+			{
+				byte[] b = m_Bytes;
+				Func<int, int> be16 = i => b[i] << 8 | b[i + 1];
+				int w = 8, h = 8;
+				if (b.Length >= 24 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G')
+				{
+					w = be16(16) << 16 | be16(18);
+					h = be16(20) << 16 | be16(22);
+				}
+				else if (b.Length >= 4 && b[0] == 0xFF && b[1] == 0xD8)
+				{
+					// The frame header (SOF0..SOF15 but DHT, JPG, DAC) after the segments before it.
+					for (int i = 2; i + 8 < b.Length && b[i] == 0xFF; i += 2 + be16(i + 2))
+						if (b[i + 1] >= 0xC0 && b[i + 1] <= 0xCF && b[i + 1] != 0xC4 && b[i + 1] != 0xC8 && b[i + 1] != 0xCC)
+						{
+							h = be16(i + 5);
+							w = be16(i + 7);
+							break;
+						}
+				}
+				return new Texture2D(w, h, TextureFormat.RGB24, false);
+			}
+		}
 
 		public void Dispose() { }
 	}

@@ -1,8 +1,10 @@
 // Stand-in for the game server's account answers (game server): a platform id another account has,
-// the referrer, the Facebook friends, the end of the tutorial; and for the game's patch server: the
-// patch list and its bundles over HTTP on the same port.
+// the referrer, the Facebook friends, the end of the tutorial; and for the game's patch and photo
+// servers: the patch list and its bundles, the players' photos, over HTTP on the same port.
 using System;
+using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace GameServer
 {
@@ -116,36 +118,79 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The patch server (LoginInfo.Patch_Path, mapped onto this port by the host): when the connection
-		/// starts with an HTTP GET instead of a packet, it is answered and closed (true). GET
-		/// /&lt;folder&gt;/Release_*.txt gives the patch list, one "file=version" line per bundle slot
-		/// (BundleType); GET /&lt;folder&gt;/bundle_N.unity3d gives a blank bundle; anything else, or the list
-		/// while Server.PatchListMissing, is 404. _Head holds the first 8 bytes read.
+		/// The patch and photo servers (LoginInfo.Patch_Path, Global.Get_PhotoUrl, mapped onto this port by
+		/// the host): when the connection starts with an HTTP GET or POST instead of a packet, it is answered
+		/// and closed (true). GET /&lt;folder&gt;/Release_*.txt gives the patch list, one "file=version" line per
+		/// bundle slot (BundleType); GET /&lt;folder&gt;/bundle_N.unity3d gives a blank bundle; GET
+		/// .../user_images/.../&lt;user key&gt;.jpg the photo that user uploaded; a POST (the phone's upload,
+		/// a form with userKey and the photo) keeps the photo for that user; anything else, or the list while
+		/// Server.PatchListMissing, is 404. _Head holds the first 8 bytes read.
 		/// </summary>
 		bool ServedPatch(byte[] _Head)
 		{
-			if (Encoding.ASCII.GetString(_Head, 0, 4) != "GET ") return false;
+			string verb = Encoding.ASCII.GetString(_Head, 0, 4);
+			if (verb != "GET " && verb != "POST") return false;
 			StringBuilder request = new StringBuilder(Encoding.ASCII.GetString(_Head));
 			byte[] b = new byte[1];
 			while (!request.ToString().EndsWith("\r\n\r\n") && m_Stream.Read(b, 0, 1) == 1)
 				request.Append((char)b[0]);
 			string path = request.ToString().Split(' ')[1];
 			string file = path.Substring(path.LastIndexOf('/') + 1);
-			string body = null;
-			if (file.StartsWith("Release_") && file.EndsWith(".txt") && !m_Server.PatchListMissing)
+			byte[] body = null;
+			string type = "text/plain";
+			if (verb == "POST")
+				body = UploadedPhoto(request.ToString()) ? Encoding.ASCII.GetBytes("Success") : null;
+			else if (path.Contains("/user_images/"))
+			{
+				int key;
+				lock (World)
+				{
+					Account a = int.TryParse(file.Split('.')[0], out key) ? World.Find(key) : null;
+					body = a == null ? null : a.m_Photo;
+				}
+				type = "image/jpeg";
+			}
+			else if (file.StartsWith("Release_") && file.EndsWith(".txt") && !m_Server.PatchListMissing)
 			{
 				string[] lines = new string[(int)BundleType.Count];
 				for (int i = 0; i < lines.Length; i++) lines[i] = "bundle_" + i + ".unity3d=" + m_Server.PatchVersion;
-				body = string.Join("\n", lines);
+				body = Encoding.ASCII.GetBytes(string.Join("\n", lines));
 			}
 			else if (file.StartsWith("bundle_") && file.EndsWith(".unity3d"))
-				body = string.Empty;
-			m_Server.Log("patch GET " + path + (body == null ? " 404" : " 200"));
-			byte[] content = Encoding.ASCII.GetBytes(body ?? "not found");
+				body = new byte[0];
+			m_Server.Log("web " + verb.Trim() + " " + path + (body == null ? " 404" : " 200"));
+			byte[] content = body ?? Encoding.ASCII.GetBytes("not found");
 			byte[] head = Encoding.ASCII.GetBytes((body == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK")
-				+ "\r\nContent-Type: text/plain\r\nContent-Length: " + content.Length + "\r\nConnection: close\r\n\r\n");
+				+ "\r\nContent-Type: " + (body == null ? "text/plain" : type) + "\r\nContent-Length: " + content.Length + "\r\nConnection: close\r\n\r\n");
 			m_Stream.Write(head, 0, head.Length);
 			m_Stream.Write(content, 0, content.Length);
+			return true;
+		}
+
+		/// <summary>The upload's form (multipart/form-data: userKey and the photo's file) read after its
+		/// headers; the photo is kept for that user (false: no such user or no photo).</summary>
+		bool UploadedPhoto(string _Headers)
+		{
+			Match length = Regex.Match(_Headers, "Content-Length: *(\\d+)", RegexOptions.IgnoreCase);
+			Match boundary = Regex.Match(_Headers, "boundary=\"?([^\";\r\n]+)");
+			byte[] body = new byte[length.Success ? int.Parse(length.Groups[1].Value) : 0];
+			if (!ReadFully(body, body.Length) || !boundary.Success) return false;
+			// Latin-1 keeps each byte as one character, so the photo's bytes come back as they were.
+			Dictionary<string, string> fields = new Dictionary<string, string>();
+			foreach (string part in Encoding.Latin1.GetString(body).Split("--" + boundary.Groups[1].Value))
+			{
+				int data = part.IndexOf("\r\n\r\n");
+				Match name = Regex.Match(part, "name=\"?([^\";\r\n]+)");
+				if (data >= 0 && name.Success) fields[name.Groups[1].Value] = part.Substring(data + 4, part.Length - data - 6);
+			}
+			int key;
+			string photo;
+			lock (World)
+			{
+				Account a = fields.ContainsKey("userKey") && int.TryParse(fields["userKey"], out key) ? World.Find(key) : null;
+				if (a == null || !fields.TryGetValue("photo", out photo)) return false;
+				a.m_Photo = Encoding.Latin1.GetBytes(photo);
+			}
 			return true;
 		}
 
