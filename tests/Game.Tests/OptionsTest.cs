@@ -540,7 +540,7 @@ public class OfflineTest
 	}
 
 	/// <summary>The coop object in the shop's first list (60000009), tapped; true when edit mode comes.</summary>
-	static bool ShopCoopObject(GameHost _Host)
+	internal static bool ShopCoopObject(GameHost _Host)
 	{
 		Assert.True(_Host.Tap("ui_mainBt0_bt_shop"));
 		Assert.True(_Host.RunUntil(() => UiMain.Get_IsShowing(eUI.Shop_Renewal), 3));

@@ -391,15 +391,10 @@ public class ServerEventTest : IClassFixture<EventCafe>
 		// and the server takes 8.
 		Assert.Equal(11, Global.m_EventType);
 		Assert.Contains("ui_mainBt0_txt_buffTitle: Interior 20% off!", host.Labels("ui_mainBt0_1"));
-		Assert.True(host.Tap("ui_mainBt0_bt_shop"));
-		Assert.True(host.RunUntil(() => UiMain.Get_IsShowing(eUI.Shop_Renewal), 3));
-		Assert.True(host.Tap("ui_shop_bt_mainBt1"));
-		Assert.True(host.Tap("ui_shop_bt_subBt1_0"));
-		host.Wait(1.2f);
-		string machine = "ui_shop_grid_noaml1_0/ui_shop_scroll_bt_nomal[0]";
-		Assert.Contains("ui_shop_scroll_txt_coin: " + string.Format(csvLoader.m_string_common.GetName(70000251), 8), host.Labels(machine));
 		int coin = a.m_Coin;
-		Assert.True(host.Tap(machine));
+		Assert.True(OfflineTest.ShopCoopObject(host));
+		string price = host.Find("ui_shop_grid_noaml1_0/ui_shop_scroll_bt_nomal[0]/ui_shop_scroll_txt_coin").GetComponent<UILabel>().text;
+		Assert.Equal(string.Format(csvLoader.m_string_common.GetName(70000251), 8), price);
 		Assert.True(host.Tap("ui_edit_bt_ok"));
 		Assert.True(host.RunUntil(() => Global.m_MyInfo.GetCoin() == coin - 8, 5));
 		Assert.Equal(coin - 8, a.m_Coin);
