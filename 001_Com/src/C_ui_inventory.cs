@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// Warehouse window (ui_inventory) over InventoryMgr, one inventory type per tab (the tab number
-/// is the type: 0 production buildings, 1 the other buildings, 2 globes, 3 music, 4 backgrounds). A slot is an item, an empty open slot (key -1) or the slot that opens one more
-/// (key -2, PK_CM_INVEN_SIZEUP). A tapped item can be used (globe, music and background are
+/// is the type: 0 production buildings, 1 the other buildings, 2 globes, 3 music, 4 backgrounds). A
+/// slot is an item, an empty open slot (key -1) or the slot that opens one more (key -2,
+/// PK_CM_INVEN_SIZEUP). A tapped item can be used (globe, music and background are
 /// equipped with PK_CM_EQUIP_INVENITEM, a building is placed again) or sold back
 /// (PK_CM_DELETE_INVENITEM).
 /// </summary>

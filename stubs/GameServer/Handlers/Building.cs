@@ -13,13 +13,16 @@ namespace GameServer
 		/// <summary>Seconds of construction one candy finishes (BuildingType.Get_Fast_Building_Cost).</summary>
 		const int FastBuildingSec = 1200;
 
+		/// <summary>The Type1 a two-digit buff event 10..15 puts on sale (ShopItemUiData.CoinProcess).</summary>
+		static readonly int[] SaleType1 = { 0, 1, 2, 3, 5, 4 };
+
 		/// <summary>A shop price while a buff sale runs, as the shop shows it (ShopItemUiData.CoinProcess): event
 		/// 16 takes the rate off every item, 10..15 off one Type1 (10→0, 11→1, 12→2, 13→3, 14→5, 15→4), a
 		/// four-digit event off two (1015: 0 and 4); real money (PayType 3) never.</summary>
 		int SalePrice(int _Type1, int _PayType, int _Price)
 		{
 			int buff = World.BuffType(Now);
-			Func<int, int> type1 = _Code => _Code < 10 || _Code > 15 ? -1 : new[] { 0, 1, 2, 3, 5, 4 }[_Code - 10];
+			Func<int, int> type1 = _Code => _Code < 10 || _Code > 15 ? -1 : SaleType1[_Code - 10];
 			bool sale = buff == 16 || type1(buff) == _Type1 || (buff > 1000 && (type1(buff / 100) == _Type1 || type1(buff % 100) == _Type1));
 			return sale && _PayType != 3 ? (int)(_Price - _Price * (World.m_BuffRate / 100f)) : _Price;
 		}
@@ -71,8 +74,8 @@ namespace GameServer
 			if (_a == null) return (int)PACKET.eAnsCode.eFAIL_NOT_EXIST_USER;
 			if (item == null || shop.m_ItemId != tile.m_Item_ID || item.m_DbType != (int)_Kind) return (int)PACKET.eAnsCode.INVALID_PACKET;
 			// A chef's store only once the chef is hired (the shop marks it "Hire the chef first").
-			int chef = shop.m_ItemId - (shop.m_ItemId >= CDefine.Recipe_CashBuilding_ID ? CDefine.Recipe_CashBuilding_ID : CDefine.Recipe_Building_ID);
-			if (_Kind == eDbType.CfStore && _a.m_ChefState[chef] == 0) return (int)PACKET.eAnsCode.e_Fail_NotUsingChef;
+			if (_Kind == eDbType.CfStore && _a.m_ChefState[shop.m_ItemId - (shop.m_ItemId >= CDefine.Recipe_CashBuilding_ID ? CDefine.Recipe_CashBuilding_ID : CDefine.Recipe_Building_ID)] == 0)
+				return (int)PACKET.eAnsCode.e_Fail_NotUsingChef;
 			int result = PayFor(_a, shop.m_PayType, SalePrice(shop.m_Type1, shop.m_PayType, shop.m_Price));
 			if (result != 1) return result;
 			_b = World.Place(_a, shop.m_ItemId, tile.m_sPosX, tile.m_sPosY, tile.m_byDir);

@@ -209,9 +209,7 @@ namespace GameServer
 			int r = me == null ? (int)PACKET.eAnsCode.INVALID_USER_KEY : World.PowderRequest(me, friend, b, Now, m_Server.Push);
 			Answer an = new Answer((int)eProtocol.MC_REQUEST_MEPA).Byte(r).Int(r == (int)PACKET.eAnsCode.eFAIL_NOTALONE ? b.m_FriendKey : friendKey).Int(objKey)
 				.Int(r == 1 ? World.PowderForHelp : 0).Int(me == null ? 0 : me.m_Powder);
-			if (friend == null) an.Str(string.Empty, 13).Str(string.Empty, 64).Zeros(8);
-			else Options(an.Str(friend.m_Nick, 13).Str(friend.GcmId, 64), friend);
-			Send(an.Long(0));
+			Send(FriendInfo(an, friend).Long(0));
 		}
 
 		/// <summary>PK_CM_ACCEPT_MEPA → PK_MC_ACCEPT_MEPA: the owner takes a friend's powder on its table;

@@ -166,10 +166,7 @@ namespace GameServer
 			Answer an = new Answer((int)eProtocol.MC_HARVEST_STORE_COOP_OBJECT).Byte(result).Int(key).Tile(b == null ? new BaseTileInfo() : b.Tile());
 			an.Int(a == null ? 0 : a.m_Exp).Int(a == null ? 0 : a.m_Coin).Int(a == null ? 0 : a.m_Candy).Long(b == null ? 0 : b.m_HarvestTime);
 			// The partner (nickname, push id, options), whom the game tells of the harvest.
-			an.Int(friend == null ? 0 : friend.m_UKey);
-			if (friend == null) an.Str(string.Empty, 13).Str(string.Empty, 64).Zeros(8);
-			else Options(an.Str(friend.m_Nick, 13).Str(friend.GcmId, 64), friend);
-			Send(an.Long(0));
+			Send(FriendInfo(an.Int(friend == null ? 0 : friend.m_UKey), friend).Long(0));
 			if (result == 1) LevelUp(a, level);
 		}
 

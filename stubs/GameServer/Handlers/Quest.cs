@@ -752,7 +752,7 @@ namespace GameServer
 			}
 			a.m_Friends.Add(key);
 			a.m_LetterState = 2;
-			Send(Options(an.Byte(1).Byte(World.Relation(a, f)).Int(key).Str(f.m_Nick, 13).Str(f.GcmId, 64), f).Byte(a.m_LetterState).Int(a.m_Coin));
+			Send(FriendInfo(an.Byte(1).Byte(World.Relation(a, f)).Int(key), f).Byte(a.m_LetterState).Int(a.m_Coin));
 		}
 		#endregion
 

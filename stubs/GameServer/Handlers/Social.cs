@@ -14,11 +14,13 @@ namespace GameServer
 		const int RandomSlots = 6;
 		const int BoardPage = (int)eCommentLoadCount.Default;
 
-		/// <summary>COptionFlag of the account: its push options and whether it plays now.</summary>
-		Answer Options(Answer _an, Account _a)
+		/// <summary>The account as an answer names a friend: nickname, push id and COptionFlag (its push
+		/// options and whether it plays now); blanks for none.</summary>
+		Answer FriendInfo(Answer _an, Account _a)
 		{
+			if (_a == null) return _an.Str(string.Empty, 13).Str(string.Empty, 64).Zeros(8);
 			COptionFlag o = _a.m_Option;
-			return _an.Byte(o.m_byCoop_Request).Byte(o.m_byCoop_Reward).Byte(o.m_byMepa_Request).Byte(o.m_byNew_Gift).Byte(o.m_byNew_Msg)
+			return _an.Str(_a.m_Nick, 13).Str(_a.GcmId, 64).Byte(o.m_byCoop_Request).Byte(o.m_byCoop_Reward).Byte(o.m_byMepa_Request).Byte(o.m_byNew_Gift).Byte(o.m_byNew_Msg)
 				.Byte(o.m_byAdd_Me).Byte(m_Server.IsPlaying(_a.m_UKey) ? 1 : 0).Byte(o.m_byShow_Picture_Flag);
 		}
 
@@ -94,7 +96,7 @@ namespace GameServer
 				Send(an.Str(string.Empty, 13).Str(string.Empty, 64).Zeros(8).Long(0));
 				return;
 			}
-			Send(Options(an.Str(f.m_Nick, 13).Str(f.GcmId, 64), f).Long(0));
+			Send(FriendInfo(an, f).Long(0));
 		}
 
 		/// <summary>PK_CM_SEARCH_FRIEND_ID → PK_MC_SEARCH_FRIEND_ID, one answer per user whose name holds
@@ -251,7 +253,7 @@ namespace GameServer
 					.Str(string.Empty, 13).Str(string.Empty, 64).Zeros(8).Long(0));
 				return;
 			}
-			Send(Options(an.Byte(1).Int(key).Str(f.m_Nick, 13).Str(f.GcmId, 64), f).Long(0));
+			Send(FriendInfo(an.Byte(1).Int(key), f).Long(0));
 			m_Server.SendLetter(me, f, text);
 		}
 
@@ -363,7 +365,7 @@ namespace GameServer
 				return;
 			}
 			m_Server.SendGift(_From, f, _Product, _Text);
-			Send(Options(an.Byte(1).Int(_Product).Int(_FriendKey).Str(f.m_Nick, 13).Str(f.GcmId, 64), f).Long(0));
+			Send(FriendInfo(an.Byte(1).Int(_Product).Int(_FriendKey), f).Long(0));
 		}
 
 		/// <summary>PK_CM_RECEIVE_GIFT → PK_MC_RECEIVE_GIFT: the gift's coin or candy (item_c_attribute of the
