@@ -70,6 +70,8 @@ public class AddSearchTab : AddFriendBase
     {
         base.Show(bVisible);
         ObjLoader.Show_UI(mGO_Load_KAKAO_Friend_DP, false);
+        ObjLoader.Show_UI(mGO_Button_Search, bVisible);
+        ObjLoader.Show_UI(mSearchInput.gameObject, bVisible);
         ClearList();
         m_Type = eType.Search;
 
