@@ -1544,16 +1544,24 @@ public static class BuildingMgr
 
 
 
-            // The rule is not a strict ordering: a higher balloon y always comes first, otherwise
-            // a smaller x comes first. Two items with equal positions return 1 both ways, so the
-            // result of List.Sort on ties is not stable.
+            // The rule is a strict ordering: a higher balloon y always comes first, and on equal y
+            // a smaller x comes first. Two items with equal positions return 0, and List.Sort does
+            // not keep their original order.
             if( _data1.Get_BalloonPos().y > _data2.Get_BalloonPos().y )
             {
                 return -1;
             }
+            else if( _data1.Get_BalloonPos().y < _data2.Get_BalloonPos().y )
+            {
+                return 1;
+            }
             else if( _data1.Get_BalloonPos().x < _data2.Get_BalloonPos().x )
             {
                 return -1; // - : _data1.x -> _data2.x 로 이동 즉, _data1.x < _data2.x
+            }
+            else if( _data1.Get_BalloonPos().x == _data2.Get_BalloonPos().x )
+            {
+                return 0;
             }
 
             //+면 _data2.x -> _data1.x 로 이동 즉. _data1.x > _data2.x
