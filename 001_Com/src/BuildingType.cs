@@ -1796,7 +1796,7 @@ public class BuildingType
             case eState.Normal:
                 // A normal building with a build-end clip settles on the finished pose. Otherwise
                 // it falls back to the producing loop.
-                if (HasAni("BA_BuildingEnd") == true)
+                if (HasAni() && HasAni("BA_BuildingEnd") == true)
                 {
                     SetAniState(eAniState.Producing_End);
                 }
