@@ -554,11 +554,11 @@ byte
       // Offline only. The raw ID is still stored and passed on, because Set_Info_CfStore subtracts
       // the offset itself. Online mode does nothing here.
       int ChefStore_ID      = _ChefStore_ID - CDefine.Recipe_Building_ID;
-      ChefStore chefStore   = ChefStoreMgr.Get_ChefStore_by_Index(_ChefStore_ID);
+      ChefStore chefStore   = ChefStoreMgr.Get_ChefStore_by_Index(ChefStore_ID);
       Add_Recipe recipe     = chefStore.Get_Recipe(_Index);
 
       long serverTime = Global.GetServerTime() + (long)Global.GetElpasedTick();
-      long time = (int)60;
+      long time = (long)Global.GetElpasedTick() + 60;
 
       m_ChefStore_ID = _ChefStore_ID;
 
