@@ -619,9 +619,6 @@ public class PK_MC_GIVE_ROSE : PACKET
 		}
 		
 		if(byResult == (byte)eAnsCode.ANS_SUCCESS) {
-			// The free-rose flag is cleared on every successful gift, whether or not the gift was
-			// free.
-			Global.m_MyInfo.mFreeRose = false ;
 			Global.m_MyInfo.mMyRoseCount = iMyRoseCount ;
 			// The friend's new rose count is stored in mRoseCount; the player's own count goes to
 			// mMyRoseCount.
