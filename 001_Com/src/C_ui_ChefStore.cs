@@ -633,7 +633,7 @@ public class C_ui_ChefStore : UiBase
     public void Refresh_CheckBox(byte _selectIndex)
     {
 		// Acts as a radio group over the store's recipes, checking only the selected one.
-		for(int i=0; i< csvLoader.m_cook_add_attribute.m_Chef_Recipe[m_ChefStoreID - CDefine.Recipe_Building_ID].Count ; ++i)
+		for(int i=0; i< csvLoader.m_cook_add_attribute.m_Chef_Recipe[m_ChefStoreID - CDefine.Recipe_Building_ID].Count && m_UI_ChefRecipe[i] != null ; ++i)
 		{
 			if(i == _selectIndex)
 			{
