@@ -92,6 +92,7 @@ public class C_ui_gotcha : UiBase
         {
             float _Price = 0.0f;
             D_item_roulette_attribute._Data _data = csvLoader.m_item_roulette_attribute.GetData(i);
+            _DataString = string.Empty;
 
             // Event type 50 applies a percentage discount, e.g. price 100 at rate 30 becomes 70;
             // the display truncates to an int.
@@ -100,7 +101,7 @@ public class C_ui_gotcha : UiBase
             else
                 _Price = _data.Price;
 
-            // Buy types 3 and 5 set no text here, so they keep the previous iteration's string.
+            // Buy types 3 and 5 set no text here, so their string stays empty.
             switch (_data.Buy_Type)
             {
                 case 1:
