@@ -1843,6 +1843,7 @@ public class C_ui_login : MonoBehaviour
 		{
 			
 			ObjLoader.Show_UI( m_SP_PopupInfo.gameObject, false );
+			ObjLoader.SetLayer_UI( ui_popup_bt_closeButton );
 			
 			ObjLoader.SetLayer_Not_Render( ui_popup_bt_cancelButton );
 			ObjLoader.SetLayer_Not_Render( ui_popup_bt_okButton );
@@ -1885,8 +1886,9 @@ public class C_ui_login : MonoBehaviour
 		
 		if( m_CallBackFunc != null ){
 			Util.Log( "m_CallBackFunc : " + m_CallBackFunc.Method );
-			m_CallBackFunc( true );
+			_CallBack_YesNo func = m_CallBackFunc;
 			m_CallBackFunc	= null;
+			func( true );
 		}
 		else{
 			Util.Log( "ui_popup_bt_ok" );	
