@@ -108,6 +108,7 @@ public class C_ui_materialTrade : UiBase
 	public void Open()
 	{
 		UiMain.Show_Loading(false);
+		m_selectIndex = 0;
 		Refresh_UI(0);
 		Refresh_CheckBox(0);
 
@@ -406,8 +407,12 @@ public class C_ui_materialTrade : UiBase
 		}
 		public void Set(int _Quest_ID, byte _Slot)
 		{
-			// Expects a valid quest ID; empty slots with ID 0 are also passed here by Refresh_UI.
+			// Empty slots with ID 0 are also passed here by Refresh_UI and are left as they are.
 			D_quest_sell_attribute._Data _Data = csvLoader.m_quest_sell_attribute.GetData(_Quest_ID);
+			if (_Data == null)
+			{
+				return;
+			}
 
 			m_Spr[0].Set(_Data.Sell_ID[0].ToString());
 			m_Spr[1].Set(_Data.Sell_ID[1].ToString());
