@@ -27,6 +27,9 @@ public class C_ui_rewardPopup : UiBase
 	// 팝업을 큐에 담아놓고 있다가 출력 한다.
 	Queue <RV>		m_Q = new Queue<RV>();
 
+	// True while a dequeued reward is on screen and not yet dismissed.
+	bool			m_IsDisplaying = false;
+
 
 	
 
@@ -70,6 +73,7 @@ public class C_ui_rewardPopup : UiBase
 		}
 		else
 		{
+			m_IsDisplaying = false;
 			ObjLoader.SetLayer_Not_Render ( m_pGO );
 		}
 	}
@@ -188,9 +192,9 @@ public class C_ui_rewardPopup : UiBase
 		// 2. 껴놓고 이전에 창이 없었다면 출력.
 		m_Q.Enqueue ( _pV );
 		
-		// Only the first entry into an empty queue starts display; later entries wait for the OK
-		// or cancel buttons.
-		if ( 1 == m_Q.Count )
+		// Only the first entry into an empty queue with nothing on screen starts display; later
+		// entries wait for the OK or cancel buttons.
+		if ( 1 == m_Q.Count && !m_IsDisplaying )
 		{
 			On_Ok ();
 		}
@@ -245,6 +249,7 @@ public class C_ui_rewardPopup : UiBase
 		}
 
 		m_Q.Clear ();
+		m_IsDisplaying = false;
 		
 		// 에니멘션 취소.
 		m_pAni.Stop ();
@@ -255,6 +260,7 @@ public class C_ui_rewardPopup : UiBase
 	{
 		// 애니메션... 예약해도 애니중 예약은 재생 안된다..
 		m_pAni.Play("ui_popupOpen");
+		m_IsDisplaying = true;
 		
 		// 로그.
 		if ( Util.IsLoging )
