@@ -1297,6 +1297,9 @@ public class C_ui_shop_new : UiBase
                 case 4:
                     mShopItemUiData.Reassign();
                     break;
+                case 5:
+                    mShopItemUiData.Reassign();
+                    break;
             }
         }
 
