@@ -388,13 +388,13 @@ public static class RecipeMgr
 			if ( Global.__IsOnlineMode )
 			{
 				PK_CM_LOAD_CHEF_MISSION_STATE _pPK = new PK_CM_LOAD_CHEF_MISSION_STATE();
-				_pPK.byChefID = i;
+				_pPK.byChefID = _pData.m_ID;
 				_pPK.Send();
 				_pPK = null;
 			
 			} else { 
 				// 오프라인 처리 
-				Receive_Load_Mission (i, 0, 0);
+				Receive_Load_Mission (_pData.m_ID, 0, 0);
 			}
 		}
 	}
@@ -442,7 +442,7 @@ public static class RecipeMgr
 			
 			// 오프라인 처리 
 			ChefData _pData = Get_Chef_by_ID (_Chef_ID);		
-			RecipeData _pRData = _pData.Get_Recipe( _cook_index );
+			RecipeData _pRData = ( _cook_index >= 5 ) ? _pData.Get_Recipe_Secret () : _pData.Get_Recipe( _cook_index );
 			// Offline, adding the current tier's requirement to the exp lands exactly on the next
 			// tier boundary, which simulates one grade pass.
 			int _Exp = _pRData.m_Exp + _pRData.m_Attr._Grade[_pRData.m_Grade].Upgrade_Count; 
@@ -584,7 +584,7 @@ public static class RecipeMgr
 		_pData.m_Is_Master_Recipe_Secret = _pCData.m_Is_Max_Grade;
 
 		// 레시피 북 내용 증가
-		m_pUI.Set_Recipe_Exp ( _chef_ID , 0,_pCData );
+		m_pUI.Set_Recipe_Exp ( Get_Chef_Index_by_ID (_chef_ID) , 0,_pCData );
 	}
 
 
@@ -638,8 +638,8 @@ public static class RecipeMgr
 			"=== Inspect_Buy_Recipe =======\n _Chef_ID = " + _Chef_ID
 			  + "\n _Cook_ID = " + _Cook_ID  );
 
-		// Chef_ID from the cook table is used as a list index here, not looked up by ID.
-		ChefData _data= Get_Chef_by_Index (_Chef_ID);
+		// Chef_ID from the cook table is looked up by chef ID, not used as a list index.
+		ChefData _data= Get_Chef_by_ID ((byte)_Chef_ID);
 		
 		// 1. 요리사 고용 검사
 		if ( _data.m_IsLock )
