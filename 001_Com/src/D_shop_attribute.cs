@@ -709,7 +709,7 @@ public class D_shop_attribute : csvLoadModule
             {
                 return -1;
             }
-            return 1;
+            return x.Display_No > y.Display_No ? 1 : 0;
         }
     }
 
@@ -721,7 +721,7 @@ public class D_shop_attribute : csvLoadModule
             {
                 return -1;
             }
-            return 1;
+            return x.Display_Special_No > y.Display_Special_No ? 1 : 0;
         }
     }
 
@@ -733,7 +733,7 @@ public class D_shop_attribute : csvLoadModule
             {
                 return -1;
             }
-            return 1;
+            return x.Display_Level_No > y.Display_Level_No ? 1 : 0;
         }
     }
 }
