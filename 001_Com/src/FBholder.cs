@@ -136,6 +136,7 @@ public class FBholder : MonoBehaviour
 		else
 		{
 			lastResponse = "Login was successful!";
+			IsLogin = true;
 			Global.m_Last_Connected_Account = eLCA.facebook;
 		}
 	}
@@ -163,7 +164,7 @@ public class FBholder : MonoBehaviour
 	public string Get_FBUserId()
 	{
 		// While IsLogin is false, callers get "1234" instead of FB.UserId. IsLogin is refreshed
-		// only by SetInit and IsFBLoggedIn.
+		// by SetInit, IsFBLoggedIn and a successful login.
 		if (IsLogin == true)
 			return FB.UserId;
 		else
@@ -285,6 +286,7 @@ public class FBholder : MonoBehaviour
 		else
 		{
 				mOn_Posting_Result = _func;
+				sharemessage = message;
 				StartCoroutine(ShareImageShot());
 				
 		}
@@ -293,7 +295,7 @@ public class FBholder : MonoBehaviour
 
 	private IEnumerator ShareImageShot()
 	{
-		// Share returns at once while this flag is true, so only one capture coroutine can start.
+		// Share returns at once while this flag is true, so only one capture coroutine runs at a time.
 		ShareImage = true;
 		// ReadPixels needs the frame to be fully rendered, so the capture waits for the end of the
 		// frame; reading earlier can copy an incomplete back buffer.
@@ -313,6 +315,7 @@ public class FBholder : MonoBehaviour
         wwwForm.AddBinaryData("image", dataToSave, "InteractiveConsole.png");
         wwwForm.AddField("message", sharemessage);
         FB.API("me/photos", Facebook.HttpMethod.POST, this.Callback, wwwForm);
+		ShareImage = false;
 	}
 	
 	
