@@ -392,10 +392,10 @@ public class DrateRelNetServer
 				try
 				{
 				m_ClientNetStream.Flush();
-				}catch(SocketException e)
+				}catch(IOException e)
 				{
 					if(Util.IsLoging)
-					Util.Log (e.ErrorCode+"  :  "+e.ToString());
+					Util.Log (e.ToString());
 					
 					SetEventDisconnectServer(true,20);
 					
@@ -406,10 +406,10 @@ public class DrateRelNetServer
 				try
 				{
 					m_ClientNetStream.Write(m_btSendBuffer,0,(int)(m_uSaveSendBytes));	
-				}catch(SocketException e)
+				}catch(IOException e)
 				{
 					if(Util.IsLoging)
-					Util.Log (e.ErrorCode+"  :  "+e.ToString());
+					Util.Log (e.ToString());
 					
 					SetEventDisconnectServer(true,21);
 					
@@ -613,6 +613,11 @@ public class DrateRelNetServer
 					// fetched once the length is known.
 					nLen = m_ClientNetStream.Read(receivebytes, 0, 4);		
 					nTotalBytes+=nLen;
+					while(nLen > 0 && nTotalBytes < 4)
+					{
+						nLen = m_ClientNetStream.Read(receivebytes, nTotalBytes, 4 - nTotalBytes);
+						nTotalBytes += nLen;
+					}
 				}
 				catch(Exception e)
 				{
@@ -626,7 +631,7 @@ public class DrateRelNetServer
 					break;
 				}
 				
-				if(nTotalBytes	<= 0) {
+				if(nTotalBytes	< 4) {
 					if(Util.IsLoging)
 					Util.Log ("connection closed nTotalBytes <= 0");
 					
