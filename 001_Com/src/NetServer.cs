@@ -333,6 +333,12 @@ public class NetServer   {
 			SetEventDisconnectServer(true, 22);
 			
 		}
+		catch (IOException e)
+		{
+			Util.Log("SendData IOException : " + e.ToString() );
+			SetEventDisconnectServer(true, 23);
+			return false;
+		}
 
 		return true;
 	}
@@ -478,8 +484,12 @@ public class NetServer   {
 
 				int nUnitBytes = 0, nTotalBytes = 0;
 				try{
-					nUnitBytes = m_ClientNetStream.Read(readBuffer, 0, 8);
-					nTotalBytes += nUnitBytes;
+					while( nTotalBytes < 8 )
+					{
+						nUnitBytes = m_ClientNetStream.Read(readBuffer, nTotalBytes, 8 - nTotalBytes);
+						if( nUnitBytes <= 0 ) { nTotalBytes = 0; break; }
+						nTotalBytes += nUnitBytes;
+					}
 				}catch (System.Exception e){	//Fatal
 					Util.Log("connection closed"+ e.ToString());
 					SetEventDisconnectServer(true, 30);
