@@ -405,10 +405,11 @@ public class PK_MC_INSERT_COOPSTATE : PACKET
             return;
         }
 
-        // Friend_UserKey is not copied into the new entry, unlike the entries built in
+        // Friend_UserKey is copied into the new entry, as in the entries built in
         // PK_MC_LOAD_COOPSTATE.
         CFriendCoopState l_cFriendCoopState = new CFriendCoopState();
 
+        l_cFriendCoopState.m_Friend_UserKey = this.Friend_UserKey;
         l_cFriendCoopState.m_CoopObjectKey = this.m_CoopObjectKey;
         l_cFriendCoopState.m_iCoopObject_ID = this.m_CoopObject_ID;
         l_cFriendCoopState.m_FirstCoopFailTime = this.FirstCoopFailTime;
