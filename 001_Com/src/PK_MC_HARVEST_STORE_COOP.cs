@@ -85,19 +85,19 @@ public class PK_MC_HARVEST_STORE_COOP : PACKET
 		
 		BuildingData _Coop = BuildingMgr.IsExist( m_UKey, eDbType.Coop ) ;
 		
-		// The effects below call _Coop.GetPos() before the null check further down.
-		if( _DiffCandy > 0 ) { // 원래는 협동 요리 수확 시 캔디는 얻지 않았다. 현재 2014. 1. 2 협력 수입의 공유(자판기 수확하면 캔디 얻음)
+		// The effects below call _Coop.GetPos() only when the building exists locally.
+		if( _Coop != null && _DiffCandy > 0 ) { // 원래는 협동 요리 수확 시 캔디는 얻지 않았다. 현재 2014. 1. 2 협력 수입의 공유(자판기 수확하면 캔디 얻음)
 			GetEffectMgr.Create_1( _Coop.GetPos(), m_UKey, eDbType.Coop, eGetEffectType.Candy ) ;			
 		}
 		
-		if( _DiffCoin > 0 ) {
+		if( _Coop != null && _DiffCoin > 0 ) {
 			if( _Coop.Get_Impossible_Coop() )
 				GetEffectMgr.Create_1( _Coop.GetPos(), m_UKey, eDbType.Coop, eGetEffectType.Coin ) ;
 			else
 				GetEffectMgr.Create_1( _Coop.GetPos(), m_UKey, eDbType.Coop, eGetEffectType.Coin, true ) ;
 		}
 		
-		if( _DiffExp > 0 ) {
+		if( _Coop != null && _DiffExp > 0 ) {
 			GetEffectMgr.Create_1( _Coop.GetPos(), m_UKey, eDbType.Coop, eGetEffectType.Exp ) ;
 		}
 		
