@@ -73,7 +73,7 @@ public class PK_MC_INVEN_SIZEUP : PACKET
 		else if (this.byResult == (byte)eAnsCode.Lack_Candy)
 		{
 			//돈이 없구나!
-			Global.m_MyInfo.SetCandy(0);
+			MsgBox.Popup_FAIL(ptcl, this.byResult);
 		}
 		else
 		{
