@@ -52,10 +52,11 @@ public class PK_MC_LOAD_MESSAGE : PACKET {
 		
 		if ( m_AnsCode == (byte)eAnsCode.Success )
 		{
-			// There is no null check here, so this reply assumes the social window is open and its
-			// Message tab exists.
+			// The reply is dropped when the social window was never created; otherwise its
+			// Message tab is assumed to exist.
 			C_ui_social social = (C_ui_social)UiMain.Get( eUI.SocialWindow );
-			(social.GetTap(eTaps.Message) as Tap_Message)._MC_LOAD_MESSAGE( this );
+			if ( social != null )
+				(social.GetTap(eTaps.Message) as Tap_Message)._MC_LOAD_MESSAGE( this );
 			
 		}
 		else
