@@ -30,12 +30,14 @@ public class PK_MC_SET_MYINTRODUCE : PACKET {
 		
 		if( m_byResult == (byte)eAnsCode.Success )
 		{
-			((Tap_UserInfo)social.GetTap(eTaps.UserInfo)).RecevMyIntroduce(true);
+			if( social != null )
+				((Tap_UserInfo)social.GetTap(eTaps.UserInfo)).RecevMyIntroduce(true);
 			
 		}
 		else
 		{
-			((Tap_UserInfo)social.GetTap(eTaps.UserInfo)).RecevMyIntroduce(false);
+			if( social != null )
+				((Tap_UserInfo)social.GetTap(eTaps.UserInfo)).RecevMyIntroduce(false);
 			string strErr = csvLoader.m_string_common.GetName(70000010) ;
 			string strTemp = string.Format(strErr , m_Ptcl,m_byResult);
 			MsgBox.Popup(strTemp);
