@@ -78,11 +78,14 @@ public class PatchLoader : MonoBehaviour
 			
 			// Each line of the list is "file=version", so the split gives 2 entries per bundle
 			// type.
-			string[] pSub = strText.Split('=', '\n');
-			// A wrong entry count reports false, but the loop still runs and the success callback
-			// is called afterwards.
-			if (pSub.Length != ((int)BundleType.Count * 2) && mOnCheckPatch != null)
-				mOnCheckPatch(false);
+			string[] pSub = strText.TrimEnd('\r', '\n').Split('=', '\n');
+			// A wrong entry count reports false and stops reading the list.
+			if (pSub.Length != ((int)BundleType.Count * 2))
+			{
+				if (mOnCheckPatch != null)
+					mOnCheckPatch(false);
+				yield break;
+			}
 			
 			for(int i=0; i < (int)BundleType.Count; i++)
 			{
