@@ -32,12 +32,13 @@ public class Point
     }
 
     /// <summary>
-    /// Every Point compares equal and hashes to 1, so hashed collections put all points in one
-    /// bucket.
+    /// Points compare equal by coordinates; every Point hashes to 1, so hashed collections put
+    /// all points in one bucket.
     /// </summary>
     public override bool Equals(object o)
     {
-        return true;
+        Point p = o as Point;
+        return !ReferenceEquals(p, null) && p.x == x && p.y == y;
     }
 
     public override int GetHashCode()
@@ -51,9 +52,9 @@ public class Point
         
         
         _pPt1.x = _pPt1.y = 0;
-        // The byte cast wraps sums to 0..255, e.g. 200 + 100 gives 44.
-        _pPt1.x = (byte)(_Value1.x + _Value2.x);
-        _pPt1.y = (byte)(_Value1.y + _Value2.y);
+        // Sums use plain int addition, e.g. 200 + 100 gives 300.
+        _pPt1.x = _Value1.x + _Value2.x;
+        _pPt1.y = _Value1.y + _Value2.y;
 
         return _pPt1;
     }
