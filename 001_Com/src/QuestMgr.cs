@@ -44,10 +44,9 @@ public static partial class QuestMgr
     }
     public static bool IsProcessCheckingCount()
     {
-        // Returns true when the count is even, so each IncreaseCheckingCount must be paired with a
-        // DecreaseCheckingCount for this to report a settled state; the count may go negative and
-        // the parity test still works.
-        if (SendCheckingCount % 2 == 0)
+        // Returns true only when the count is zero, so each IncreaseCheckingCount must be paired with a
+        // DecreaseCheckingCount for this to report a settled state.
+        if (SendCheckingCount == 0)
             return true;
         return false;
     }
