@@ -282,24 +282,14 @@ public class ShopItemUiData : MonoBehaviour
 
 		if(PCsvData.PayType == 1)
 		{
-			switch(Global.m_EventType)
+			// This uses the same event categories and discount formula as the list label.
+			if(Is_Event_Discount(PCsvData.Type1))
 			{
-			case 15:
-			case 16:
-			case 1015:
-			case 1115:
-			case 1215:
-			case 1315:
-			case 1415:
-				// This is the same discount formula as the list label, but only these event codes
-				// apply it here, and they apply it regardless of the item's Type1. Under other
-				// codes, such as 10 or 1011, the popup shows the full price even though the label
-				// may show a discount.
 				_Price = PCsvData.Price - (PCsvData.Price * (Global.m_EventRate / 100f));
-				break;
-			default:
+			}
+			else
+			{
 				_Price = PCsvData.Price;
-				break;
 			}
 
 			// The format string 70000059 takes {0} name, {1} description, {2} currency icon and
@@ -308,20 +298,13 @@ public class ShopItemUiData : MonoBehaviour
 		}
 		else if(PCsvData.PayType == 2)
 		{
-			switch(Global.m_EventType)
+			if(Is_Event_Discount(PCsvData.Type1))
 			{
-			case 15:
-			case 16:
-			case 1015:
-			case 1115:
-			case 1215:
-			case 1315:
-			case 1415:
 				_Price = PCsvData.Price - (PCsvData.Price * (Global.m_EventRate / 100f));
-				break;
-			default:
+			}
+			else
+			{
 				_Price = PCsvData.Price;
-				break;
 			}
 			
 			_DescriptionString = string.Format(_Payment, PCsvData.ItemName, PCsvData.Description, FIcon._CandyIcon(), (int)_Price);
@@ -361,6 +344,30 @@ public class ShopItemUiData : MonoBehaviour
 
 		MsgBox.Close( false );
 		CheckCash();
+	}
+
+	// Event 16 discounts every category. 10..15 name one category, and a four-digit code
+	// names two of them, lower code first.
+	private bool Is_Event_Discount(int _Type1)
+	{
+		int _Event = Global.m_EventType;
+		if(_Event == 16) return true;
+		if(_Event >= 1000)
+		{
+			int _First = _Event / 100;
+			int _Second = _Event % 100;
+			if(_First >= _Second) return false;
+			return Is_Event_Category(_First, _Type1) || Is_Event_Category(_Second, _Type1);
+		}
+		return Is_Event_Category(_Event, _Type1);
+	}
+
+	// Code 14 maps to Type1 5 and code 15 maps to Type1 4.
+	private bool Is_Event_Category(int _Code, int _Type1)
+	{
+		if(_Code < 10 || _Code > 15) return false;
+		int _Category = _Code == 14 ? 5 : (_Code == 15 ? 4 : _Code - 10);
+		return _Category == _Type1;
 	}
 
 	private int Get_MagicPowder_Cost()
@@ -1931,6 +1938,19 @@ public class ShopItemUiData : MonoBehaviour
 
 		if(PCsvData.Buy_Limit_Type_A == 2 &&
 		   PCsvData.Buy_Limit_Value_A > Global.m_MyInfo.GetDecoPoint())
+		{
+			return false;
+		}
+
+		if(PCsvData.Type1 == 1 &&
+		   PCsvData.Type2 == 2 &&
+		   (ChefStoreMgr.Checking_Buy_ChefStore(PCsvData.ItemID) ||
+		    RecipeMgr.Checking_Hold_Chef(PCsvData.ItemID)))
+		{
+			return false;
+		}
+
+		if(Is_GetCount_Candy_Maker(PCsvData.ItemID))
 		{
 			return false;
 		}

@@ -221,18 +221,11 @@ public class BuildingTest : IClassFixture<BuildingTest.Fixture>
 		Buy(1, 0, 1, 60000081, eDbType.Mepa, 61, 51);
 		Buy(1, 2, 0, 60000020, eDbType.CfStore, 62, 55);
 
-		// Leo's store: Leo is not hired ("Hire the chef first"); the server refuses it and takes nothing.
+		// Leo's store: Leo is not hired; the list shows it locked ("Hire the chef first") and a tap
+		// opens no edit mode.
 		Assert.True(m_Host.Tap(ShopItem(1, 2, 1, 60000021)));
-		Assert.True(m_Host.RunUntil(() => BuildingMgr.m_Preview != null, 2));
-		DragPreviewTo(53, 58);
-		int coin = ServerCoin();
-		Assert.True(m_Host.Tap("ui_edit_bt_ok"));
-		Assert.True(m_Host.RunUntil(MsgBox.IsShow, 5));
-		Assert.EndsWith("/" + (int)PACKET.eAnsCode.e_Fail_NotUsingChef + ")", MessageText());
-		Answer("ok");
-		Assert.Equal(coin, ServerCoin());
-		Assert.False(OnServer(a => a.m_Buildings.Exists(b => b.m_ItemId == 30000901)));
-		Assert.True(m_Host.Tap("ui_edit_bt_cancel"));
+		Assert.False(m_Host.RunUntil(() => BuildingMgr.m_Preview != null, 2));
+		Assert.Equal(eGameState.Playing, GameStateMgr.State);
 		Assert.True(m_Host.Tap("ui_shop_bt_end"));
 		Assert.False(UiMain.Get_IsShowing(eUI.Shop_Renewal));
 	}
