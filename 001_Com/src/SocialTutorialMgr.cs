@@ -130,11 +130,16 @@ public static class SocialTutorialMgr
         {
             Util.Log("@@@@@== @@@@@ SOCIAL TUTORIAL FINISH @@@@@== @@@@@ ");
         }
-        // Re-enables the friend list that Get_Heart_1 and ReVisiting_2 disabled, then lets the
-        // model house quest re-check its condition.
+        // Re-enables the camera, user info, main buttons and friend list that Get_Heart_1 and
+        // ReVisiting_2 disabled, then lets the model house quest re-check its condition.
         m_IsIng = false;
         UiMain.Show(eUI.Tutorial_Model_UI, false);
         UiMain.Enable(eUI.FriendList, true);
+
+        Global.Set_EnableCamScroll(true);
+        Global.Set_EnableCamZoom(true);
+        UiMain.Enable(eUI.UserInfo1,    true);
+        UiMain.Enable(eUI.MainBt1,      true);
 
         m_IsReceive_Quest = false;
         QuestMgr.Checking_Modelhouse_QuestCondition();
