@@ -151,7 +151,18 @@ public class Tap_Gift : Tap_
 
 	void RemoveGift( int _Index )
 	{
+		Transform pRemoved		= m_pList.transform.GetChild( _Index );
 		m_pList.RemoveItem( _Index, true );
+
+		int iindex				= 0;
+		foreach(Transform child in m_pList.transform)
+		{
+			if(child == pRemoved)
+				continue;
+			foreach(var listener in child.GetComponentsInChildren< UIButtonMessage >())
+				listener.functionParam	= iindex.ToString();
+			iindex++;
+		}
 	}//RemoveGift
 
 	public void RemoveAll()
