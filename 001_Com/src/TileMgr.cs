@@ -558,7 +558,7 @@ public static partial class TileMgr
 
     /// <summary>
     /// Rows run toward negative z and columns toward positive x, 0.1 per tile; a hit inside the
-    /// globe that matches no unlocked cell still returns true with (0,0).
+    /// globe that matches no unlocked cell returns false with (0,0).
     /// </summary>
     public static bool PosToIndex( ref Vector3 _Input, out Point _Index)
     {
@@ -607,7 +607,7 @@ public static partial class TileMgr
 		Point pt	= new Point(xi, yi);
 		_Index		= pt;
 
-		return true;
+		return b;
     }
 
 	public static bool IndexToCenterPos_Quality( ref Point _pt, out Vector3 _v)
