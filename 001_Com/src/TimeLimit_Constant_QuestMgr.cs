@@ -2057,6 +2057,8 @@ public static class TimeLimit_Constant_QuestMgr
 			var Sub2Data = csvLoader.m_item_i_attribute.GetData(m_always_Limit_questList_Sub2_attribute.m_Misson_ID);
 			if (Sub2Data.DB_Type == 4) // 개수에 대한 예외처리.
 			{
+				iTempCount = 0;
+				TotalCount = 0;
 				foreach (KeyValuePair<int, D_item_i_attribute._Data> a in csvLoader.m_item_i_attribute.m_mapStr)
 				{
 					if (a.Value.DB_Type == 4)//갈그랭이 레벨
@@ -2120,6 +2122,8 @@ public static class TimeLimit_Constant_QuestMgr
 			var Sub3Data = csvLoader.m_item_i_attribute.GetData(m_always_Limit_questList_Sub3_attribute.m_Misson_ID);
 			if (Sub3Data.DB_Type == 4) // 개수에 대한 예외처리.
 			{
+				iTempCount = 0;
+				TotalCount = 0;
 				foreach (KeyValuePair<int, D_item_i_attribute._Data> a in csvLoader.m_item_i_attribute.m_mapStr)
 				{
 					if (a.Value.DB_Type == 4)//갈그랭이 레벨
