@@ -107,11 +107,12 @@ public class Tool_UI_Util : MonoBehaviour
 
             if (_string.Length == 0) continue;
 
-            // Only logged, so the Substring just below still throws when the name is shorter than
-            // the parent name plus one.
-            if (_string.Length < m_Ui.name.Length)
+            // Logged and skipped, because the Substring just below needs a name of at least the
+            // parent name plus one.
+            if (_string.Length <= m_Ui.name.Length)
             {
                 Util.LogError("Filename is wrong!\nparent : " + m_Ui.name + "\nchild: " + _string);
+                continue;
             }
             // Skips the parent name plus one separator character. The code assumes the name starts
             // with the parent name, because Contains alone does not check the position.
@@ -148,7 +149,7 @@ public class Tool_UI_Util : MonoBehaviour
             if (_UI.name.Contains(m_Ui.name) == false) continue;
 
 
-            if (_origin.Length == 0) continue;
+            if (_origin.Length <= m_Ui.name.Length) continue;
 
             _str_list.Add(_origin);
         }
@@ -180,9 +181,10 @@ public class Tool_UI_Util : MonoBehaviour
 
             if (_string.Length == 0) continue;
 
-            if (_string.Length < m_Ui.name.Length)
+            if (_string.Length <= m_Ui.name.Length)
             {
                 Util.LogError("Filename is wrong!\nparent : " + m_Ui.name + "\nchild: " + _string);
+                continue;
             }
             _string = _string.Substring(m_Ui.name.Length + 1);
             
@@ -326,9 +328,10 @@ public class Tool_UI_Util : MonoBehaviour
             if (_string.Length == 0) continue;
             Util.Log("enum ---> Filename parent : " + m_Ui.name + ", child: " + _string);
 
-            if (_string.Length < m_Ui.name.Length)
+            if (_string.Length <= m_Ui.name.Length)
             {
                 Util.LogError("Filename is wrong!\nparent : " + m_Ui.name + "\nchild: " + _string);
+                continue;
             }
             _string = _string.Substring(m_Ui.name.Length + 1);
 
@@ -355,9 +358,10 @@ public class Tool_UI_Util : MonoBehaviour
         {
             string _origin_name = _com.name;
        
-            if (_origin_name.Length < m_Ui.name.Length)
+            if (_origin_name.Length <= m_Ui.name.Length)
             {
                 Util.LogError("Filename is wrong!\nparent : " + m_Ui.name + "\nchild: " + _origin_name);
+                continue;
             }
             string _edit_name = _origin_name.Substring(m_Ui.name.Length + 1);
 
@@ -398,9 +402,10 @@ public class Tool_UI_Util : MonoBehaviour
 
                 if (_string.Length == 0) continue;
 
-                if (_string.Length < m_Ui.name.Length)
+                if (_string.Length <= m_Ui.name.Length)
                 {
                     Util.LogError("Filename is wrong!\nparent : " + m_Ui.name + "\nchild: " + _string);
+                    continue;
                 }
                 _string = _string.Substring(m_Ui.name.Length + 1);
 
@@ -426,9 +431,10 @@ public class Tool_UI_Util : MonoBehaviour
             {
                 string _origin_name = _com.name;
 
-                if (_origin_name.Length < m_Ui.name.Length)
+                if (_origin_name.Length <= m_Ui.name.Length)
                 {
                     Util.LogError("Filename is wrong!\nparent : " + m_Ui.name + "\nchild: " + _origin_name);
+                    continue;
                 }
                 string _edit_name = _origin_name.Substring(m_Ui.name.Length + 1);
 
@@ -492,9 +498,10 @@ public class Tool_UI_Util : MonoBehaviour
 
             if (_string.Length == 0) continue;
 
-            if (_string.Length < m_Ui.name.Length)
+            if (_string.Length <= m_Ui.name.Length)
             {
                 Util.LogError("Filename is wrong!\nparent : " + m_Ui.name + "\nchild: " + _string);
+                continue;
             }
             _string = _string.Substring(m_Ui.name.Length + 1);
 
@@ -521,9 +528,10 @@ public class Tool_UI_Util : MonoBehaviour
 
             string _origin_name = _UI.name;
 
-            if (_origin_name.Length < m_Ui.name.Length)
+            if (_origin_name.Length <= m_Ui.name.Length)
             {
                 Util.LogError("Filename is wrong!\nparent : " + m_Ui.name + "\nchild: " + _origin_name);
+                continue;
             }
             string _edit_name = _origin_name.Substring(m_Ui.name.Length + 1);
 
@@ -583,9 +591,10 @@ public class Tool_UI_Util : MonoBehaviour
 
             // Label names are neither filtered nor checked for empty, so every UILabel under m_Ui
             // must be named "Parent_Child".
-            if (_string.Length < m_Ui.name.Length)
+            if (_string.Length <= m_Ui.name.Length)
             {
                 Util.LogError("Filename is wrong!\nparent : " + m_Ui.name + "\nchild: " + _string);
+                continue;
             }
             _string = _string.Substring(m_Ui.name.Length + 1);
 
@@ -612,9 +621,10 @@ public class Tool_UI_Util : MonoBehaviour
             UILabel _UI = _com.GetComponent<UILabel>();
             string _origin_name = _UI.name;
 
-            if (_origin_name.Length < m_Ui.name.Length)
+            if (_origin_name.Length <= m_Ui.name.Length)
             {
                 Util.LogError("Filename is wrong!\nparent : " + m_Ui.name + "\nchild: " + _origin_name);
+                continue;
             }
             string _edit_name = _origin_name.Substring(m_Ui.name.Length + 1);
 
@@ -642,9 +652,10 @@ public class Tool_UI_Util : MonoBehaviour
             UILabel _UI = _com.GetComponent<UILabel>();
             string _origin_name = _UI.name;
 
-            if (_origin_name.Length < m_Ui.name.Length)
+            if (_origin_name.Length <= m_Ui.name.Length)
             {
                 Util.LogError("Filename is wrong!\nparent : " + m_Ui.name + "\nchild: " + _origin_name);
+                continue;
             }
             string _edit_name = _origin_name.Substring(m_Ui.name.Length + 1);
 
