@@ -35,7 +35,6 @@ public class D_view_attribute : csvLoadModule
                     break;
 
                 case 1:
-                    // float.Parse uses the current culture's decimal separator.
                     ParseV(out cvt.Value_ShortRange, _Temp);
                     break;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -228,11 +229,11 @@ public class csvLoadModule : abstractSetData
     }
     protected void ParseV(out long _value, String _str)
     {
-        _value = uint.Parse(_str);
+        _value = long.Parse(_str);
     }
     protected void ParseV(out float _value, String _str)
     {
-        _value = float.Parse(_str);
+        _value = float.Parse(_str, CultureInfo.InvariantCulture);
     }
 
     
