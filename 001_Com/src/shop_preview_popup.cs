@@ -44,6 +44,22 @@ public class Shop_Preview_popup : MonoBehaviour
         return 15 * Global.m_MyInfo.byMaxPowder_UpgradeCount + 15;        
     }
 
+    private int Get_Event_Cost()
+    {
+        switch (Global.m_EventType)
+        {
+            case 13:
+            case 16:
+            case 1314:
+            case 1315:
+            case 1013:
+            case 1113:
+            case 1213:
+                return (int)(PCsvData.Price - PCsvData.Price * (Global.m_EventRate / 100.0f));
+        }
+        return (int)PCsvData.Price;
+    }
+
     private int CoinProcess(int ShopCode)
     {
         PCsvData = pCsv.GetData(ShopCode);        
@@ -52,7 +68,7 @@ public class Shop_Preview_popup : MonoBehaviour
             case 0:
                 return 1;               
             case 1:
-                if (PCsvData.Price > Global.m_MyInfo.GetCoin())                            
+                if (Get_Event_Cost() > Global.m_MyInfo.GetCoin())                            
                     return -1;
                 return 1;                
             case 2:
@@ -63,16 +79,16 @@ public class Shop_Preview_popup : MonoBehaviour
                         return -2; 
                     return 1;
                 }
-                if (PCsvData.Price > Global.m_MyInfo.GetCandy())
+                if (Get_Event_Cost() > Global.m_MyInfo.GetCandy())
                     return -2;
                 return 1;                
             case 3: return 1;
             case 4:
-                if (PCsvData.Price > Global.m_MyInfo.GetHeartPoint())
+                if (Get_Event_Cost() > Global.m_MyInfo.GetHeartPoint())
                     return -3;
                 return 1;
             case 6:                
-                if (PCsvData.Price > Global.m_MyInfo.Get_NewMepa())    // 메파 코인이 부족하네요.
+                if (Get_Event_Cost() > Global.m_MyInfo.Get_NewMepa())    // 메파 코인이 부족하네요.
                     return -6;
                 return 1;            
         }
@@ -176,7 +192,7 @@ public class Shop_Preview_popup : MonoBehaviour
                 m_ui_shop_txt_coin.text = csvLoader.m_string_common.GetName(70000160);
                 break;
             case 1:
-                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000251), PCsvData.Price);
+                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000251), Get_Event_Cost());
                 break;
             case 2:
                 switch (Global.m_EventType)
@@ -308,7 +324,7 @@ public class Shop_Preview_popup : MonoBehaviour
                 m_ui_shop_txt_coin.text = csvLoader.m_string_common.GetName(70000160);
                 break;
             case 1:
-                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000251), PCsvData.Price);
+                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000251), Get_Event_Cost());
                 break;
             case 2:
                 switch (Global.m_EventType)
