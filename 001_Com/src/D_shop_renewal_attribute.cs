@@ -1365,13 +1365,13 @@ public class D_shop_renewal_attribute : csvLoadModule
         /// </summary>
         public int Compare(_Data x, _Data y)
         {
-			// Equal keys return 1 rather than 0. List.Sort is not stable, so rows with the same
+			// Equal keys return 0. List.Sort is not stable, so rows with the same
 			// Display_No have no fixed order relative to each other.
 			if (x.Display_No < y.Display_No)
 			{
 				return -1;
 			}
-			return 1;
+			return x.Display_No > y.Display_No ? 1 : 0;
         }
     }
 	
@@ -1387,7 +1387,7 @@ public class D_shop_renewal_attribute : csvLoadModule
 			{
 				return -1;
 			}
-			return 1;
+			return x.Display_Special_No > y.Display_Special_No ? 1 : 0;
         }
     }
 	
@@ -1395,13 +1395,13 @@ public class D_shop_renewal_attribute : csvLoadModule
     {
         public int Compare(_Data x, _Data y)
         {
-			// As in the other comparers, equal keys return 1. Items that share the value 1 after a
+			// As in the other comparers, equal keys return 0. Items that share the value 1 after a
 			// level-up have no set order among themselves.
 			if (x.Display_Level_No < y.Display_Level_No)
 			{
 				return -1;
 			}
-            return 1;
+            return x.Display_Level_No > y.Display_Level_No ? 1 : 0;
         }
     }
 	
