@@ -553,6 +553,8 @@ public class SocialTutorialTest
 				}
 				Assert.False(SocialTutorialMgr.m_IsIng);
 				Assert.True(h.RunUntil(() => c.Account.m_Quests[0].m_State == 2 && c.Account.m_Quests[0].m_Count == 1, 5));
+				// The camera it locked moves again.
+				Assert.True(Global.IsEnableCamScroll() && Global.IsEnableCamZoom());
 			}
 			finally
 			{

@@ -54,12 +54,14 @@ public class BuildingTest : IClassFixture<BuildingTest.Fixture>
 		}
 	}
 
+	readonly Cafe m_Cafe;
 	readonly GameHost m_Host;
 	readonly GameServer.World m_World;
 	readonly GameServer.Account m_Account;
 
 	public BuildingTest(Fixture _f)
 	{
+		m_Cafe = _f.Cafe;
 		m_Host = _f.Cafe.Host;
 		m_World = _f.Cafe.Server.World;
 		m_Account = _f.Cafe.Account;
@@ -381,6 +383,17 @@ public class BuildingTest : IClassFixture<BuildingTest.Fixture>
 		Assert.Equal(open + 1, OnServer(a => a.m_InvenOpen[Other]));
 		Assert.Equal(OnServer(a => a.m_Candy), Global.m_MyInfo.GetCandy());
 		Assert.Equal(open + 2, InventoryMgr.GetDataCount(Other));
+
+		// Short of candy: the server refuses, says so, and the candy stays.
+		candy = OnServer(a => a.m_Candy);
+		OnServer(a => a.m_Candy = 3);
+		Global.m_MyInfo.SetCandy(3);
+		TapSlot(Other, i => i.m_iInvenKey == -2);
+		Assert.True(m_Host.RunUntil(MsgBox.IsShow, 5));
+		Answer("ok");
+		Assert.Equal(3, Global.m_MyInfo.GetCandy());
+		OnServer(a => a.m_Candy = candy);
+		Global.m_MyInfo.SetCandy(candy);
 		Assert.True(m_Host.Tap("ui_inventory_bt_end"));
 	}
 
@@ -444,14 +457,27 @@ public class BuildingTest : IClassFixture<BuildingTest.Fixture>
 		Assert.Equal(32000004, OnServer(a => a.m_BgImage));
 		Assert.Equal(coin - 3000, ServerCoin());
 
-		// Music: its preview popup has the buy button.
+		// Music: its preview popup has the buy button. Under a half-price sale of its kind (event 13)
+		// it shows and takes the sale price, which the user can pay though not the full one.
 		ShopTab(3, 3);
 		Assert.True(m_Host.Tap(ShopItem(3, 3, 0, 60000115)));
 		Assert.Contains("ui_shop_txt_coin: " + string.Format(Text(70000251), 2000), m_Host.Labels("ui_shop_img_popup"));
+		Assert.True(m_Host.Tap("ui_shop_img_popup/ui_shop_bt_cancel"));
+		m_Cafe.Server.StartBuff(13, 50, 3600, 0);
+		Assert.True(m_Host.RunUntil(() => Global.m_EventType == 13, 5));
+		coin = ServerCoin();
+		OnServer(a => a.m_Coin = 1500);
+		Global.m_MyInfo.SetCoin(1500);
+		Assert.True(m_Host.Tap(ShopItem(3, 3, 0, 60000115)));
+		Assert.Contains("ui_shop_txt_coin: " + string.Format(Text(70000251), 1000), m_Host.Labels("ui_shop_img_popup"));
 		Assert.True(m_Host.Tap("ui_shop_img_popup/ui_shop_bt_buy"));
 		Assert.True(m_Host.RunUntil(() => Global.m_MyInfo.GetBackMusic() == 32000005, 5));
 		Answer("ok");
 		Assert.Equal(32000005, OnServer(a => a.m_BgMusic));
+		Assert.Equal(500, ServerCoin());
+		m_Cafe.Server.StartBuff(0, 0, 0, 0);
+		OnServer(a => a.m_Coin = coin);
+		Global.m_MyInfo.SetCoin(coin);
 
 		// The biggest globe costs 100000 coins: not enough.
 		ShopTab(3, 0);

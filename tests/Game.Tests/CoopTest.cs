@@ -402,6 +402,9 @@ public class CoopTest : IClassFixture<CoopTest.Fixture>
 		m_Host.Wait(1);
 		Assert.False(Global.m_SleepIsLoad);
 		Assert.Empty(Global.m_KakaoRestUser);
+		// The search tab after it has its field and button again.
+		Assert.True(m_Host.Tap("ui_socialFind_bt_topBt3"));
+		Assert.True(Showing("ui_socialFind_bt_search") && Showing("ui_socialFind_bt_searchText"));
 		Assert.True(m_Host.Tap("ui_socialFind_bt_topBt0"));
 		Assert.False(Showing("ui_socialFind_list2"));
 		Assert.True(m_Host.Tap("ui_social_bt_close"));

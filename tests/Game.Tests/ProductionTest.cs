@@ -496,6 +496,17 @@ public class ProductionTest : IClassFixture<ProductionTest.Fixture>
 		Assert.Equal(candy - CDefine._MaterialTrade_SellValue, m_Account.m_Candy);
 		Assert.NotEqual(0, m_Account.m_CookQuests[2]);
 		m_Host.Tap("ui_materialTrade/ui_shop_bt_end");
+
+		// Opened again it shows the first slot, and throws that one away, not the one picked before.
+		Assert.True(m_Host.Tap("ui_mainBt0_bt_chefStore"));
+		int picked = m_Account.m_CookQuests[2];
+		candy = m_Account.m_Candy;
+		Assert.True(m_Host.Tap("ui_materialTrade_detail_bt_del"));
+		Assert.True(m_Host.RunUntil(MsgShowing, 2));
+		m_Host.Tap("ui_msgBox_bt_yes");
+		Assert.True(m_Host.RunUntil(() => m_Account.m_Candy == candy - CDefine._MaterialTrade_SellValue, 2));
+		Assert.Equal(picked, m_Account.m_CookQuests[2]);
+		m_Host.Tap("ui_materialTrade/ui_shop_bt_end");
 	}
 
 	/// <summary>Job 29: the chef store (tapped through its balloon) sells a recipe for candy (too little candy

@@ -258,6 +258,11 @@ public class SocialTest : IClassFixture<SocialTest.Fixture>
 		Assert.Equal(9, grid.transform.childCount);
 		Assert.DoesNotContain(m_Cafe.Server.World.LettersOf(m_Me), l => l.m_Text == "Thanks, I will!");
 		Assert.Contains(m_Cafe.Server.World.LettersOf(m_Mina), l => l.m_Text == "Thanks, I will!");
+
+		// The last row still answers its own letter.
+		Assert.True(m_Host.Tap("ui_socialLetter_grid_list/ui_socialLetter_scroll_con_list[8]/ui_socialLetter_scroll_bt_reply"));
+		Assert.Equal("Mina", Label("ui_writeBox_txt_title"));
+		Assert.True(m_Host.Tap("ui_writeBox_bt_cancel"));
 	}
 
 	[Fact]
@@ -318,6 +323,10 @@ public class SocialTest : IClassFixture<SocialTest.Fixture>
 		Assert.Equal(1, m_Host.Find("ui_socialGift_grid_list").transform.childCount);
 		Assert.Single(m_Cafe.Server.World.GiftsOf(m_Me));
 		Assert.False(m_Cafe.Server.World.GiftsOf(m_Me)[0].m_Received);
+
+		// The row left, now the first, still opens its own gift.
+		Assert.True(m_Host.Tap(first + "ui_socialGift_scroll_bt_get"));
+		Assert.Equal(csvLoader.m_shop_renewal_attribute.GetData(60000237).ItemName, Label("ui_socialGift_txt_itemTitle"));
 	}
 
 	[Fact]
