@@ -72,7 +72,7 @@ public class C_ui_multiQuest : UiBase
 			return;
 		m_TimeCheck = 0.0f;
 
-		if (TimeLimit_Constant_QuestMgr.m_MainQuestState == 1
+		if (TimeLimit_Constant_QuestMgr.m_MainQuestState == (byte)DUNGEON.MathTool.eTMG_QUEST_STATE.PLAY
 			&& TimeLimit_Constant_QuestMgr.m_State != TimeLimit_Constant_QuestMgr.TimeLimit_Constant_State.Timeover_TimeLimit_Constant_State)
 			m_LB_Time.text = TimeLimit_Constant_QuestMgr.GetTime();
 	}

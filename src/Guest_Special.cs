@@ -119,9 +119,9 @@ public class Guest_Special : Guest
 		if (m_ID == ID_ALWAYS_QUEST)
 		{
 			// A quest handed out but not started offers its start; a running one shows its window.
-			if (TimeLimit_Constant_QuestMgr.m_MainQuestState == 0)
+			if (TimeLimit_Constant_QuestMgr.m_MainQuestState == (byte)DUNGEON.MathTool.eTMG_QUEST_STATE.CANCEL)
 				UiMain.OpenTestOpen_NotActive_TimeLimit_Quest();
-			else if (TimeLimit_Constant_QuestMgr.m_MainQuestState == 1)
+			else if (TimeLimit_Constant_QuestMgr.m_MainQuestState == (byte)DUNGEON.MathTool.eTMG_QUEST_STATE.PLAY)
 				UiMain.OpenAlway_Limit_Quest();
 			return;
 		}

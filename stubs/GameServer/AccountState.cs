@@ -82,7 +82,7 @@ namespace GameServer
 			for (int key = 1; key <= 2; key++)
 			{
 				int next = m_NextUKey;
-				Account a = NewAccount("model-house-" + key, (byte)eLCA.guest, "Model" + key, 0, 2, _Now);
+				Account a = NewAccount("model-house-" + key, (byte)eLCA.guest, "Model" + key, (byte)eSex._private, (byte)eAge._30s, _Now);
 				m_NextUKey = next;
 				m_ByKey.Remove(a.m_UKey);
 				m_ByUdid.Remove(a.m_Udid);

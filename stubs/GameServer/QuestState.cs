@@ -108,7 +108,7 @@ namespace GameServer
 		{
 			string[] held = (Environment.GetEnvironmentVariable("GAME_SERVER_HELD") ?? string.Empty).Split(':');
 			if (held.Length < 2) return;
-			Account a = NewAccount(held[0], (byte)eLCA.guest, "Jamie", 1, 2, _Now);
+			Account a = NewAccount(held[0], (byte)eLCA.guest, "Jamie", (byte)eSex._male, (byte)eAge._30s, _Now);
 			a.m_Tutorial = false;
 			a.m_Exp = int.Parse(held[1]);
 			if (held.Length > 2) a.m_Candy = int.Parse(held[2]);

@@ -146,7 +146,7 @@ namespace GameServer
 		{
 			bool ab = _a.m_Friends.Contains(_b.m_UKey);
 			bool ba = _b.m_Friends.Contains(_a.m_UKey);
-			return (byte)(ab ? (ba ? 2 : 1) : (ba ? 3 : 0));
+			return (byte)(ab ? (ba ? eFriendState.Buddy : eFriendState.Support) : (ba ? eFriendState.Fan : 0));
 		}
 
 		/// <summary>The accounts _a has added (its friend list, the supported ones).</summary>

@@ -105,7 +105,7 @@ namespace GameServer
 			string[] names = { "Mina", "Theo", "Yuna" };
 			for (int i = 0; i < names.Length; i++)
 			{
-				Account a = NewAccount("standin-friend-" + (i + 1), (byte)eLCA.guest, names[i], (byte)(i % 2), 2, _Now);
+				Account a = NewAccount("standin-friend-" + (i + 1), (byte)eLCA.guest, names[i], (byte)(i % 2), (byte)eAge._30s, _Now);
 				a.m_Tutorial = false;
 				a.m_Exp = 350 * (i + 1);
 				a.m_Quests[0].m_Id = 50000000;		// the tutorial's end gave Chamo's first quest

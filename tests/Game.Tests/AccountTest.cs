@@ -552,7 +552,7 @@ public class SocialTutorialTest
 					h.Wait(1);
 				}
 				Assert.False(SocialTutorialMgr.m_IsIng);
-				Assert.True(h.RunUntil(() => c.Account.m_Quests[0].m_State == 2 && c.Account.m_Quests[0].m_Count == 1, 5));
+				Assert.True(h.RunUntil(() => c.Account.m_Quests[0].m_State == (byte)eDefine.HaveQuest_End_State && c.Account.m_Quests[0].m_Count == 1, 5));
 				// The camera it locked moves again.
 				Assert.True(Global.IsEnableCamScroll() && Global.IsEnableCamZoom());
 			}

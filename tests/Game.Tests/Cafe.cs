@@ -19,7 +19,7 @@ public sealed class Cafe : IDisposable
 		GameStatics.Restore();
 		Server = new GameServer.Server(0, Path.Combine(AppContext.BaseDirectory, "Resources")) { Logger = null };
 		Server.Start();
-		Account = Server.World.NewAccount(_Udid, (byte)eLCA.guest, "Tester", 0, 2, Server.Now);
+		Account = Server.World.NewAccount(_Udid, (byte)eLCA.guest, "Tester", (byte)eSex._private, (byte)eAge._30s, Server.Now);
 		Account.m_Tutorial = _InTutorial;
 		// The held account has checked in today already: the daily reward window stays closed; past the
 		// tutorial, it holds Chamo's first quest, which the tutorial's end gives.

@@ -304,7 +304,7 @@ public class EditorLoginTest
 		GameServer.Account held = null;
 		using (EditorRun run = new EditorRun("MiberaLogin", w =>
 		{
-			held = w.NewAccount("typed-id-7", (byte)eLCA.guest, "Typed", 0, 2, 0);
+			held = w.NewAccount("typed-id-7", (byte)eLCA.guest, "Typed", (byte)eSex._private, (byte)eAge._30s, 0);
 			held.m_Tutorial = false;
 			return new string[0];
 		}))
@@ -356,7 +356,7 @@ public class EditorToolsTest : IClassFixture<EditorToolsTest.Fixture>
 		{
 			Run = new EditorRun("GameMain", w =>
 			{
-				Account = w.NewAccount("editor-tools-account", (byte)eLCA.guest, "Tools", 0, 2, 0);
+				Account = w.NewAccount("editor-tools-account", (byte)eLCA.guest, "Tools", (byte)eSex._private, (byte)eAge._30s, 0);
 				Account.m_Tutorial = false;
 				return new[] { "__TestLogin=true", "__TestLogin_UKey=" + Account.m_UKey };
 			});

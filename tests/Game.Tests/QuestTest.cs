@@ -73,7 +73,7 @@ public class MainQuestTest
 			Assert.Contains("ui_quest_txt_data: Darje: Own 2 cooking tables.", host.Labels("ui_quest"));
 			host.Tap("ui_quest_bt_ok");
 			// Taken, and the table there is counted; the shop opens at the table to buy.
-			Assert.True(host.RunUntil(() => a.m_Quests[1].m_State == 1 && a.m_Quests[1].m_Count == 1 && QuestScreen.Taken(QuestMgr.m_Darje), 5));
+			Assert.True(host.RunUntil(() => a.m_Quests[1].m_State == (byte)eDefine.HaveQuest_Progress_State && a.m_Quests[1].m_Count == 1 && QuestScreen.Taken(QuestMgr.m_Darje), 5));
 			Assert.True(QuestScreen.Showing(eUI.Shop_Renewal));
 			host.Tap("ui_shop_bt_end");
 
@@ -81,18 +81,18 @@ public class MainQuestTest
 			host.Tap("ui_mainBt0_scroll_bt_qeust");
 			Assert.Contains("ui_quest_txt_data: Darje: How is it going? (Own 2 cooking tables.)", host.Labels("ui_quest"));
 			host.Tap("ui_quest_bt_candy");
-			Assert.True(host.RunUntil(() => a.m_Quests[1].m_State == 2 && QuestScreen.Showing(eUI.QuestUI), 5));
+			Assert.True(host.RunUntil(() => a.m_Quests[1].m_State == (byte)eDefine.HaveQuest_End_State && QuestScreen.Showing(eUI.QuestUI), 5));
 			Assert.Equal(2, a.m_Candy);
 			Assert.Contains("ui_quest_txt_data: Darje: Well done! Here is your reward.", host.Labels("ui_quest"));
 			host.Tap("ui_quest_bt_ok");
-			Assert.True(host.RunUntil(() => a.m_Quests[1].m_State == 3 && Global.m_MyInfo.GetCoin() == 300, 5));
+			Assert.True(host.RunUntil(() => a.m_Quests[1].m_State == (byte)eDefine.HaveQuest_End_Complete_State && Global.m_MyInfo.GetCoin() == 300, 5));
 			Assert.Equal(3, Global.m_MyInfo.GetCandy());
 			Assert.Equal(20, Global.m_MyInfo.GetExp());
 
 			// Chamo's quest is taken; 3 candy do not end it: the shop is offered and nothing is sent.
 			QuestScreen.TapBalloon(host, Chamo);
 			host.Tap("ui_quest_bt_ok");
-			Assert.True(host.RunUntil(() => a.m_Quests[0].m_State == 1 && QuestScreen.Taken(QuestMgr.m_Chamo), 5));
+			Assert.True(host.RunUntil(() => a.m_Quests[0].m_State == (byte)eDefine.HaveQuest_Progress_State && QuestScreen.Taken(QuestMgr.m_Chamo), 5));
 			host.Tap("ui_mainBt0_scroll_bt_qeust");
 			host.Tap("ui_quest_bt_candy");
 			host.Wait(1);
@@ -179,7 +179,7 @@ public class TimeLimitQuestTest
 			QuestScreen.TapBalloon(host, Timer);
 			Assert.Contains("ui_multiQuest_txt_data: Weekend rush! Finish these jobs within two hours.", host.Labels("ui_multiQuest"));
 			host.Tap("ui_multiQuest_bt_start");
-			Assert.True(host.RunUntil(() => q.m_State[0] == 1 && TimeLimit_Constant_QuestMgr.m_MainQuestState == 1, 5));
+			Assert.True(host.RunUntil(() => q.m_State[0] == (byte)DUNGEON.MathTool.eTMG_QUEST_STATE.PLAY && TimeLimit_Constant_QuestMgr.m_MainQuestState == (byte)DUNGEON.MathTool.eTMG_QUEST_STATE.PLAY, 5));
 			Assert.InRange(q.m_EndTime - q.m_ActionTime, 5, 5);
 
 			// From its button on the main screen: the first sub-quest ended for 3 candy, its reward collected.
@@ -194,7 +194,7 @@ public class TimeLimitQuestTest
 			// The time runs out: the window tells the server; the next quest waits an hour.
 			Assert.True(host.RunUntil(() => cafe.Server.Now > q.m_EndTime, 10));
 			host.Tap("ui_mainBt0_scroll_bt_qeust");
-			Assert.True(host.RunUntil(() => q.m_State[0] == 4 && TimeLimit_Constant_QuestMgr.m_MainQuestState == 4, 5));
+			Assert.True(host.RunUntil(() => q.m_State[0] == (byte)DUNGEON.MathTool.eTMG_QUEST_STATE.HURRY && TimeLimit_Constant_QuestMgr.m_MainQuestState == (byte)DUNGEON.MathTool.eTMG_QUEST_STATE.HURRY, 5));
 			Assert.Equal(q.m_EndTime + 3600, q.m_NextTime);
 			host.Tap("ui_multiQuest_bt_end");
 
@@ -209,7 +209,7 @@ public class TimeLimitQuestTest
 			// Started again; with no candy left, a sub-quest's candy end is refused.
 			QuestScreen.TapBalloon(host, Timer);
 			host.Tap("ui_multiQuest_bt_start");
-			Assert.True(host.RunUntil(() => q.m_State[0] == 1 && TimeLimit_Constant_QuestMgr.m_MainQuestState == 1, 5));
+			Assert.True(host.RunUntil(() => q.m_State[0] == (byte)DUNGEON.MathTool.eTMG_QUEST_STATE.PLAY && TimeLimit_Constant_QuestMgr.m_MainQuestState == (byte)DUNGEON.MathTool.eTMG_QUEST_STATE.PLAY, 5));
 			host.Tap("ui_mainBt0_scroll_bt_qeust");
 			host.Tap("ui_multiQuest_bt_candy0");
 			host.Wait(1);

@@ -22,7 +22,7 @@ public class SocialTest : IClassFixture<SocialTest.Fixture>
 			a.m_Support[mina.m_UKey] = 5;
 			yuna.m_Friends.Add(a.m_UKey);
 			for (int i = 1; i <= Fillers; i++)
-				a.m_Friends.Add(w.NewAccount("social-pal-" + i, (byte)eLCA.guest, "Pal" + i.ToString("D3"), 0, 2, a.m_ManagerMiddleTime).m_UKey);
+				a.m_Friends.Add(w.NewAccount("social-pal-" + i, (byte)eLCA.guest, "Pal" + i.ToString("D3"), (byte)eSex._private, (byte)eAge._30s, a.m_ManagerMiddleTime).m_UKey);
 			w.AddComment(yuna, "Annyeong!", (byte)eLanguage.Korea, a.m_ManagerMiddleTime);
 		});
 

@@ -328,7 +328,7 @@ namespace GameServer
 					s.m_NextTime = 0;
 					for (int i = 0; i < 4; i++) if (s.m_Id[i] != 0) s.m_State[i] = state;
 				}
-				else if (ok && state == (byte)DUNGEON.MathTool.eTMG_QUEST_STATE.HURRY && s.m_State[0] == 1 && Now + 1 >= s.m_EndTime)
+				else if (ok && state == (byte)DUNGEON.MathTool.eTMG_QUEST_STATE.HURRY && s.m_State[0] == (byte)DUNGEON.MathTool.eTMG_QUEST_STATE.PLAY && Now + 1 >= s.m_EndTime)
 				{
 					s.m_NextTime = s.m_EndTime + LimitWait();
 					for (int i = 0; i < 4; i++) if (s.m_Id[i] != 0) s.m_State[i] = state;
