@@ -219,7 +219,7 @@ public class AddFriendBase
 			mSocial.OpenTap(eTaps.UserInfo, info.mKey);
 		}else{
 			// 친구추가 할때 친구저장수 수화인
-			if( (int)Global.m_FriendList_Ex.Count >= (int)150 )
+			if( Global.m_FriendList_Ex.Count >= 150 )
 			{
 				MsgBox.Popup( 70000473 );
 				return;

@@ -1225,7 +1225,7 @@ public static class BuildingMgr
     public static BuildingData Add(BaseTileInfo _BaseTileInfo, int _UKey, byte _ScaleType)
     {
         int ItemCode    = _BaseTileInfo.m_Item_ID;
-        byte byDir      = (byte)_BaseTileInfo.m_byDir;
+        byte byDir      = _BaseTileInfo.m_byDir;
         short posX      = _BaseTileInfo.m_sPosX;
         short posY      = _BaseTileInfo.m_sPosY;
 

@@ -45,7 +45,7 @@ public class PK_MC_MANAGER_HARVEST : PACKET
             Util.Log("m_i64TotalExp:: " + m_iTotalExp);
         }
 		// A harvest empties the mid-term totals, so the middle time and sums go back to zero.
-		Global.m_MyManagerInfo.SettimeManagerMiddleTime((long)0.0f);
+		Global.m_MyManagerInfo.SettimeManagerMiddleTime(0);
 		Global.m_MyManagerInfo.SettimeManagerHarvestTime(m_timeHarvestTime);
 		Global.m_MyManagerInfo.SetMiddleSumCoin(0);
 		Global.m_MyManagerInfo.SetMiddleSumExp(0);
@@ -63,7 +63,7 @@ public class PK_MC_MANAGER_HARVEST : PACKET
 			int itcoin = (int)(m_iTotalCoin - Global.m_MyInfo.GetCoin());
 			int itexp = (int)(m_iTotalExp - Global.m_MyInfo.GetExp());
 
-			GetEffectMgr.Create_FlyingEffect_2(0, eDbType.Manager, (int)itcoin, (int)itexp, 0,0,0,0,0);
+			GetEffectMgr.Create_FlyingEffect_2(0, eDbType.Manager, itcoin, itexp, 0,0,0,0,0);
 			QuestMgr.Checking_Ceylon_Harvest();
 			GuestMgr.CheckingComplete();
 		}

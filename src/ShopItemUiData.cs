@@ -2001,7 +2001,7 @@ public class ShopItemUiData : MonoBehaviour
 	{
 		// Only the candy maker is limited to one. It returns true once at least one is already
 		// built.
-		if(_ItemCode != (int)CDefine._Candy_Maker)
+		if(_ItemCode != CDefine._Candy_Maker)
 		{
 			return false;
 		}
