@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SocialPlatforms;
 using System.Collections.Generic;
 
 /// <summary>

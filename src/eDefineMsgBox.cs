@@ -1,6 +1,6 @@
 /// <summary>
-/// string_common ID of the coop-buy confirmation. Not fixed by the first commit; the string table must
-/// hold this row.
+/// string_common ID of the coop-buy confirmation, which the game's code does not number; the string table
+/// must hold this row.
 /// </summary>
 public enum eDefineMsgBox
 {

@@ -1,6 +1,6 @@
 /// <summary>
-/// string_common IDs of the daily event and coop-buy windows. Not fixed by the first commit; numbered
-/// after eString's block, and the string table must hold these rows.
+/// string_common IDs of the daily event and coop-buy windows, which the game's code does not number;
+/// numbered after eString's block, and the string table must hold these rows.
 /// </summary>
 public enum eDefineUi_Text
 {

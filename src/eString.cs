@@ -1,5 +1,5 @@
 /// <summary>
-/// string_common IDs used by C_ui_mainBt0. The first commit does not fix them; they are numbered in a
+/// string_common IDs used by C_ui_mainBt0. The game's code does not number them; they are numbered in a
 /// block after the highest ID the code names (70000900), and the string table must hold these rows.
 /// </summary>
 public enum eString

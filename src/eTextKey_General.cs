@@ -1,6 +1,6 @@
 /// <summary>
-/// string_common ID of the receipt-check failure popup. Not fixed by the first commit; the string table
-/// must hold this row.
+/// string_common ID of the receipt-check failure popup, which the game's code does not number; the string
+/// table must hold this row.
 /// </summary>
 public enum eTextKey_General
 {

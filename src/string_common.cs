@@ -1,6 +1,6 @@
 /// <summary>
-/// string_common IDs used by C_PK_RANKING. Not fixed by the first commit; numbered after eDefineUi_Text's
-/// block, and the string table must hold these rows (set_show_count holds a number).
+/// string_common IDs used by C_PK_RANKING, which the game's code does not number; numbered after
+/// eDefineUi_Text's block, and the string table must hold these rows (set_show_count holds a number).
 /// </summary>
 public enum string_common
 {

@@ -390,7 +390,7 @@ public class CoopTest : IClassFixture<CoopTest.Fixture>
 		Assert.True(m_Host.Tap("ui_guestBook_bt_exit"));
 	}
 
-	/// <summary>Job 57: the friends to win back (Kakao friends who stopped playing): the first commit loads
+	/// <summary>Job 57: the friends to win back (Kakao friends who stopped playing): the game loads
 	/// none (the loader has no caller), so the list stays empty; the invite tab is empty code.</summary>
 	[Fact]
 	public void InvitesShowNoFriendsToWinBack()
