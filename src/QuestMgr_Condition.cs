@@ -53,7 +53,7 @@ public static partial class QuestMgr
 	const byte MISSON_MODELHOUSE				= 46;
 	#endregion
 
-	// Same order as QuestMgr.2: Sage, Thyme, Chamo, Darje, Mate.
+	// Same order as QuestMgr_Checking: Sage, Thyme, Chamo, Darje, Mate.
 	static readonly byte[] m_ChefSlots = { 2, 3, 0, 1, 4 };
 
 	#region 공통

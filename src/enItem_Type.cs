@@ -1,5 +1,5 @@
 /// <summary>
-/// Item kind compared with the item table's DB_Type (QuestMgr.2): decoration objects are eDbType.Normal.
+/// Item kind compared with the item table's DB_Type (QuestMgr_Checking): decoration objects are eDbType.Normal.
 /// </summary>
 public enum enItem_Type
 {
