@@ -185,7 +185,6 @@ public class Shop_Preview_popup : MonoBehaviour
             }
         }
 
-        int _Cost = 0;
         switch (PCsvData.PayType)
         {
             case 0:
@@ -195,66 +194,13 @@ public class Shop_Preview_popup : MonoBehaviour
                 m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000251), Get_Event_Cost());
                 break;
             case 2:
-                switch (Global.m_EventType)
-                {
-                    case 13:
-                    case 16:
-                    case 1314:
-                    case 1315:
-                    case 1013:
-                    case 1113:
-                    case 1213:
-                        
-                        _Cost = (int)(PCsvData.Price - PCsvData.Price * (Global.m_EventRate / 100.0f));
-                        break;                        
-
-                    default:
-                        _Cost = (int)PCsvData.Price;
-                        break;
-                }                
-                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000253), _Cost);
+                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000253), Get_Event_Cost());
                 break;
             case 4:
-                switch (Global.m_EventType)
-                {
-                    case 13:
-                    case 16:
-                    case 1314:
-                    case 1315:
-                    case 1013:
-                    case 1113:
-                    case 1213:
-                        
-                        _Cost = (int)(PCsvData.Price - PCsvData.Price * (Global.m_EventRate / 100.0f));
-                        break;
-
-                    default:
-                        _Cost = (int)PCsvData.Price;
-                        break;
-                }
-                
-                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000255), _Cost);
+                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000255), Get_Event_Cost());
                 break;
             case 6:
-                 switch (Global.m_EventType)
-                {
-                    case 13:
-                    case 16:
-                    case 1314:
-                    case 1315:
-                    case 1013:
-                    case 1113:
-                    case 1213:
-                        
-                        _Cost = (int)(PCsvData.Price - PCsvData.Price * (Global.m_EventRate / 100.0f));
-                        break;
-
-                    default:
-                        _Cost = (int)PCsvData.Price;
-                        break;
-                }
-                
-                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000882), _Cost);
+                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000882), Get_Event_Cost());
                 break;
 
         }
@@ -317,7 +263,6 @@ public class Shop_Preview_popup : MonoBehaviour
             }
         }
 
-        int _Cost = 0;
         switch (PCsvData.PayType)
         {
             case 0:
@@ -327,64 +272,13 @@ public class Shop_Preview_popup : MonoBehaviour
                 m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000251), Get_Event_Cost());
                 break;
             case 2:
-                switch (Global.m_EventType)
-                {
-                    case 13:
-                    case 16:
-                    case 1314:
-                    case 1315:
-                    case 1013:
-                    case 1113:
-                    case 1213:
-                        _Cost = (int)(PCsvData.Price-PCsvData.Price*(Global.m_EventRate/100.0f));
-                        break;
-
-                    default:
-                        _Cost = (int)PCsvData.Price;
-                        break;
-                }
-
-                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000253), _Cost);
+                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000253), Get_Event_Cost());
                 break;
             case 4:
-                switch (Global.m_EventType)
-                {
-                    case 13:
-                    case 16:
-                    case 1314:
-                    case 1315:
-                    case 1013:
-                    case 1113:
-                    case 1213:
-                        _Cost = (int)(PCsvData.Price - PCsvData.Price * (Global.m_EventRate / 100.0f));
-                        break;
-
-                    default:
-                        _Cost = (int)PCsvData.Price;
-                        break;
-                }
-
-                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000255), _Cost);
+                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000255), Get_Event_Cost());
                 break;
             case 6:
-                 switch (Global.m_EventType)
-                {
-                    case 13:
-                    case 16:
-                    case 1314:
-                    case 1315:
-                    case 1013:
-                    case 1113:
-                    case 1213:
-                        _Cost = (int)(PCsvData.Price - PCsvData.Price * (Global.m_EventRate / 100.0f));
-                        break;
-
-                    default:
-                        _Cost = (int)PCsvData.Price;
-                        break;
-                }
-
-                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000882), _Cost);
+                m_ui_shop_txt_coin.text = string.Format(csvLoader.m_string_common.GetName(70000882), Get_Event_Cost());
                 break;
 
         }
