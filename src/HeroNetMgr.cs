@@ -633,7 +633,7 @@ public class DrateRelNetServer
 				
 				if(nTotalBytes	< 4) {
 					if(Util.IsLoging)
-					Util.Log ("connection closed nTotalBytes <= 0");
+					Util.Log ("connection closed nTotalBytes < 4");
 					
 					SetEventDisconnectServer(true,31);
 					
