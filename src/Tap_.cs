@@ -36,6 +36,23 @@ public abstract class Tap_
         Util.Initialize_text(pParent, strChild, _stringNum);
     }
 
+    /// <summary>
+    /// After _Removed left the list, numbers each row's buttons again by the row's place, so a
+    /// later tap names the row it is on.
+    /// </summary>
+    protected static void Renumber_Rows(UIGrid _List, Transform _Removed)
+    {
+        int iindex = 0;
+        foreach (Transform child in _List.transform)
+        {
+            if (child == _Removed)
+                continue;
+            foreach (var listener in child.GetComponentsInChildren<UIButtonMessage>())
+                listener.functionParam = iindex.ToString();
+            iindex++;
+        }
+    }
+
     public abstract void Open();
 
     public virtual void Open(int _Key)

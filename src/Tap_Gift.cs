@@ -153,16 +153,7 @@ public class Tap_Gift : Tap_
 	{
 		Transform pRemoved		= m_pList.transform.GetChild( _Index );
 		m_pList.RemoveItem( _Index, true );
-
-		int iindex				= 0;
-		foreach(Transform child in m_pList.transform)
-		{
-			if(child == pRemoved)
-				continue;
-			foreach(var listener in child.GetComponentsInChildren< UIButtonMessage >())
-				listener.functionParam	= iindex.ToString();
-			iindex++;
-		}
+		Renumber_Rows( m_pList, pRemoved );
 	}//RemoveGift
 
 	public void RemoveAll()

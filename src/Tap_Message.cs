@@ -10,7 +10,6 @@ public class Tap_Message : Tap_ {
 	private bool			mLoadingBoards		= false;
 	private bool			mNoMoreBoards		= false;
 	private int				mSelectedIndex		= 0;
-	private int				mItemSerial			= 0;
 
 	#region Open, Close, TopLeftButtonEvent
 	override public void Initialize()
@@ -117,7 +116,7 @@ public class Tap_Message : Tap_ {
 		user.mKey				= pPacket.i64User_Key;
 		user.mMessageKey		= pPacket.i64MESSAGEKey;
 		
-		var iIndex				= mItemSerial++;									// 항목마다 고유 번호
+		var iIndex				= mBoards.transform.childCount;						// 개수가 0부터 시작
 
 		var listeners			= item.GetComponentsInChildren< UIButtonMessage >();	// 답장하기 버튼은 Prefab의 ui_socialLetter_scroll_bt_reply UIButtonMessage
 		foreach(var listener in listeners)
@@ -154,7 +153,7 @@ public class Tap_Message : Tap_ {
 
 	public void ui_socialLetter_scroll_bt_img( int nIndex )
 	{
-		UserListItem pUserElement		= mBoards.transform.GetChild( FindChildIndex( nIndex ) ).GetComponent<UserListItem>();
+		UserListItem pUserElement		= mBoards.transform.GetChild( nIndex ).GetComponent<UserListItem>();
 		mSocial.OpenTap( eTaps.UserInfo, pUserElement.mKey );
 	}//ui_socialLetter_scroll_bt_img
 
@@ -162,7 +161,7 @@ public class Tap_Message : Tap_ {
 	{
 		mSelectedIndex			= nIndex;
 		
-		UserListItem pUserElement = mBoards.transform.GetChild( FindChildIndex( nIndex ) ).GetComponent<UserListItem>();
+		UserListItem pUserElement = mBoards.transform.GetChild( nIndex ).GetComponent<UserListItem>();
 		WriteBox.Show(pUserElement.mId, OnCloseWriteBox, 52 );	// 이놈은 리턴이 bool
 	}//ui_socialLetter_scroll_bt_reply
 
@@ -171,7 +170,7 @@ public class Tap_Message : Tap_ {
 	{
 		if(bRet)
 		{
-			UserListItem pUserElement	= mBoards.transform.GetChild(FindChildIndex(mSelectedIndex)).GetComponent<UserListItem>();
+			UserListItem pUserElement	= mBoards.transform.GetChild(mSelectedIndex).GetComponent<UserListItem>();
 			
 			PK_CM_SEND_MESSAGE pPacket	= new PK_CM_SEND_MESSAGE();
 			pPacket.iFriend_UserKey		= pUserElement.mKey;
@@ -183,7 +182,6 @@ public class Tap_Message : Tap_ {
 
 	public void ui_socialLetter_scroll_bt_del( int nIndex )
 	{
-		nIndex						= FindChildIndex( nIndex );
 		UserListItem pUserElement	= mBoards.transform.GetChild(nIndex).GetComponent<UserListItem>();
 		
 		PK_CM_CONFIRM_MESSAGE pPacket	= new PK_CM_CONFIRM_MESSAGE();
@@ -192,17 +190,6 @@ public class Tap_Message : Tap_ {
 		pPacket.Send();
 
 		mBoards.RemoveItem( nIndex, true );
+		Renumber_Rows( mBoards, pUserElement.transform );
 	}//ui_socialLetter_scroll_bt_del
-
-	private int FindChildIndex( int nIndex )
-	{
-		string strParam = nIndex.ToString();
-		for(int i = 0; i < mBoards.transform.childCount; ++i)
-		{
-			var pButtons = mBoards.transform.GetChild(i).GetComponentsInChildren< UIButtonMessage >(true);
-			if(pButtons.Length > 0 && pButtons[0].functionParam == strParam)
-				return i;
-		}
-		return nIndex;
-	}//FindChildIndex
 }//class Tap_Message
