@@ -8,7 +8,7 @@ using Xunit;
 
 /// <summary>
 /// The rules the jobs rest on, each through the game's own code: table parsing, the game state,
-/// the message-box queue, and the managers fed by the server's answers (issues 4 and 5).
+/// the message-box queue, and the managers fed by the server's answers.
 /// Requests are read off a loopback listener NetMgr is connected to (RulesTest.Wire).
 /// </summary>
 [Collection("Game")]
@@ -21,7 +21,7 @@ public class RulesTest : IClassFixture<RulesTest.Wire>
 		m_Wire = _Wire;
 	}
 
-	// ---- issue 4 ----
+	// ---- tables, game state, message boxes ----
 
 	[Fact]
 	public void TableRowReadsBackEveryColumnType()
@@ -139,7 +139,7 @@ public class RulesTest : IClassFixture<RulesTest.Wire>
 		Assert.Empty(EngineHost.Errors);
 	}
 
-	// ---- issue 5 ----
+	// ---- managers fed by the server's answers ----
 
 	[Fact]
 	public void InventoryLoadPagesFillSortAndPadTheWarehouse()
