@@ -1616,7 +1616,7 @@ public class C_ui_shop_new : UiBase
 
     void ui_shop_bt_subBt4_1()
     {
-        Global.m_MyInfo.m_BackupShopSelectB = (byte)2;
+        Global.m_MyInfo.m_BackupShopSelectB = (byte)1;
         ShowScrollList();
     }
 

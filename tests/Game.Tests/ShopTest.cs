@@ -148,6 +148,10 @@ public class ShopTest : IClassFixture<ShopTest.Fixture>
 		Assert.Equal(ads + 1, UnityAdsHelper.m_Requests.Count);
 		Assert.Null(Popup(m_Host));
 		AssertBalances(coin, candy);
+		// The tab's coin button brings its list back after the candy button has left it.
+		Assert.True(m_Host.Tap("ui_shop_bt_subBt4_0"));
+		Assert.True(m_Host.Tap("ui_shop_bt_subBt4_1"));
+		Assert.Equal((int)eLAYER.LAYER_UI, m_Host.Find("ui_shop_scroll_noaml4_1").layer);
 		m_Host.Tap("ui_shop_bt_end");
 		Assert.Empty(EngineHost.Errors);
 	}
