@@ -533,6 +533,11 @@ public class NetServer   {
 					// 받은 패킷에 이상이 없는지 검사한다 
 					if(!CheckRecvPacket(readBuffer, pPacket))
 					{
+						Util.Log("invalid packet mark, sequence or checksum : " + pPacket.ptcl );
+						SetEventDisconnectServer(true, 42);
+
+						UnLock(17);	bLocked = false;
+						break;
 					}
 
 					//패킷을 생성하여 모든 패킷은 Pushing한다

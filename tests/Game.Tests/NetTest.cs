@@ -176,6 +176,28 @@ public class NetTest : IClassFixture<NetTest.Loopback>
 		}
 
 		[Fact]
+		public void APacketThatFailsItsCheckIsNotHandedOnAndEndsTheConnection()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			Task<TcpClient> accept = listener.AcceptTcpClientAsync();
+			NetServer s = new NetServer("checked");
+			Assert.True(s.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port, false));
+			using (TcpClient peer = accept.Result)
+			{
+				byte[] body = { 1, 2, 3, 4, 5 };
+				byte[] bad = Answer(1, 5, 194, body);
+				bad[10] ^= 0x40;
+				peer.GetStream().Write(Answer(0, 5, 194, body).Concat(bad).ToArray());
+				Poll(() => s.IsEventDisconnectServer());
+				Assert.Equal(194, s.PopPacket().ptcl);
+				Assert.Null(s.PopPacket());
+			}
+			s.Disconnect();
+			listener.Stop();
+		}
+
+		[Fact]
 		public void SequenceWrapsAfter100BackTo1OnBothSides()
 		{
 			NetServer sender = new NetServer("send");
