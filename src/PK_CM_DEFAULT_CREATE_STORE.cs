@@ -7,7 +7,7 @@ public class PK_CM_DEFAULT_CREATE_STORE : PACKET
     
 	public PK_CM_DEFAULT_CREATE_STORE(  )
 	{        
-        ptcl = 19;
+        ptcl = 21;
 
 		cUserIdx = new CUserIndex();
 
