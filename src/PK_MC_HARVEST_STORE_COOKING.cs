@@ -78,8 +78,8 @@ public class PK_MC_HARVEST_STORE_COOKING : PACKET
 				) ;
 		}
 
-		// A full inventory shows a popup whose only callback quits the application.
-		if( byResult == (byte)eAnsCode.eInventory_Full ) {
+		// An invalid harvest shows a popup whose only callback quits the application.
+		if( byResult == (byte)eAnsCode.eFAIL_NOT_VALID_HARVEST ) {
 			MsgBox.Popup( 70000900, ePopupStyle.Close, _CallBack_Quit) ; 		//저장된 데이터가 서버에 이미 존재합니다.
 			return ;
 		}

@@ -64,7 +64,7 @@ public class PK_MC_HARVEST_STORE_COOP : PACKET
 		}
 
 		// The same quit-on-close popup as the cooking harvest; only eSUCCESS goes on from here.
-		if( m_AnsCode == (byte)eAnsCode.eInventory_Full ) {
+		if( m_AnsCode == (byte)eAnsCode.eFAIL_NOT_VALID_HARVEST ) {
 			MsgBox.Popup( 70000900, ePopupStyle.Close, _CallBack_Quit ) ; //저장된 데이터가 서버에 이미 존재합니다.
 			return ;
 		}

@@ -200,6 +200,26 @@ public class RulesTest : IClassFixture<RulesTest.Wire>
 	}
 
 	[Fact]
+	public void AHarvestRefusedForAFullInventoryIsToldAndOnlyAnInvalidOneQuits()
+	{
+		Start("harvest");
+		Answer(new Body().B((byte)PACKET.eAnsCode.eInventory_Full).Zero(400), p => new PK_MC_HARVEST_STORE_COOKING(ref p));
+		Answer(new Body().B((byte)PACKET.eAnsCode.eInventory_Full).Zero(400), p => new PK_MC_HARVEST_STORE_COOP(ref p));
+		Assert.Equal(2, MsgBox.GetCount());
+		Assert.StartsWith("Failed", PopupText());
+		Assert.True(UICamera.Tap(PopupPart("ui_msgBox_bt_ok")));
+		Assert.True(UICamera.Tap(PopupPart("ui_msgBox_bt_ok")));
+		Assert.False(EngineHost.QuitRequested);
+
+		// Client and server disagree on the harvest: the game can only be restarted.
+		Answer(new Body().B((byte)PACKET.eAnsCode.eFAIL_NOT_VALID_HARVEST).Zero(400), p => new PK_MC_HARVEST_STORE_COOKING(ref p));
+		Assert.Equal("Something went wrong. Please restart the game.", PopupText());
+		Assert.True(UICamera.Tap(PopupPart("ui_msgBox_bt_close")));
+		Assert.True(EngineHost.QuitRequested);
+		Assert.Empty(EngineHost.Errors);
+	}
+
+	[Fact]
 	public void CoopChancesStayWithinTheirLimits()
 	{
 		Start("coop");
