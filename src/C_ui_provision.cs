@@ -111,36 +111,38 @@ public class C_ui_provision : MonoBehaviour
         if (_webView == null)
             return;
 
-        // Both slots must be set. Once either close handler has nulled its slot, nothing here is
-        // released.
-        if (_webView[0] == null || _webView[1] == null)
-            return;
-
-        // Hide the web view with no animation.
-        _webView[0].Hide();
+        // Each slot is released on its own: a view closed natively has already nulled its slot.
+        if (_webView[0] != null)
+        {
+            // Hide the web view with no animation.
+            _webView[0].Hide();
         
-        _webView[0].OnReceivedMessage -= OnReceivedMessage;
-        _webView[0].OnLoadComplete -= OnLoadComplete;
-        _webView[0].OnWebViewShouldClose -= OnWebViewShouldClose0;
-        _webView[0].OnEvalJavaScriptFinished -= OnEvalJavaScriptFinished;
-        _webView[0].InsetsForScreenOreitation -= InsetsForScreenOreitation0;
+            _webView[0].OnReceivedMessage -= OnReceivedMessage;
+            _webView[0].OnLoadComplete -= OnLoadComplete;
+            _webView[0].OnWebViewShouldClose -= OnWebViewShouldClose0;
+            _webView[0].OnEvalJavaScriptFinished -= OnEvalJavaScriptFinished;
+            _webView[0].InsetsForScreenOreitation -= InsetsForScreenOreitation0;
 
-        // The Unity object check skips a game object that has already been destroyed.
-        if (_webView[0].gameObject)
-            DestroyImmediate(_webView[0].gameObject);
-        _webView[0] = null;
+            // The Unity object check skips a game object that has already been destroyed.
+            if (_webView[0].gameObject)
+                DestroyImmediate(_webView[0].gameObject);
+            _webView[0] = null;
+        }
 
-        _webView[1].Hide();
+        if (_webView[1] != null)
+        {
+            _webView[1].Hide();
 
-        _webView[1].OnReceivedMessage -= OnReceivedMessage;
-        _webView[1].OnLoadComplete -= OnLoadComplete;
-        _webView[1].OnWebViewShouldClose -= OnWebViewShouldClose1;
-        _webView[1].OnEvalJavaScriptFinished -= OnEvalJavaScriptFinished;
-        _webView[1].InsetsForScreenOreitation -= InsetsForScreenOreitation1;
+            _webView[1].OnReceivedMessage -= OnReceivedMessage;
+            _webView[1].OnLoadComplete -= OnLoadComplete;
+            _webView[1].OnWebViewShouldClose -= OnWebViewShouldClose1;
+            _webView[1].OnEvalJavaScriptFinished -= OnEvalJavaScriptFinished;
+            _webView[1].InsetsForScreenOreitation -= InsetsForScreenOreitation1;
 
-        if (_webView[1].gameObject)
-            DestroyImmediate(_webView[1].gameObject);
-        _webView[1] = null;
+            if (_webView[1].gameObject)
+                DestroyImmediate(_webView[1].gameObject);
+            _webView[1] = null;
+        }
     }
 
     /// <summary>

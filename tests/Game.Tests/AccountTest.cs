@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -143,10 +144,17 @@ public class LoginTest
 		{
 			p.Until(() => p.Host.Showing("ui_provision"), 15);
 			p.Host.Wait(0.5f);
+			// The left page is shut by its own close button (the plugin asks the game); the right one
+			// still goes when the terms are agreed.
+			const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+			UniWebView[] views = (UniWebView[])typeof(C_ui_provision).GetField("_webView", Private).GetValue(p.Host.Find("ui_provision").GetComponent<C_ui_provision>());
+			UniWebView right = views[1];
+			Assert.True(((Func<UniWebView, bool>)typeof(UniWebView).GetField("OnWebViewShouldClose", Private).GetValue(views[0]))(views[0]));
 			Assert.True(p.Host.Tap("ui_provision_bt_1"));
 			Assert.Null(Steps.Popup(p.Host));
 			Assert.True(p.Host.Tap("ui_provision_bt_0"));
 			Assert.StartsWith("Terms agreed on ", Steps.Popup(p.Host));
+			Assert.True(right == null);
 			Assert.True(p.Host.Tap("ui_msgBox_bt_close"));
 			Assert.False(p.Host.Showing("ui_provision"));
 			p.Until(() => p.Host.Showing("ui_touchTo"), 5);
