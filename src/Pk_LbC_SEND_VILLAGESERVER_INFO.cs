@@ -45,8 +45,8 @@ public class PK_LbC_SEND_VILLAGESERVER_INFO : PACKET
 				sendip = GetIp.ByDomain(m_tchVillageServerURL);
 			}
 			
-            // The address in sendip is not stored anywhere; only the flag and the state change
-            // take effect.
+            Global.GameServerIp = sendip;
+            Global.GameServerPort = m_iPORT;
             Global.m_AlreadyReceived_GameServerIP = true;
 			loginui.SetState(C_ui_login.eState.Patching);
 		}
